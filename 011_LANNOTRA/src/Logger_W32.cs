@@ -1,0 +1,30 @@
+using System;
+using LANNOTRA.Utilities;
+
+namespace LANNOTRA
+{
+    public class Logger_W32 : IPlugin
+    {
+        #region IPlugin Members
+        /// <summary>
+        /// Opens the logger as a modal window; io and ifOffline are not passed to it.
+        /// </summary>
+        public void Execute(CIO io, bool ifOffline)
+        {
+            try
+            {
+                frm_Logger f = new frm_Logger();
+
+                f.ShowDialog();
+                f.Dispose();
+            }
+            catch (Exception e)
+            {
+                // The event name is the module ID plus a suffix, so a null io would throw here
+                // too.
+                EventCenter.Raise(io.module.ID + "Load Form Failed", e.Message);
+            }
+        }
+        #endregion
+    }
+} // end of namespace LANNOTRA.
