@@ -5,7 +5,7 @@ namespace LANNOTRA
 {
     public class I8017H :IPlugin
     {
-       public void Execute(Utility.CIO io, bool ifOffline)
+       public void Execute(CIO io, bool ifOffline)
         {
             try
             {
@@ -20,7 +20,7 @@ namespace LANNOTRA
             catch (Exception ex)
             {
                 // Failures building or showing the form become an event rather than propagating.
-                Utility.EventCenter.Raise(io.module.ID + " Load Form Failed", ex.Message);
+                EventCenter.Raise(io.module.ID + " Load Form Failed", ex.Message);
             }
         }
     }

@@ -1,0 +1,32 @@
+// Stand-in for the device: the simulated module a CIO talks to. A plain in-memory state
+// object; the example fills its inputs from its arguments, the protocol calls read and
+// write the rest.
+using System;
+using System.Collections.Generic;
+
+namespace LANNOTRA
+{
+    public class SimModule
+    {
+        /// <summary>Analog inputs in engineering units, per channel.</summary>
+        public float[] ai = new float[32];
+        /// <summary>Digital inputs, bit i = DI channel i.</summary>
+        public uint di;
+        /// <summary>The rotary switch and the DIP switches (bit i = switch i).</summary>
+        public byte rotary;
+        public uint dip;
+        /// <summary>Settings and outputs as they were last written.</summary>
+        public Dictionary<string, object> settings = new Dictionary<string, object>();
+
+        public T Get<T>(string key, T defaultValue)
+        {
+            object v;
+            return settings.TryGetValue(key, out v) ? (T)v : defaultValue;
+        }
+
+        public void Set(string key, object value)
+        {
+            settings[key] = value;
+        }
+    }
+}

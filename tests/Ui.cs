@@ -1,0 +1,59 @@
+using System;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace LANNOTRA.Tests
+{
+    /// <summary>Drives a form or control as a user would: reaches its private parts by name.</summary>
+    public static class Ui
+    {
+        [DllImport("PC_PlatFormBase.dll")]
+        public static extern void sim_SetCard(int slot, short code);
+
+        public static T Get<T>(object owner, string name)
+        {
+            for (Type t = owner.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
+                if (f != null)
+                    return (T)f.GetValue(owner);
+            }
+            throw new MissingFieldException(owner.GetType().Name, name);
+        }
+
+        public static void Type(object owner, string box, string text)
+        {
+            Get<Control>(owner, box).Text = text;
+        }
+
+        public static void Click(object owner, string button)
+        {
+            Get<Button>(owner, button).PerformClick();
+        }
+
+        public static object Call(object owner, string method, params object[] args)
+        {
+            return owner.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(owner, args);
+        }
+
+        /// <summary>Lets queued UI work (timers, invokes) run for a while.</summary>
+        public static void Pump(int ms)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(ms);
+            while (DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(5);
+            }
+        }
+
+        public static CIO IO(string id, params string[] args)
+        {
+            return RunPlugin.MakeIO(id, args);
+        }
+    }
+}
