@@ -15,6 +15,12 @@ namespace LANNOTRA
         /// <summary>The rotary switch and the DIP switches (bit i = switch i).</summary>
         public byte rotary;
         public uint dip;
+        /// <summary>Wiring faults, bit i = channel i open (current) or short (voltage).</summary>
+        public uint wiring;
+        /// <summary>8017Z jumper: 0 differential, 1 single-ended. D-Sub daughter board: 1 = disconnected.</summary>
+        public byte singleEnded, dsub;
+        /// <summary>8K controller: firmware build and MiniOS dates, and the 5 digits it shows itself.</summary>
+        public string buildDate = "", osDate = "", display = "00000";
         /// <summary>Settings and outputs as they were last written.</summary>
         public Dictionary<string, object> settings = new Dictionary<string, object>();
 
