@@ -8,7 +8,7 @@ using System.Reflection;
 
 namespace LANNOTRA
 {
-    public static class Protocol
+    public static partial class Protocol
     {
         public static string assemName = "Protocol";
         public static string assemVer = Assembly.GetExecutingAssembly().GetName().Version.ToString();
