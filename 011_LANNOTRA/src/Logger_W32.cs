@@ -7,13 +7,13 @@ namespace LANNOTRA
     {
         #region IPlugin Members
         /// <summary>
-        /// Opens the logger as a modal window; io and ifOffline are not passed to it.
+        /// Opens the logger as a modal window on the module io.
         /// </summary>
         public void Execute(CIO io, bool ifOffline)
         {
             try
             {
-                frm_Logger f = new frm_Logger();
+                frm_Logger f = new frm_Logger(io);
 
                 f.ShowDialog();
                 f.Dispose();
