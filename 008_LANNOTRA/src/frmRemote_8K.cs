@@ -425,6 +425,7 @@ namespace LANNOTRA
             this.btnSetting.Size = new System.Drawing.Size(221, 27);
             this.btnSetting.TabIndex = 61;
             this.btnSetting.Text = "Set Module Configurations";
+            this.btnSetting.Click += new System.EventHandler(this.btnSetting_Click);
             // 
             // pictureBox1
             // 
