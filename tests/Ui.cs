@@ -51,6 +51,26 @@ namespace LANNOTRA.Tests
             }
         }
 
+        /// <summary>Runs act, closing each message box it shows; returns their texts.</summary>
+        public static System.Collections.Generic.List<string> Dismissing(Action act)
+        {
+            var texts = new System.Collections.Generic.List<string>();
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form box in new System.Collections.ArrayList(Application.OpenForms))
+                    if (box.GetType().Name == "MessageBoxForm")
+                    {
+                        texts.Add(box.Text);
+                        box.Close();
+                    }
+            };
+            timer.Start();
+            act();
+            timer.Dispose();
+            return texts;
+        }
+
         public static CIO IO(string id, params string[] args)
         {
             return RunPlugin.MakeIO(id, args);

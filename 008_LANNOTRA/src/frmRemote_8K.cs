@@ -670,11 +670,10 @@ namespace LANNOTRA
             GetLED();
             GetReverse();
 
-            // This is the same firmware threshold ConfigID uses to choose the COM port flags. The
-            // two checks must stay in step.
+            // This is the same firmware threshold ConfigID uses to choose the COM port flags and
+            // to hide the panel for the models without VxComm ports; that choice stays.
             if (Firmware >= 42240)
             {
-                pnCOM.Visible = true;
                 this.GetVxCommConfig();
 
             }

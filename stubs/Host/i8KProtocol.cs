@@ -60,15 +60,12 @@ namespace LANNOTRA
             return Protocol.R(io, ref cmd, "$" + Protocol.Addr(io) + "LED" + led + state, "!" + Protocol.Addr(io), ok);
         }
 
-        /// <summary>Mode, Up, Down, Set: 1 for a key pressed since the last reading.</summary>
+        /// <summary>Mode, Up, Down, Set: 1 while a key is held, half a second after each press.</summary>
         public static short Get8KSystemKey(CIO io, ref CmdDebug cmd, short[] keys)
         {
             string answer = "!";
             for (int i = 0; i < keys.Length; i++)
-            {
-                answer += keys[i] = io.device.Get<short>("key" + (i + 1), 0);
-                io.device.Set("key" + (i + 1), (short)0);
-            }
+                answer += keys[i] = (short)(DateTime.Now - io.device.Get("key" + (i + 1), DateTime.MinValue) < TimeSpan.FromMilliseconds(500) ? 1 : 0);
             return Protocol.R(io, ref cmd, "$" + Protocol.Addr(io) + "KEY", answer, true);
         }
 
@@ -76,7 +73,7 @@ namespace LANNOTRA
         {
             bool ok = key >= 1 && key <= 4;
             if (ok)
-                io.device.Set("key" + key, (short)1);
+                io.device.Set("key" + key, DateTime.Now);
             return Protocol.R(io, ref cmd, "$" + Protocol.Addr(io) + "KEY" + key, "!" + Protocol.Addr(io), ok);
         }
 
