@@ -9,42 +9,13 @@ namespace LANNOTRA.Tests
     /// <summary>The 8K controller forms, run as the host runs them.</summary>
     public class RemoteFormTests
     {
-        /// <summary>Runs the plug-in; act is called on the open form every 50 ms with its tick count
-        /// and returns true to leave it.</summary>
-        static void Run(IPlugin plugin, CIO io, Func<Form, int, bool> act)
-        {
-            int tick = 0;
-            Timer activate = new Timer { Interval = 50 }, timer = new Timer { Interval = 50 };
-            activate.Tick += (s, e) =>
-            {
-                // What the window manager does when the form gets the focus: this enters the
-                // form's monitor loop, which runs the other timer's ticks.
-                activate.Stop();
-                Ui.Call(Application.OpenForms[Application.OpenForms.Count - 1], "OnActivated", EventArgs.Empty);
-            };
-            timer.Tick += (s, e) =>
-            {
-                Form form = Application.OpenForms.Cast<Form>().LastOrDefault();
-                if (form != null && act(form, ++tick))
-                {
-                    timer.Stop();
-                    form.Close();
-                }
-            };
-            activate.Start();
-            timer.Start();
-            plugin.Execute(io, false);
-            activate.Dispose();
-            timer.Dispose();
-        }
-
         [Fact]
         public void FrontPanelShowsTheTrackBarValueAndTheLedBack()
         {
             CIO io = Ui.IO("8841", "fw=B000", "debug=1");
             string shown = null;
             Color led = Color.Empty;
-            Run(new DCON_8K(), io, (form, tick) =>
+            Ui.Run(new DCON_8K(), io, (form, tick) =>
             {
                 if (tick == 1)
                 {

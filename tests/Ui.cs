@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
@@ -69,6 +70,35 @@ namespace LANNOTRA.Tests
             act();
             timer.Dispose();
             return texts;
+        }
+
+        /// <summary>Runs the plug-in; act is called on the open form every 50 ms with its tick count
+        /// and returns true to leave it.</summary>
+        public static void Run(IPlugin plugin, CIO io, Func<Form, int, bool> act)
+        {
+            int tick = 0;
+            Timer activate = new Timer { Interval = 50 }, timer = new Timer { Interval = 50 };
+            activate.Tick += (s, e) =>
+            {
+                // What the window manager does when the form gets the focus: this enters the
+                // form's monitor loop, which runs the other timer's ticks.
+                activate.Stop();
+                Call(Application.OpenForms[Application.OpenForms.Count - 1], "OnActivated", EventArgs.Empty);
+            };
+            timer.Tick += (s, e) =>
+            {
+                Form form = Application.OpenForms.Cast<Form>().LastOrDefault();
+                if (form != null && act(form, ++tick))
+                {
+                    timer.Stop();
+                    form.Close();
+                }
+            };
+            activate.Start();
+            timer.Start();
+            plugin.Execute(io, false);
+            activate.Dispose();
+            timer.Dispose();
         }
 
         public static CIO IO(string id, params string[] args)

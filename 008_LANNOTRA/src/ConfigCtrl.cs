@@ -106,12 +106,16 @@ namespace LANNOTRA
                 pendingFF = (byte)(pendingFF & ~(1 << bit));
         }
 
-        /// <summary>Writes the panel's settings with the type code tt; 0 on success.</summary>
+        /// <summary>Writes the panel's settings with the type code tt (for a module without a module
+        /// type code, the bits set in its own); 0 on success.</summary>
         public short UpdateModuleConfig(byte tt)
         {
             short ret = 0;
             try
             {
+                // A module without a module type code keeps its own, with the caller's bits set.
+                if (!supportModuleTypeCode)
+                    tt |= (byte)gIO.TT;
                 int address = Convert.ToInt32(txtAddress.Text, 16);
                 byte cc = (byte)(cboBaud.SelectedIndex + 3 + (supportParity ? Math.Max(cboParity.SelectedIndex, 0) << 6 : 0));
                 SetFFBit(6, (byte)(ckChecksum.Checked ? 1 : 0));

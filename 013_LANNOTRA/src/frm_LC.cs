@@ -676,6 +676,7 @@ public class frm_LC : System.Windows.Forms.Form{
 				ai.Top = 10;
 				doCtl = new DOCtrl(gIO, this.OfflineFlag);
 				this.tabAI.TabPages[1].Controls.Add(doCtl);
+				doCtl.Top = ai.Top + ai.Height + 5;
 				doCtl.Width = this.tabAI.Width;
 				this.tabAI.TabPages[1].Text = "I/O Status";
 			}

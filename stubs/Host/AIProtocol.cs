@@ -80,22 +80,43 @@ namespace LANNOTRA
             return Protocol.R(io, ref cmd, "$" + Protocol.Addr(io) + "SR", "!" + Protocol.Addr(io) + rate, true);
         }
 
-        /// <summary>The offset comes in tenths of a degree on the 18 family, hundredths on the 19 family.</summary>
-        public static short SetCJCOffset(CIO io, ref CmdDebug cmd, short ch, short offset)
+        /// <summary>A channel's offset under key, sent as command letter, sign and 4 digits of 1/scale degree.</summary>
+        static short SetOffset(CIO io, ref CmdDebug cmd, string key, string letter, short ch, short offset, float scale)
         {
-            float scale = io.module.ID.Contains("19") ? 100 : 10;
             bool ok = ch >= 0 && ch < io.module.aiCh;
             if (ok)
-                io.device.Set("cjc" + ch, offset / scale);
-            return Protocol.R(io, ref cmd, "$" + Protocol.Addr(io) + "9" + ch + (offset < 0 ? "-" : "+") + Math.Abs(offset).ToString("D4"), "!" + Protocol.Addr(io), ok);
+                io.device.Set(key + ch, offset / scale);
+            return Protocol.R(io, ref cmd, "$" + Protocol.Addr(io) + letter + ch + (offset < 0 ? "-" : "+") + Math.Abs(offset).ToString("D4"), "!" + Protocol.Addr(io), ok);
+        }
+
+        static short GetOffset(CIO io, ref CmdDebug cmd, string key, string letter, short ch, ref float offsetDegC)
+        {
+            bool ok = ch >= 0 && ch < io.module.aiCh;
+            if (ok)
+                offsetDegC = io.device.Get<float>(key + ch, 0);
+            return Protocol.R(io, ref cmd, "$" + Protocol.Addr(io) + letter + ch, "!" + Protocol.Addr(io) + offsetDegC, ok);
+        }
+
+        /// <summary>The CJC offset comes in tenths of a degree on the 18 family, hundredths on the 19 family.</summary>
+        public static short SetCJCOffset(CIO io, ref CmdDebug cmd, short ch, short offset)
+        {
+            return SetOffset(io, ref cmd, "cjc", "9", ch, offset, io.module.ID.Contains("19") ? 100 : 10);
         }
 
         public static short GetCJCOffset(CIO io, ref CmdDebug cmd, short ch, ref float offsetDegC)
         {
-            bool ok = ch >= 0 && ch < io.module.aiCh;
-            if (ok)
-                offsetDegC = io.device.Get<float>("cjc" + ch, 0);
-            return Protocol.R(io, ref cmd, "$" + Protocol.Addr(io) + "9" + ch, "!" + Protocol.Addr(io) + offsetDegC, ok);
+            return GetOffset(io, ref cmd, "cjc", "9", ch, ref offsetDegC);
+        }
+
+        /// <summary>A channel's temperature offset, in tenths of a degree.</summary>
+        public static short SetTemperOffset(CIO io, ref CmdDebug cmd, short ch, short offset)
+        {
+            return SetOffset(io, ref cmd, "temperOffset", "A", ch, offset, 10);
+        }
+
+        public static short GetTemperOffset(CIO io, ref CmdDebug cmd, short ch, ref float offsetDegC)
+        {
+            return GetOffset(io, ref cmd, "temperOffset", "A", ch, ref offsetDegC);
         }
 
         static short ModuleMode(CIO io) { return io.device.Get<short>("alarmMode", 0); }

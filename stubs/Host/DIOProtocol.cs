@@ -62,12 +62,18 @@ namespace LANNOTRA
             return Protocol.R(io, ref cmd, "~" + Protocol.Addr(io) + "5P" + Utility.Hex((int)value, 4), "!" + Protocol.Addr(io), ok);
         }
 
+        /// <summary>Stores value under key when it has no bit outside mask.</summary>
+        static short Store(CIO io, ref CmdDebug cmd, string key, uint value, uint mask, string sent)
+        {
+            bool ok = (value & ~mask) == 0;
+            if (ok)
+                io.device.Set(key, value);
+            return Protocol.R(io, ref cmd, sent, "!" + Protocol.Addr(io), ok);
+        }
+
         public static short SetSafeValue(CIO io, ref CmdDebug cmd, uint value)
         {
-            bool ok = (value & ~DOMask(io)) == 0;
-            if (ok)
-                io.device.Set("doSafe", value);
-            return Protocol.R(io, ref cmd, "~" + Protocol.Addr(io) + "5S" + Utility.Hex((int)value, 4), "!" + Protocol.Addr(io), ok);
+            return Store(io, ref cmd, "doSafe", value, DOMask(io), "~" + Protocol.Addr(io) + "5S" + Utility.Hex((int)value, 4));
         }
 
         public static short GetDOSafeValue(CIO io, ref CmdDebug cmd, ref uint value, byte[] bits)
@@ -157,6 +163,55 @@ namespace LANNOTRA
         {
             ms = io.device.Get<short>("onDelay", 0);
             return Protocol.R(io, ref cmd, "$" + Protocol.Addr(io) + "OD", "!" + Protocol.Addr(io) + ms, true);
+        }
+
+        /// <summary>The rising edges DI ch has counted since it was last cleared.</summary>
+        public static short ReadDICounter(CIO io, ref CmdDebug cmd, short ch, ref uint count)
+        {
+            bool ok = ch >= 0 && ch < io.module.diCh;
+            if (ok)
+                count = io.device.diCount[ch];
+            return Protocol.R(io, ref cmd, "#" + Protocol.Addr(io) + ch, "!" + Protocol.Addr(io) + count.ToString("D5"), ok);
+        }
+
+        public static short ClearDICounter(CIO io, ref CmdDebug cmd, short ch)
+        {
+            bool ok = ch >= 0 && ch < io.module.diCh;
+            if (ok)
+                io.device.diCount[ch] = 0;
+            return Protocol.R(io, ref cmd, "$" + Protocol.Addr(io) + "C" + ch, "!" + Protocol.Addr(io), ok);
+        }
+
+        /// <summary>level 1: the DIs that rose since the last clear; level 0: those that fell.</summary>
+        public static short ReadDILatch(CIO io, ref CmdDebug cmd, short level, ref uint value, byte[] bits)
+        {
+            value = (level == 1 ? io.device.diHigh : io.device.diLow) & Protocol.Mask(io.module.diCh);
+            return Bits(io, ref cmd, "$" + Protocol.Addr(io) + "L" + level, value, bits);
+        }
+
+        public static short ClearDILatch(CIO io, ref CmdDebug cmd)
+        {
+            io.device.diHigh = io.device.diLow = 0;
+            return Protocol.R(io, ref cmd, "$" + Protocol.Addr(io) + "C", "!" + Protocol.Addr(io), true);
+        }
+
+        /// <summary>Bit i on: an alarm while DI i is on.</summary>
+        public static short SetDIAlarm(CIO io, ref CmdDebug cmd, uint enabled)
+        {
+            return Store(io, ref cmd, "diAlarm", enabled, Protocol.Mask(io.module.diCh), "~" + Protocol.Addr(io) + "DA" + Utility.Hex((int)enabled, 2));
+        }
+
+        public static short GetDIAlarm(CIO io, ref CmdDebug cmd, ref uint enabled, byte[] bits)
+        {
+            enabled = io.device.Get<uint>("diAlarm", 0);
+            return Bits(io, ref cmd, "~" + Protocol.Addr(io) + "DA", enabled, bits);
+        }
+
+        /// <summary>The DOs an alarm locks: every DO while any DI with its alarm on is on.</summary>
+        public static short GetDIAlarmStatus(CIO io, ref CmdDebug cmd, ref uint locked, byte[] bits)
+        {
+            locked = (io.device.di & io.device.Get<uint>("diAlarm", 0)) != 0 ? DOMask(io) : 0;
+            return Bits(io, ref cmd, "~" + Protocol.Addr(io) + "DS", locked, bits);
         }
     }
 }

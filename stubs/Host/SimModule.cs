@@ -10,8 +10,24 @@ namespace LANNOTRA
     {
         /// <summary>Analog inputs in engineering units, per channel.</summary>
         public float[] ai = new float[32];
-        /// <summary>Digital inputs, bit i = DI channel i.</summary>
-        public uint di;
+        /// <summary>Digital inputs, bit i = DI channel i. A change counts each input's rising
+        /// edge and latches its rise (diHigh) or fall (diLow) until they are cleared.</summary>
+        public uint di
+        {
+            get { return diState; }
+            set
+            {
+                for (int i = 0; i < 32; i++)
+                    if ((value & ~diState & (1u << i)) != 0)
+                        diCount[i]++;
+                diHigh |= value & ~diState;
+                diLow |= ~value & diState;
+                diState = value;
+            }
+        }
+        uint diState;
+        public uint[] diCount = new uint[32];
+        public uint diHigh, diLow;
         /// <summary>The rotary switch and the DIP switches (bit i = switch i).</summary>
         public byte rotary;
         public uint dip;

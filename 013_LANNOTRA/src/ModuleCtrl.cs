@@ -1,0 +1,64 @@
+using System;
+using System.Windows.Forms;
+
+namespace LANNOTRA
+{
+    /// <summary>
+    /// What the module controls share: their assembly's name and version for the About lists,
+    /// the module, whether it is offline, and a title over their rows.
+    /// </summary>
+    public class ModuleCtrl : UserControl
+    {
+        public string assemName = string.Empty;
+        public string assemVer = string.Empty;
+        protected CIO gIO;
+        protected bool OffLineFlag;
+        protected Label lbTitle;
+
+        protected ModuleCtrl(CIO io, bool ifOffline, string title)
+        {
+            System.Reflection.AssemblyName assemblyName = System.Reflection.Assembly.GetExecutingAssembly().GetName();
+            assemName = assemblyName.Name;
+            assemVer = assemblyName.Version.ToString();
+            gIO = io;
+            OffLineFlag = ifOffline;
+            InitializeComponent();
+            lbTitle.Text = title;
+        }
+
+        /// <summary>Runs one poll of the form's loop; what it throws is reported, not passed on.</summary>
+        protected T Poll<T>(Func<T> update, T failed, string name)
+        {
+            try
+            {
+                return update();
+            }
+            catch (Exception ex)
+            {
+                EventCenter.Raise(ex.Message, "Exception at " + name);
+                return failed;
+            }
+        }
+
+        #region Component Designer generated code
+        private void InitializeComponent()
+        {
+            this.lbTitle = new System.Windows.Forms.Label();
+            this.SuspendLayout();
+            // 
+            // lbTitle
+            // 
+            this.lbTitle.Font = new System.Drawing.Font("Tahoma", 11F);
+            this.lbTitle.Location = new System.Drawing.Point(20, 5);
+            this.lbTitle.Name = "lbTitle";
+            this.lbTitle.Size = new System.Drawing.Size(120, 20);
+            // 
+            // ModuleCtrl
+            // 
+            this.Controls.Add(this.lbTitle);
+            this.Name = "ModuleCtrl";
+            this.ResumeLayout(false);
+        }
+        #endregion
+    }
+}
