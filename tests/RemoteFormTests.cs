@@ -34,10 +34,7 @@ namespace LANNOTRA.Tests
 
         static frmRemote_8K Open8K(CIO io)
         {
-            frmRemote_8K form = new frmRemote_8K(io, false);
-            typeof(frmRemote_8K).GetField("activated", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(form, true);
-            form.Show();
-            return form;
+            return Ui.Open(new frmRemote_8K(io, false), "activated");
         }
 
         [Fact]

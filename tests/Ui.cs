@@ -83,6 +83,7 @@ namespace LANNOTRA.Tests
                 // What the window manager does when the form gets the focus: this enters the
                 // form's monitor loop, which runs the other timer's ticks.
                 activate.Stop();
+                timer.Start();
                 Call(Application.OpenForms[Application.OpenForms.Count - 1], "OnActivated", EventArgs.Empty);
             };
             timer.Tick += (s, e) =>
@@ -95,10 +96,17 @@ namespace LANNOTRA.Tests
                 }
             };
             activate.Start();
-            timer.Start();
             plugin.Execute(io, false);
             activate.Dispose();
             timer.Dispose();
+        }
+
+        /// <summary>Shows the form with its monitor's guard flag already set, so Load runs and the loop does not.</summary>
+        public static T Open<T>(T form, string guard) where T : Form
+        {
+            typeof(T).GetField(guard, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, true);
+            form.Show();
+            return form;
         }
 
         public static CIO IO(string id, params string[] args)

@@ -362,8 +362,7 @@ namespace LANNOTRA{
             cboInputFilter.Items.Add("60Hz");
             cboInputFilter.Items.Add("50Hz");
             
-            if (hasFilter == true)
-            { cboInputFilter.Visible = true; }
+            lbFilter.Visible = cboInputFilter.Visible = hasFilter;
             // Index 2 is tbWDT (Configuration, AI, Host WDT, ...). Only 7011 models keep it. After
             // removal, tbEvent moves down one place.
             if (modID.IndexOf("7011") < 0)
@@ -1172,9 +1171,9 @@ namespace LANNOTRA{
                 }
                 else
                 {
-                    // After a uniform write on 7018R, each channel's code is reread and the local
-                    // copy is set to the written code. 255 is excluded.
-                    if (Firmware >= 0xB401 && ID == "7018R" && i != 255)
+                    // After a uniform write on a per-channel 7018R, each channel's code is reread
+                    // and the local copy is set to the written code. 255 is excluded.
+                    if (multiTypeCode && ID == "7018R" && i != 255)
                     {
                         for (short k = 0; k < AICh; k++)
                         {

@@ -80,10 +80,10 @@ namespace LANNOTRA
             return Protocol.R(io, ref cmd, "$" + Protocol.Addr(io) + "SR", "!" + Protocol.Addr(io) + rate, true);
         }
 
-        /// <summary>A channel's offset under key, sent as command letter, sign and 4 digits of 1/scale degree.</summary>
+        /// <summary>A channel's offset (ch -1: the module's) under key, sent as command letter, sign and 4 digits of 1/scale degree.</summary>
         static short SetOffset(CIO io, ref CmdDebug cmd, string key, string letter, short ch, short offset, float scale)
         {
-            bool ok = ch >= 0 && ch < io.module.aiCh;
+            bool ok = ch >= -1 && ch < io.module.aiCh;
             if (ok)
                 io.device.Set(key + ch, offset / scale);
             return Protocol.R(io, ref cmd, "$" + Protocol.Addr(io) + letter + ch + (offset < 0 ? "-" : "+") + Math.Abs(offset).ToString("D4"), "!" + Protocol.Addr(io), ok);
@@ -91,7 +91,7 @@ namespace LANNOTRA
 
         static short GetOffset(CIO io, ref CmdDebug cmd, string key, string letter, short ch, ref float offsetDegC)
         {
-            bool ok = ch >= 0 && ch < io.module.aiCh;
+            bool ok = ch >= -1 && ch < io.module.aiCh;
             if (ok)
                 offsetDegC = io.device.Get<float>(key + ch, 0);
             return Protocol.R(io, ref cmd, "$" + Protocol.Addr(io) + letter + ch, "!" + Protocol.Addr(io) + offsetDegC, ok);
@@ -117,6 +117,25 @@ namespace LANNOTRA
         public static short GetTemperOffset(CIO io, ref CmdDebug cmd, short ch, ref float offsetDegC)
         {
             return GetOffset(io, ref cmd, "temperOffset", "A", ch, ref offsetDegC);
+        }
+
+        /// <summary>The cold junction's temperature ("cjcTemperature", 25 by default) with the module's CJC offset.</summary>
+        public static short GetCJCTemperature(CIO io, ref CmdDebug cmd, ref float temperature)
+        {
+            temperature = io.device.Get("cjcTemperature", 25f) + io.device.Get("cjc-1", 0f);
+            return Protocol.R(io, ref cmd, "$" + Protocol.Addr(io) + "3", ">" + (temperature < 0 ? "" : "+") + temperature, true);
+        }
+
+        /// <summary>The LED display: 1 shows the module's reading, 2 what the host sends.</summary>
+        public static short SetLEDControl(CIO io, ref CmdDebug cmd, short mode)
+        {
+            return Protocol.Put(io, ref cmd, mode == 1 || mode == 2, "ledControl", mode, "$" + Protocol.Addr(io) + "8" + mode);
+        }
+
+        public static short GetLEDControl(CIO io, ref CmdDebug cmd, ref short mode)
+        {
+            mode = io.device.Get<short>("ledControl", 1);
+            return Protocol.R(io, ref cmd, "$" + Protocol.Addr(io) + "8", "!" + Protocol.Addr(io) + mode, true);
         }
 
         static short ModuleMode(CIO io) { return io.device.Get<short>("alarmMode", 0); }

@@ -65,10 +65,7 @@ namespace LANNOTRA
         /// <summary>Stores value under key when it has no bit outside mask.</summary>
         static short Store(CIO io, ref CmdDebug cmd, string key, uint value, uint mask, string sent)
         {
-            bool ok = (value & ~mask) == 0;
-            if (ok)
-                io.device.Set(key, value);
-            return Protocol.R(io, ref cmd, sent, "!" + Protocol.Addr(io), ok);
+            return Protocol.Put(io, ref cmd, (value & ~mask) == 0, key, value, sent);
         }
 
         public static short SetSafeValue(CIO io, ref CmdDebug cmd, uint value)

@@ -35,6 +35,14 @@ namespace LANNOTRA
             return Reply(io, ref cmd, sent, answer, (short)(ok ? 0 : 1));
         }
 
+        /// <summary>Stores value under key when ok, and answers the command sent.</summary>
+        internal static short Put(CIO io, ref CmdDebug cmd, bool ok, string key, object value, string sent)
+        {
+            if (ok)
+                io.device.Set(key, value);
+            return R(io, ref cmd, sent, "!" + Addr(io), ok);
+        }
+
         internal static string Addr(CIO io)
         {
             return Utility.Hex(io.netAddress, 2);

@@ -1,0 +1,111 @@
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace LANNOTRA.Tests
+{
+    /// <summary>The thermocouple modules' form, run as the host runs it.</summary>
+    public class ThermoTests
+    {
+        static string Channel0(Form form)
+        {
+            return Ui.Get<Label[]>(Ui.Get<AICtrl>(form, "ai"), "lbAI")[0].Text;
+        }
+
+        [Fact]
+        public void SetWritesTheChosenTypeAndTheInputShowsInEachFormat()
+        {
+            CIO io = Ui.IO("7018P", "ai=8", "fw=B305", "tt=0x0E", "aiv=100");
+            string[] shown = new string[3];
+            Ui.Run(new Thermo(), io, (form, tick) =>
+            {
+                ComboBox types = Ui.Get<ComboBox>(form, "cboTypeCode");
+                if (tick % 5 == 1)
+                {
+                    types.SelectedIndex = types.Items.Cast<string>().ToList().FindIndex(t => t.StartsWith("[0F]"));
+                    Ui.Get<ComboBox>(form, "cboDataFormat").SelectedIndex = tick / 5;
+                    Ui.Click(form, "btnSetting");
+                }
+                else if (tick % 5 == 0)
+                    shown[tick / 5 - 1] = Channel0(form);
+                return tick == 15;
+            });
+            Assert.Equal((short)0x0F, io.device.Get<short>("TT", 0));
+            Assert.Equal((short)2, io.device.Get<short>("FF", 0));
+            Assert.Equal(new[] { "+100.000", "+007.290", "0954 [+100.000]" }, shown);
+        }
+
+        [Fact]
+        public void On7011DTheLedCounterAndModuleCjcWork()
+        {
+            CIO io = Ui.IO("7011D", "ai=1", "di=1", "do=2", "fw=B107", "tt=0x0F");
+            string[] pages = null;
+            string count = null, cjc = null;
+            Ui.Run(new Thermo(), io, (form, tick) =>
+            {
+                if (tick == 1)
+                {
+                    pages = Ui.Get<TabControl>(form, "tabAIThermo").TabPages.Cast<TabPage>().Select(p => p.Text).ToArray();
+                    Ui.Get<RadioButton>(Ui.Get<LEDCtrl>(form, "led"), "rdoHost").Checked = true;
+                    io.device.di = 1;
+                }
+                count = Ui.Get<Label[]>(Ui.Get<DICntCtrl>(form, "diCnt"), "lbCnt")[0].Text;
+                cjc = Ui.Get<Label>(Ui.Get<mCJCCtrl>(form, "moduleCJC"), "lbCJCTemper").Text;
+                return tick == 6;
+            });
+            Assert.Equal(new[] { "Configuration", "AI", "Host WDT", "About" }, pages);
+            Assert.Equal((short)2, io.device.Get<short>("ledControl", 0));
+            Assert.Equal("1", count);
+            Assert.Equal("025.0", cjc);
+        }
+
+        static UI_Thermo Open(CIO io)
+        {
+            return Ui.Open(new UI_Thermo(io, false), "frmActivated");
+        }
+
+        [Fact]
+        public void ModelAndFirmwareDecideTheListsTheFilterAndPerChannelTypes()
+        {
+            UI_Thermo form = Open(Ui.IO("7018P", "ai=8", "fw=B305", "tt=0x0F"));
+            Assert.Equal(20, Ui.Get<ComboBox>(form, "cboTypeCode").Items.Count);
+            form.Close();
+            form = Open(Ui.IO("7018P", "ai=8", "fw=B300", "tt=0x0F"));
+            Assert.Equal(18, Ui.Get<ComboBox>(form, "cboTypeCode").Items.Count);
+            form.Close();
+
+            // A Modbus 7019 has the 50/60 Hz filter only from firmware B207 on.
+            foreach (string fw in new[] { "B206", "B207" })
+            {
+                form = Open(Ui.IO("7019R", "ai=8", "fw=" + fw, "protocol=1", "ff=2"));
+                Assert.Equal(fw == "B207", Ui.Get<ComboBox>(form, "cboInputFilter").Visible);
+                Assert.False(Ui.Get<ComboBox>(form, "cboTypeCode").Visible);
+                form.Close();
+            }
+
+            CIO io = Ui.IO("7018R", "ai=8", "fw=B402", "tt=0xFF");
+            for (int ch = 0; ch < 8; ch++)
+                io.device.Set("type" + ch, (byte)(ch < 4 ? 0x0E : 0x0F));
+            form = Open(io);
+            ComboBox types = Ui.Get<ComboBox>(form, "cboTypeCode");
+            Assert.True(types.Visible);
+            Assert.StartsWith("[FF]", (string)types.SelectedItem);
+            form.Close();
+
+            // Below B402 a 7018R has one type for all channels, and Set writes it without errors.
+            io = Ui.IO("7018R", "ai=8", "fw=B401", "tt=0x0F");
+            int errors = 0;
+            EventCenter.ExceptionHandler count = (text, caption) => errors++;
+            EventCenter.ExceptionEvent += count;
+            form = Open(io);
+            types = Ui.Get<ComboBox>(form, "cboTypeCode");
+            types.SelectedIndex = types.Items.Cast<string>().ToList().FindIndex(t => t.StartsWith("[0E]"));
+            Ui.Click(form, "btnSetting");
+            EventCenter.ExceptionEvent -= count;
+            Assert.Equal(0, errors);
+            Assert.Equal((short)0x0E, io.device.Get<short>("TT", 0));
+            Assert.StartsWith("[0E]", (string)types.SelectedItem);
+            form.Close();
+        }
+    }
+}
