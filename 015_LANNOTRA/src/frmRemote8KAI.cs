@@ -74,8 +74,8 @@ namespace LANNOTRA
         private bool multiTypeCode = false;
         private bool supportModuleTypeCode = false;
         /// <summary>
-        /// Cleared only for 8019 modules below firmware 45575. It decides whether LoadConfig sets
-        /// the filter combo.
+        /// Cleared for 8019 modules below firmware 45575 and for PAC modules, which list no filter.
+        /// It decides whether LoadConfig sets the filter combo.
         /// </summary>
         private bool hasFilter = true;
         private byte[] channelEnableBit;
@@ -421,6 +421,8 @@ namespace LANNOTRA
                 tabAI.TabPages.RemoveAt(0);
 
                 supportModuleTypeCode = false;
+                multiTypeCode = true;
+                hasFilter = false;
                 supportChannelTypeCode = new byte[0x05];
                 for (byte index = 5; index <= 9; index++)
                 {
@@ -624,6 +626,7 @@ namespace LANNOTRA
                     if (ID == "8017Z")
                     {
                         supportModuleTypeCode = false;
+                        multiTypeCode = true;
 
                         supportChannelTypeCode = new byte[8];
                         for (byte chType = 7; chType <= 13; chType++)
@@ -954,7 +957,7 @@ namespace LANNOTRA
             if (gIO.ifDebug == 0)
             {
                 // The Event Log page is found by name rather than by a fixed index, so the lookup
-                // does not depend on page order.
+                // does not depend on page order; the PAC branch has removed it already.
                 int idx = 0;
                 foreach (TabPage tp in tabAI.TabPages)
                 {
@@ -962,7 +965,8 @@ namespace LANNOTRA
                         break;
                     idx++;
                 }
-                tabAI.TabPages.RemoveAt(idx);
+                if (idx < tabAI.TabPages.Count)
+                    tabAI.TabPages.RemoveAt(idx);
             }
         }
 
