@@ -8,29 +8,20 @@ namespace LANNOTRA
     /// The module's communication settings: address, baud rate, checksum, protocol, and parity
     /// and response delay where the module has them.
     /// </summary>
-    public class ConfigCtrl : UserControl
+    public class ConfigCtrl : ModuleCtrl
     {
-        private CIO gIO;
-        private bool OffLineFlag = false;
         private bool activated = false;
         private bool supportParity, supportDelay, supportModbusEngineer, supportModuleTypeCode;
         private byte pendingFF = 0;
-        public string assemName = string.Empty;
-        public string assemVer = string.Empty;
 
         private Label lbAddress, lbBaud, lbProtocol, lbParity, lbDelay;
         private TextBox txtAddress, txtDelay;
         private ComboBox cboBaud, cboProtocol, cboParity;
         private CheckBox ckChecksum;
 
-        public ConfigCtrl(CIO io, bool ifOffline, bool supportParity, bool supportDelay, bool supportModbusEngineer, bool supportModuleTypeCode)
+        public ConfigCtrl(CIO io, bool ifOffline, bool supportParity, bool supportDelay, bool supportModbusEngineer, bool supportModuleTypeCode) : base(io, ifOffline)
         {
-            System.Reflection.AssemblyName assemblyName = System.Reflection.Assembly.GetExecutingAssembly().GetName();
-            assemName = assemblyName.Name;
-            assemVer = assemblyName.Version.ToString();
             InitializeComponent();
-            gIO = io;
-            OffLineFlag = ifOffline;
             this.supportParity = supportParity;
             this.supportDelay = supportDelay;
             this.supportModbusEngineer = supportModbusEngineer;

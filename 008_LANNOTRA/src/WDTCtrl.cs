@@ -7,26 +7,16 @@ namespace LANNOTRA
     /// The module's host watchdog: enable and timeout (0.1 s units), Host OK, and the timeout
     /// status.
     /// </summary>
-    public class WDTCtrl : UserControl
+    public class WDTCtrl : ModuleCtrl
     {
-        private CIO gIO;
-        private bool OffLineFlag = false;
-        public string assemName = string.Empty;
-        public string assemVer = string.Empty;
-
         private CheckBox ckEnWDT, ckHostOK;
         private Label lbTimeout, lbStatus;
         private TextBox txtTimeout;
         private Button btnSet, btnReset;
 
-        public WDTCtrl(CIO io, bool ifOffline)
+        public WDTCtrl(CIO io, bool ifOffline) : base(io, ifOffline)
         {
-            System.Reflection.AssemblyName assemblyName = System.Reflection.Assembly.GetExecutingAssembly().GetName();
-            assemName = assemblyName.Name;
-            assemVer = assemblyName.Version.ToString();
             InitializeComponent();
-            gIO = io;
-            OffLineFlag = ifOffline;
             GetWDTConfig();
         }
 

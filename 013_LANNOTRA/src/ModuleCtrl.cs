@@ -5,7 +5,7 @@ namespace LANNOTRA
 {
     /// <summary>
     /// What the module controls share: their assembly's name and version for the About lists,
-    /// the module, whether it is offline, and a title over their rows.
+    /// the module, whether it is offline, and, where given, a title over their rows.
     /// </summary>
     public class ModuleCtrl : UserControl
     {
@@ -15,13 +15,17 @@ namespace LANNOTRA
         protected bool OffLineFlag;
         protected Label lbTitle;
 
-        protected ModuleCtrl(CIO io, bool ifOffline, string title)
+        protected ModuleCtrl(CIO io, bool ifOffline)
         {
             System.Reflection.AssemblyName assemblyName = System.Reflection.Assembly.GetExecutingAssembly().GetName();
             assemName = assemblyName.Name;
             assemVer = assemblyName.Version.ToString();
             gIO = io;
             OffLineFlag = ifOffline;
+        }
+
+        protected ModuleCtrl(CIO io, bool ifOffline, string title) : this(io, ifOffline)
+        {
             InitializeComponent();
             lbTitle.Text = title;
         }

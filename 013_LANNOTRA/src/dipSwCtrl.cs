@@ -8,26 +8,17 @@ namespace LANNOTRA
     /// A column of the module's DIP switches, and what they set: the address from the rotary
     /// switch, and hardware or software configuration.
     /// </summary>
-    public class dipSwCtrl : UserControl
+    public class dipSwCtrl : ModuleCtrl
     {
-        private CIO gIO;
-        private bool OffLineFlag = false;
         private Color switchColor;
         private Label[] lbSwitch;
         private uint lastDip = 0;
         private byte lastRotary = 0;
         private bool readOnce = false;
-        public string assemName = string.Empty;
-        public string assemVer = string.Empty;
 
-        public dipSwCtrl(CIO io, bool ifOffline, int height, int switchCount, Color colour)
+        public dipSwCtrl(CIO io, bool ifOffline, int height, int switchCount, Color colour) : base(io, ifOffline)
         {
-            System.Reflection.AssemblyName assemblyName = System.Reflection.Assembly.GetExecutingAssembly().GetName();
-            assemName = assemblyName.Name;
-            assemVer = assemblyName.Version.ToString();
             InitializeComponent();
-            gIO = io;
-            OffLineFlag = ifOffline;
             switchColor = colour;
             lbSwitch = new Label[switchCount];
             int pitch = Math.Max(Math.Min(40, height / Math.Max(switchCount, 1)), 16);

@@ -6,21 +6,14 @@ namespace LANNOTRA
     /// <summary>
     /// A one-line comment for a remote or slot module, kept with the slot's offline commands.
     /// </summary>
-    public class iniComment : UserControl
+    public class iniComment : ModuleCtrl
     {
-        private CIO gIO;
         private Label lbComment;
         private TextBox txtComment;
-        public string assemName = string.Empty;
-        public string assemVer = string.Empty;
 
-        public iniComment(CIO io)
+        public iniComment(CIO io) : base(io, false)
         {
-            System.Reflection.AssemblyName assemblyName = System.Reflection.Assembly.GetExecutingAssembly().GetName();
-            assemName = assemblyName.Name;
-            assemVer = assemblyName.Version.ToString();
             InitializeComponent();
-            gIO = io;
             int addressListIndex = -1;
             string stored = OffLineIO.GetCmd(gIO.slotLocate, "COMMENT", ref addressListIndex);
             // The stored body starts with the module address in two hex digits.
