@@ -10,8 +10,6 @@
 typedef struct {
     int inited, written;
     int16_t aoGain[CHANNELS], aoHex[CHANNELS];
-    int16_t pwGain[CHANNELS], pwHex[CHANNELS];
-    int16_t saGain[CHANNELS], saHex[CHANNELS];
     int16_t powerOnEn;
     int16_t wdtEn, wdtOverwrite;
     uint32_t wdtTimeout;
@@ -157,50 +155,33 @@ int16_t pac_i9028W_GetModulePowerOnEnStatus(int32_t slot, int16_t *en)
 }
 
 /* Power-on and safe values are kept in FRAM blocks 1 and 2: gain, hex high, hex low per channel. */
-static void keep(Card *c, int block, int32_t ch, int16_t gain, int16_t hex)
+/* The power-on (FRAM block 1) and safe (block 2) values: per channel the gain, then the
+   value's high and low byte. */
+static int16_t put(int32_t slot, int block, int32_t ch, int16_t gain, int16_t hex)
 {
+    Card *c = card(slot);
+    if (!c) return 1;
+    if (!chan_ok(ch)) return 2;
     c->fram[block][ch * 3] = (uint8_t)gain;
     c->fram[block][ch * 3 + 1] = (uint8_t)((uint16_t)hex >> 8);
     c->fram[block][ch * 3 + 2] = (uint8_t)hex;
+    return 0;
 }
 
-int16_t pac_i9028W_WritePowerOnHex(int32_t slot, int32_t ch, int16_t gain, int16_t hVal)
+static int16_t get(int32_t slot, int block, int32_t ch, int16_t *gain, int16_t *hex)
 {
     Card *c = card(slot);
     if (!c) return 1;
     if (!chan_ok(ch)) return 2;
-    c->pwGain[ch] = gain; c->pwHex[ch] = hVal;
-    keep(c, 1, ch, gain, hVal);
+    *gain = c->fram[block][ch * 3];
+    *hex = (int16_t)(c->fram[block][ch * 3 + 1] << 8 | c->fram[block][ch * 3 + 2]);
     return 0;
 }
 
-int16_t pac_i9028W_ReadPowerOnHex(int32_t slot, int32_t ch, int16_t *gain, int16_t *hVal)
-{
-    Card *c = card(slot);
-    if (!c) return 1;
-    if (!chan_ok(ch)) return 2;
-    *gain = c->pwGain[ch]; *hVal = c->pwHex[ch];
-    return 0;
-}
-
-int16_t pac_i9028W_WriteSafeHex(int32_t slot, int32_t ch, int16_t gain, int16_t hVal)
-{
-    Card *c = card(slot);
-    if (!c) return 1;
-    if (!chan_ok(ch)) return 2;
-    c->saGain[ch] = gain; c->saHex[ch] = hVal;
-    keep(c, 2, ch, gain, hVal);
-    return 0;
-}
-
-int16_t pac_i9028W_ReadSafeHex(int32_t slot, int32_t ch, int16_t *gain, int16_t *hVal)
-{
-    Card *c = card(slot);
-    if (!c) return 1;
-    if (!chan_ok(ch)) return 2;
-    *gain = c->saGain[ch]; *hVal = c->saHex[ch];
-    return 0;
-}
+int16_t pac_i9028W_WritePowerOnHex(int32_t slot, int32_t ch, int16_t gain, int16_t hVal) { return put(slot, 1, ch, gain, hVal); }
+int16_t pac_i9028W_ReadPowerOnHex(int32_t slot, int32_t ch, int16_t *gain, int16_t *hVal) { return get(slot, 1, ch, gain, hVal); }
+int16_t pac_i9028W_WriteSafeHex(int32_t slot, int32_t ch, int16_t gain, int16_t hVal) { return put(slot, 2, ch, gain, hVal); }
+int16_t pac_i9028W_ReadSafeHex(int32_t slot, int32_t ch, int16_t *gain, int16_t *hVal) { return get(slot, 2, ch, gain, hVal); }
 
 int16_t pac_i9028W_SetModuleWDTConfig(int32_t slot, int16_t en, uint32_t timeoutMs, int16_t overwrite)
 {
