@@ -47,10 +47,7 @@ namespace LANNOTRA
 
         public static short Set7016ChannelSelect(CIO io, ref CmdDebug cmd, short ch)
         {
-            bool ok = ch == 0 || ch == 1;
-            if (ok)
-                io.device.Set("select7016", ch);
-            return Protocol.R(io, ref cmd, "$" + Protocol.Addr(io) + "B" + ch, "!" + Protocol.Addr(io), ok);
+            return Protocol.Put(io, ref cmd, ch == 0 || ch == 1, "select7016", ch, "$" + Protocol.Addr(io) + "B" + ch);
         }
 
         public static short Set7016DualChannel(CIO io, ref CmdDebug cmd)
@@ -68,10 +65,7 @@ namespace LANNOTRA
 
         public static short SetSampleConfig_AI(CIO io, ref CmdDebug cmd, byte rate)
         {
-            bool ok = rate <= 1;
-            if (ok)
-                io.device.Set("sampleRate", rate);
-            return Protocol.R(io, ref cmd, "$" + Protocol.Addr(io) + "SR" + rate, "!" + Protocol.Addr(io), ok);
+            return Protocol.Put(io, ref cmd, rate <= 1, "sampleRate", rate, "$" + Protocol.Addr(io) + "SR" + rate);
         }
 
         public static short GetSampleConfig_AI(CIO io, ref CmdDebug cmd, ref byte rate)
@@ -83,10 +77,7 @@ namespace LANNOTRA
         /// <summary>A channel's offset (ch -1: the module's) under key, sent as command letter, sign and 4 digits of 1/scale degree.</summary>
         static short SetOffset(CIO io, ref CmdDebug cmd, string key, string letter, short ch, short offset, float scale)
         {
-            bool ok = ch >= -1 && ch < io.module.aiCh;
-            if (ok)
-                io.device.Set(key + ch, offset / scale);
-            return Protocol.R(io, ref cmd, "$" + Protocol.Addr(io) + letter + ch + (offset < 0 ? "-" : "+") + Math.Abs(offset).ToString("D4"), "!" + Protocol.Addr(io), ok);
+            return Protocol.Put(io, ref cmd, ch >= -1 && ch < io.module.aiCh, key + ch, offset / scale, "$" + Protocol.Addr(io) + letter + ch + (offset < 0 ? "-" : "+") + Math.Abs(offset).ToString("D4"));
         }
 
         static short GetOffset(CIO io, ref CmdDebug cmd, string key, string letter, short ch, ref float offsetDegC)
@@ -183,10 +174,7 @@ namespace LANNOTRA
         public static short SetAI_DOOutput(CIO io, ref CmdDebug cmd, short ch, short value)
         {
             short dos = io.device.Get<short>("aiDO", 0);
-            bool ok = ch >= -1 && ch < 16;
-            if (ok)
-                io.device.Set("aiDO", ch == -1 ? value : (short)(value != 0 ? dos | (1 << ch) : dos & ~(1 << ch)));
-            return Protocol.R(io, ref cmd, "@" + Protocol.Addr(io) + "DO" + (ch == -1 ? Utility.Hex(value, 2) : ch + "=" + value), "!" + Protocol.Addr(io), ok);
+            return Protocol.Put(io, ref cmd, ch >= -1 && ch < 16, "aiDO", ch == -1 ? value : (short)(value != 0 ? dos | (1 << ch) : dos & ~(1 << ch)), "@" + Protocol.Addr(io) + "DO" + (ch == -1 ? Utility.Hex(value, 2) : ch + "=" + value));
         }
 
         public static short ClearAI_AlarmLatch(CIO io, ref CmdDebug cmd, short hiLo, short ch)
@@ -238,10 +226,7 @@ namespace LANNOTRA
 
         static short SetChMode(CIO io, ref CmdDebug cmd, short ch, short mode)
         {
-            bool ok = ch >= 0 && ch < io.module.aiCh && mode >= 0 && mode <= 2;
-            if (ok)
-                io.device.Set("alarmMode" + ch, mode);
-            return Protocol.R(io, ref cmd, "@" + Protocol.Addr(io) + "E" + ch + "DML"[Math.Max((int)mode, 0)], "!" + Protocol.Addr(io), ok);
+            return Protocol.Put(io, ref cmd, ch >= 0 && ch < io.module.aiCh && mode >= 0 && mode <= 2, "alarmMode" + ch, mode, "@" + Protocol.Addr(io) + "E" + ch + "DML"[Math.Max((int)mode, 0)]);
         }
 
         public static short DisableAI_Alarm(CIO io, ref CmdDebug cmd, short a, short b)
@@ -253,20 +238,14 @@ namespace LANNOTRA
         public static short EnableSimpleAI_Alarm(CIO io, ref CmdDebug cmd, string mode)
         {
             short m = (short)"DML".IndexOf(mode ?? "?");
-            bool ok = m > 0;
-            if (ok)
-                io.device.Set("alarmMode", m);
-            return Protocol.R(io, ref cmd, "@" + Protocol.Addr(io) + "EA" + mode, "!" + Protocol.Addr(io), ok);
+            return Protocol.Put(io, ref cmd, m > 0, "alarmMode", m, "@" + Protocol.Addr(io) + "EA" + mode);
         }
 
         /// <summary>hiLo 1 high, 0 low. Per-channel limits on Modbus come scaled by Var.gMEnginSize.</summary>
         public static short SetSimpleAI_AlarmLimit(CIO io, ref CmdDebug cmd, short ch, byte typeCode, short hiLo, float limit)
         {
             float eng = io.useProtocol > 0 && ch >= 0 ? limit / Var.gMEnginSize[typeCode] : limit;
-            bool ok = ch >= -1 && ch < io.module.aiCh && eng >= Var.gTypeMin[typeCode] && eng <= Var.gTypeMax[typeCode];
-            if (ok)
-                io.device.Set((hiLo == 1 ? "hi" : "lo") + ch, eng);
-            return Protocol.R(io, ref cmd, "@" + Protocol.Addr(io) + (hiLo == 1 ? "HI" : "LO") + (ch == -1 ? "" : ch.ToString()) + limit, "!" + Protocol.Addr(io), ok);
+            return Protocol.Put(io, ref cmd, ch >= -1 && ch < io.module.aiCh && eng >= Var.gTypeMin[typeCode] && eng <= Var.gTypeMax[typeCode], (hiLo == 1 ? "hi" : "lo") + ch, eng, "@" + Protocol.Addr(io) + (hiLo == 1 ? "HI" : "LO") + (ch == -1 ? "" : ch.ToString()) + limit);
         }
 
         public static short GetSimpleAI_AlarmLimit(CIO io, ref CmdDebug cmd, short ch, short hiLo, ref float limit)
@@ -292,10 +271,7 @@ namespace LANNOTRA
         /// <summary>"C" shows Celsius (read back as 0), "F" Fahrenheit (1).</summary>
         public static short SetDisplayFormat(CIO io, ref CmdDebug cmd, string format)
         {
-            bool ok = format == "C" || format == "F";
-            if (ok)
-                io.device.Set("displayFormat", (short)(format == "F" ? 1 : 0));
-            return Protocol.R(io, ref cmd, "$" + Protocol.Addr(io) + "DF" + format, "!" + Protocol.Addr(io), ok);
+            return Protocol.Put(io, ref cmd, format == "C" || format == "F", "displayFormat", (short)(format == "F" ? 1 : 0), "$" + Protocol.Addr(io) + "DF" + format);
         }
 
         public static short GetDisplayFormat(CIO io, ref CmdDebug cmd, ref short format)

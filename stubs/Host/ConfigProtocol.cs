@@ -33,10 +33,7 @@ namespace LANNOTRA
         /// <summary>Response delay in ms (0..30).</summary>
         public static short SetResponseDelay(CIO io, ref CmdDebug cmd, short ms)
         {
-            bool ok = ms >= 0 && ms <= 30;
-            if (ok)
-                io.device.Set("delay", ms);
-            return Protocol.R(io, ref cmd, "~" + Protocol.Addr(io) + "RD" + Utility.Hex(ms, 2), "!" + Protocol.Addr(io), ok);
+            return Protocol.Put(io, ref cmd, ms >= 0 && ms <= 30, "delay", ms, "~" + Protocol.Addr(io) + "RD" + Utility.Hex(ms, 2));
         }
 
         public static short GetResponseDelay(CIO io, ref CmdDebug cmd, ref short ms)
@@ -48,10 +45,7 @@ namespace LANNOTRA
         /// <summary>0 DCON, 1 Modbus RTU, 2 Modbus with engineering values.</summary>
         public static short SetProtocolMode(CIO io, ref CmdDebug cmd, short protocol)
         {
-            bool ok = protocol >= 0 && protocol <= 2;
-            if (ok)
-                io.device.Set("protocol", protocol);
-            return Protocol.R(io, ref cmd, "$" + Protocol.Addr(io) + "PE" + protocol, "!" + Protocol.Addr(io), ok);
+            return Protocol.Put(io, ref cmd, protocol >= 0 && protocol <= 2, "protocol", protocol, "$" + Protocol.Addr(io) + "PE" + protocol);
         }
 
         public static short GetProtocolMode(CIO io, ref CmdDebug cmd, ref short protocol)

@@ -119,10 +119,7 @@ namespace LANNOTRA
 
         public static short SetDIReverseFlag(CIO io, ref CmdDebug cmd, short flag)
         {
-            bool ok = flag == 0 || flag == 1;
-            if (ok)
-                io.device.Set("diReverse", flag);
-            return Protocol.R(io, ref cmd, "$" + Protocol.Addr(io) + "RV" + flag, "!" + Protocol.Addr(io), ok);
+            return Protocol.Put(io, ref cmd, flag == 0 || flag == 1, "diReverse", flag, "$" + Protocol.Addr(io) + "RV" + flag);
         }
 
         public static short GetUIOConfig(CIO io, ref CmdDebug cmd, ref ushort type, byte[] config)
@@ -136,10 +133,7 @@ namespace LANNOTRA
         /// <summary>LC101: 0 or 1; the 104 family: a pattern 0..7.</summary>
         public static short SetDIConnection(CIO io, ref CmdDebug cmd, short mode)
         {
-            bool ok = mode >= 0 && mode <= (io.module.ID.Contains("101") ? 1 : 7);
-            if (ok)
-                io.device.Set("diConnection", mode);
-            return Protocol.R(io, ref cmd, "$" + Protocol.Addr(io) + "DC" + mode, "!" + Protocol.Addr(io), ok);
+            return Protocol.Put(io, ref cmd, mode >= 0 && mode <= (io.module.ID.Contains("101") ? 1 : 7), "diConnection", mode, "$" + Protocol.Addr(io) + "DC" + mode);
         }
 
         public static short GetDIConnection(CIO io, ref CmdDebug cmd, ref short mode)
@@ -150,10 +144,7 @@ namespace LANNOTRA
 
         public static short SetONDelayTime(CIO io, ref CmdDebug cmd, short ms)
         {
-            bool ok = ms >= 0 && ms <= 3000;
-            if (ok)
-                io.device.Set("onDelay", ms);
-            return Protocol.R(io, ref cmd, "$" + Protocol.Addr(io) + "OD" + ms, "!" + Protocol.Addr(io), ok);
+            return Protocol.Put(io, ref cmd, ms >= 0 && ms <= 3000, "onDelay", ms, "$" + Protocol.Addr(io) + "OD" + ms);
         }
 
         public static short GetONDelayTime(CIO io, ref CmdDebug cmd, ref short ms)

@@ -29,19 +29,13 @@ namespace LANNOTRA
 
         public static short Set8K5LED(CIO io, ref CmdDebug cmd, string digits)
         {
-            bool ok = digits != null && digits.Length == 5 && io.device.Get<short>("ledMode", 0) == 1;
-            if (ok)
-                io.device.Set("userDisplay", digits);
-            return Protocol.R(io, ref cmd, "$" + Protocol.Addr(io) + "5L" + digits, "!" + Protocol.Addr(io), ok);
+            return Protocol.Put(io, ref cmd, digits != null && digits.Length == 5 && io.device.Get<short>("ledMode", 0) == 1, "userDisplay", digits, "$" + Protocol.Addr(io) + "5L" + digits);
         }
 
         /// <summary>0: the module drives its display; 1: the PC does.</summary>
         public static short Set8K5LEDMode(CIO io, ref CmdDebug cmd, short mode)
         {
-            bool ok = mode == 0 || mode == 1;
-            if (ok)
-                io.device.Set("ledMode", mode);
-            return Protocol.R(io, ref cmd, "$" + Protocol.Addr(io) + "5M" + mode, "!" + Protocol.Addr(io), ok);
+            return Protocol.Put(io, ref cmd, mode == 0 || mode == 1, "ledMode", mode, "$" + Protocol.Addr(io) + "5M" + mode);
         }
 
         public static short Get8KLED(CIO io, ref CmdDebug cmd, short[] leds)
@@ -54,10 +48,7 @@ namespace LANNOTRA
 
         public static short Set8KLED(CIO io, ref CmdDebug cmd, short led, short state)
         {
-            bool ok = led >= 1 && led <= 3 && (state == 0 || state == 1);
-            if (ok)
-                io.device.Set("led" + led, state);
-            return Protocol.R(io, ref cmd, "$" + Protocol.Addr(io) + "LED" + led + state, "!" + Protocol.Addr(io), ok);
+            return Protocol.Put(io, ref cmd, led >= 1 && led <= 3 && (state == 0 || state == 1), "led" + led, state, "$" + Protocol.Addr(io) + "LED" + led + state);
         }
 
         /// <summary>Mode, Up, Down, Set: 1 while a key is held, half a second after each press.</summary>
@@ -71,10 +62,7 @@ namespace LANNOTRA
 
         public static short Set8KSystemKey(CIO io, ref CmdDebug cmd, short key)
         {
-            bool ok = key >= 1 && key <= 4;
-            if (ok)
-                io.device.Set("key" + key, DateTime.Now);
-            return Protocol.R(io, ref cmd, "$" + Protocol.Addr(io) + "KEY" + key, "!" + Protocol.Addr(io), ok);
+            return Protocol.Put(io, ref cmd, key >= 1 && key <= 4, "key" + key, DateTime.Now, "$" + Protocol.Addr(io) + "KEY" + key);
         }
 
         public static short EnableVxCommom(CIO io, ref CmdDebug cmd)
@@ -86,10 +74,7 @@ namespace LANNOTRA
         /// <summary>mode 0: the port is an up-link port; 1: a VxComm port. Ports 2..4.</summary>
         public static short SetVxCommStatus(CIO io, ref CmdDebug cmd, short port, short mode)
         {
-            bool ok = io.device.Get("vxComm", false) && port >= 2 && port <= 4 && (mode == 0 || mode == 1);
-            if (ok)
-                io.device.Set("com" + port, mode);
-            return Protocol.R(io, ref cmd, "$" + Protocol.Addr(io) + "VX" + port + mode, "!" + Protocol.Addr(io), ok);
+            return Protocol.Put(io, ref cmd, io.device.Get("vxComm", false) && port >= 2 && port <= 4 && (mode == 0 || mode == 1), "com" + port, mode, "$" + Protocol.Addr(io) + "VX" + port + mode);
         }
 
         public static short GetVxCommStatus(CIO io, ref CmdDebug cmd, short port, ref short mode)
