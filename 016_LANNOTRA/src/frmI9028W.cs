@@ -379,6 +379,26 @@ namespace LANNOTRA
             GetWDTConfig();
         }
 
+        private void btnPWRON_Click(object sender, System.EventArgs e)
+        {
+            ComboBox [] cboType={cboType0,cboType1,cboType2,cboType3,cboType4,cboType5,cboType6,cboType7};
+            TextBox [] txtPW ={txtPW0,txtPW1,txtPW2,txtPW3,txtPW4,txtPW5,txtPW6,txtPW7};
+            short enStatus=0;
+            int i = 0;
+
+            for(i=0;i<8;i++)
+            {
+                pac9028W.WritePowerOnHex(slotIndex,i, (short)(cboType[i].SelectedIndex), Convert.ToInt16(txtPW[i].Text,16));
+                GetPowerOnValue(i);
+            }
+            if (ckEnPowerON.Checked == true)
+                enStatus = 1;
+            else
+                enStatus = 0;
+            pac9028W.SetModulePowerOnEnStatus(slotIndex,enStatus);
+            GetPowerOnStatus();
+        }
+
         private void WriteDA(object sender, System.EventArgs e)
         {
             TextBox [] txtVal ={txtAO0,txtAO1,txtAO2,txtAO3,txtAO4,txtAO5,txtAO6,txtAO7};
@@ -983,6 +1003,7 @@ namespace LANNOTRA
             this.btnPWRON.Size = new System.Drawing.Size(171, 20);
             this.btnPWRON.TabIndex = 613;
             this.btnPWRON.Text = "Set Power On Value";
+            this.btnPWRON.Click += new System.EventHandler(this.btnPWRON_Click);
             // 
             // btnSafe
             // 
