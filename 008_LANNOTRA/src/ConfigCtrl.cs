@@ -11,12 +11,22 @@ namespace LANNOTRA
     public class ConfigCtrl : ModuleCtrl
     {
         private bool activated = false;
-        private bool supportParity, supportDelay, supportModbusEngineer, supportModuleTypeCode;
+        private bool supportParity;
+        private bool supportDelay;
+        private bool supportModbusEngineer;
+        private bool supportModuleTypeCode;
         private byte pendingFF = 0;
 
-        private Label lbAddress, lbBaud, lbProtocol, lbParity, lbDelay;
-        private TextBox txtAddress, txtDelay;
-        private ComboBox cboBaud, cboProtocol, cboParity;
+        private Label lbAddress;
+        private Label lbBaud;
+        private Label lbProtocol;
+        private Label lbParity;
+        private Label lbDelay;
+        private TextBox txtAddress;
+        private TextBox txtDelay;
+        private ComboBox cboBaud;
+        private ComboBox cboProtocol;
+        private ComboBox cboParity;
         private CheckBox ckChecksum;
 
         public ConfigCtrl(CIO io, bool ifOffline, bool supportParity, bool supportDelay, bool supportModbusEngineer, bool supportModuleTypeCode) : base(io, ifOffline)
@@ -37,13 +47,16 @@ namespace LANNOTRA
 
         /// <summary>
         /// Reads the settings into the panel and returns the type code and format byte, which are
-        /// also kept in gIO.TT and gIO.FF.
+        /// also kept in gIO.TT and gIO.FF. A remote module's come from what the panel stored, and
+        /// its protocol from gIO.remoteProtocol.
         /// </summary>
         public short GetConfig(ref byte TT, ref byte FF)
         {
             short ret = 0;
             byte cc = 0x06;
-            short delay = 0, protocol = gIO.useProtocol;
+            short delay = 0;
+            short protocol = gIO.isRemote ? gIO.remoteProtocol : gIO.useProtocol;
+            int address = gIO.netAddress;
             int addressListIndex = -1;
             string stored = gIO.isRemote ? OffLineIO.GetCmd(gIO.slotLocate, "MODULE_CONFIG", ref addressListIndex) : string.Empty;
             TT = (byte)gIO.TT;
@@ -52,10 +65,14 @@ namespace LANNOTRA
             {
                 if (addressListIndex != -1)
                 {
-                    // The stored body is AANNTTCCFF.
+                    // The stored body is AANNTTCCFF, and the delay's AARDVV.
+                    address = Convert.ToInt32(stored.Substring(2, 2), 16);
                     TT = Convert.ToByte(stored.Substring(4, 2), 16);
                     cc = Convert.ToByte(stored.Substring(6, 2), 16);
                     FF = Convert.ToByte(stored.Substring(8, 2), 16);
+                    stored = OffLineIO.GetCmd(gIO.slotLocate, "RESPONSE_DELAY", ref addressListIndex);
+                    if (addressListIndex != -1)
+                        delay = Convert.ToInt16(stored.Substring(4, 2), 16);
                 }
                 else if (!OffLineFlag && !gIO.isOffline && !gIO.isRemote)
                 {
@@ -70,7 +87,7 @@ namespace LANNOTRA
                     Protocol.GetProtocolMode(gIO, ref cmd, ref protocol);
                 }
                 activated = false;
-                txtAddress.Text = Utility.Hex(gIO.netAddress, 2);
+                txtAddress.Text = Utility.Hex(address, 2);
                 cboBaud.SelectedIndex = Math.Min(Math.Max((cc & 0x3F) - 3, 0), cboBaud.Items.Count - 1);
                 cboParity.SelectedIndex = cc >> 6;
                 ckChecksum.Checked = (FF & 0x40) != 0;
@@ -116,6 +133,11 @@ namespace LANNOTRA
                     int addressListIndex = -1;
                     OffLineIO.GetCmd(gIO.slotLocate, "MODULE_CONFIG", ref addressListIndex);
                     OffLineIO.SetCmd(gIO, gIO.netAddress, gIO.slotLocate, ref addressListIndex, "25", "MODULE_CONFIG", data);
+                    if (supportDelay)
+                    {
+                        OffLineIO.GetCmd(gIO.slotLocate, "RESPONSE_DELAY", ref addressListIndex);
+                        OffLineIO.SetCmd(gIO, gIO.netAddress, gIO.slotLocate, ref addressListIndex, "7E", "RESPONSE_DELAY", "RD" + Utility.Hex(Convert.ToInt16(txtDelay.Text), 2));
+                    }
                 }
                 else if (!OffLineFlag && !gIO.isOffline)
                 {
@@ -126,12 +148,12 @@ namespace LANNOTRA
                         cmd = new CmdDebug("SetResponseDelay");
                         ret = Protocol.SetResponseDelay(gIO, ref cmd, Convert.ToInt16(txtDelay.Text));
                     }
+                    // gIO.useProtocol stays as the form opened, so the form's format lists stay
+                    // right; the module takes the new protocol when it is opened again.
                     if (ret == 0 && cboProtocol.SelectedIndex != gIO.useProtocol)
                     {
                         cmd = new CmdDebug("SetProtocolMode");
                         ret = Protocol.SetProtocolMode(gIO, ref cmd, (short)cboProtocol.SelectedIndex);
-                        if (ret == 0)
-                            gIO.useProtocol = (short)cboProtocol.SelectedIndex;
                     }
                 }
                 if (ret == 0)
@@ -192,7 +214,6 @@ namespace LANNOTRA
                 EventCenter.ProtocolChanged(cboProtocol.SelectedIndex);
         }
 
-        #region Component Designer generated code
         private Label NewLabel(string name, string text, int top)
         {
             Label lb = new Label();
@@ -204,6 +225,7 @@ namespace LANNOTRA
             return lb;
         }
 
+        #region Component Designer generated code
         private void InitializeComponent()
         {
             this.lbAddress = NewLabel("lbAddress", "Address (hex)", 4);
