@@ -41,6 +41,7 @@ namespace LANNOTRA {
             gIO = io;
             OffLineFlag = ifOffline;
             channelTypeCode = chTypeCode;
+            moduleTypeCode = chTypeCode[0];
 
             //判斷此為幾通道模組
             String mID;

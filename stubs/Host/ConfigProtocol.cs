@@ -6,16 +6,21 @@ namespace LANNOTRA
 {
     public static partial class Protocol
     {
-        /// <summary>$AA2: the module's type code, baud/parity byte (CC) and format byte (FF).</summary>
+        /// <summary>$AA2: the module's type code (FF while its channels' differ), baud/parity byte (CC)
+        /// and format byte (FF).</summary>
         public static short GetModuleConfig(CIO io, ref CmdDebug cmd, ref byte tt, ref byte cc, ref byte ff)
         {
             tt = (byte)io.device.Get("TT", io.TT);
+            for (int ch = 1; ch < io.module.aiCh; ch++)
+                if (Protocol.TypeOf(io, ch) != Protocol.TypeOf(io, 0))
+                    tt = 0xFF;
             cc = io.device.Get<byte>("CC", 0x06);
             ff = (byte)io.device.Get("FF", io.FF);
             return Protocol.R(io, ref cmd, "$" + Protocol.Addr(io) + "2", "!" + Protocol.Addr(io) + Utility.Hex(tt, 2) + Utility.Hex(cc, 2) + Utility.Hex(ff, 2), true);
         }
 
-        /// <summary>%AANNTTCCFF: new address, type code, baud code 3..A (+ parity in bits 6-7), format byte.</summary>
+        /// <summary>%AANNTTCCFF: new address, type code (other than FF: every channel's too), baud code
+        /// 3..A (+ parity in bits 6-7), format byte.</summary>
         public static short SetModuleConfig(CIO io, ref CmdDebug cmd, int address, byte tt, byte cc, byte ff)
         {
             string sent = "%" + Protocol.Addr(io) + Utility.Hex(address, 2) + Utility.Hex(tt, 2) + Utility.Hex(cc, 2) + Utility.Hex(ff, 2);
@@ -23,6 +28,8 @@ namespace LANNOTRA
             if (ok)
             {
                 io.device.Set("TT", (short)tt);
+                for (int ch = 0; ch < io.module.aiCh && tt != 0xFF; ch++)
+                    io.device.Set("type" + ch, tt);
                 io.device.Set("CC", cc);
                 io.device.Set("FF", (short)ff);
                 io.netAddress = address;
