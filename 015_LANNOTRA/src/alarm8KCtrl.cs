@@ -6,7 +6,7 @@ namespace LANNOTRA
 {
     /// <summary>
     /// Per AI channel a high and a low limit, which start at the range of the channel's type, and
-    /// a lamp: UpdateAlarmStatus lights it red where an enabled channel's value is past a limit.
+    /// a lamp: UpdateAlarmStatus lights it red where an enabled channel's value is at or past a limit.
     /// </summary>
     public class alarm8KCtrl : ModuleCtrl
     {
@@ -92,8 +92,8 @@ namespace LANNOTRA
                     lbStatus[i].BackColor = Color.Gray;
                     continue;
                 }
-                lbStatus[i].Text = v > high ? "High" : v < low ? "Low" : "OK";
-                lbStatus[i].BackColor = v > high || v < low ? Color.Red : Color.Green;
+                lbStatus[i].Text = v >= high ? "High" : v <= low ? "Low" : "OK";
+                lbStatus[i].BackColor = v >= high || v <= low ? Color.Red : Color.Green;
             }
         }
 

@@ -70,6 +70,9 @@ namespace LANNOTRA
                     case "div": io.device.di = (uint)Number(v); break;
                     case "rotary": io.device.rotary = (byte)Number(v); break;
                     case "dip": io.device.dip = (uint)Number(v); break;
+                    case "se": io.device.singleEnded = (byte)(on ? 1 : 0); break;
+                    case "built": io.device.buildDate = v; break;
+                    case "os": io.device.osDate = v; break;
                     case "card": break;
                     default: throw new ArgumentException("unknown argument " + kv[0]);
                 }

@@ -29,7 +29,7 @@ namespace LANNOTRA
             if (v < min || v > max)
             {
                 value = v;
-                hex = unchecked((short)(v < min ? 0x8000 : 0x7FFF));
+                hex = unchecked((short)(bipolar ? (v < min ? 0x8000 : 0x7FFF) : (v < min ? 0 : 0xFFFF)));
                 return Protocol.Reply(io, ref cmd, sent, v < min ? "-0000" : "+9999", (short)(v < min ? 19 : 20));
             }
             float fraction = bipolar ? v / span : (v - min) / (max - min);
