@@ -9,10 +9,13 @@ namespace LANNOTRA
     /// </summary>
     public class WDTCtrl : ModuleCtrl
     {
-        private CheckBox ckEnWDT, ckHostOK;
-        private Label lbTimeout, lbStatus;
+        private CheckBox ckEnWDT;
+        private CheckBox ckHostOK;
+        private Label lbTimeout;
+        private Label lbStatus;
         private TextBox txtTimeout;
-        private Button btnSet, btnReset;
+        private Button btnSet;
+        private Button btnReset;
 
         public WDTCtrl(CIO io, bool ifOffline) : base(io, ifOffline)
         {

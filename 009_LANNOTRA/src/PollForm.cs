@@ -8,14 +8,13 @@ namespace LANNOTRA
 	/// A form that shows one control under a title line and polls it every 500 ms until it
 	/// closes.
 	/// </summary>
-	public class PollForm : System.Windows.Forms.Form
+	public abstract class PollForm : System.Windows.Forms.Form
 	{
         protected CIO gIO;
         protected System.Windows.Forms.Label lbSlot;
         private System.Windows.Forms.Button btnExit;
         private System.Windows.Forms.Timer timer1;
         private System.ComponentModel.IContainer components = null;
-        private Action poll;
 
 		protected PollForm(CIO io)
 		{
@@ -32,20 +31,22 @@ namespace LANNOTRA
             base.Dispose(disposing);
         }
 
-        /// <summary>Places ctrl under the title line, fits the form to it and polls it from now on.</summary>
-        protected void Host(Control ctrl, Action poll)
+        /// <summary>Places ctrl under the title line, fits the form to it and starts the poll.</summary>
+        protected void Host(Control ctrl)
         {
             ctrl.Location = new Point(8, lbSlot.Bottom + 4);
             this.Controls.Add(ctrl);
             this.ClientSize = new Size(Math.Max(ctrl.Right, btnExit.Right) + 8, ctrl.Bottom + btnExit.Height + 16);
             btnExit.Top = ctrl.Bottom + 8;
-            this.poll = poll;
             timer1.Enabled = true;
         }
 
+        /// <summary>One poll of the hosted control.</summary>
+        protected abstract void Poll();
+
         private void timer1_Tick(object sender, System.EventArgs e)
         {
-            poll();
+            Poll();
         }
 
         private void btnExit_Click(object sender, System.EventArgs e)

@@ -26,7 +26,12 @@ namespace LANNOTRA
             }
             lbSlot.Text = "Slot[" + gIO.slotLocate + "] I-8017H";
             aiCtrl = new AICtrl(gIO, gIO.isOffline, false, new byte[] { (byte)gIO.TT }, new byte[gIO.module.aiCh]);
-            Host(aiCtrl, () => aiCtrl.UpdateAI());
+            Host(aiCtrl);
+            aiCtrl.UpdateAI();
+        }
+
+        protected override void Poll()
+        {
             aiCtrl.UpdateAI();
         }
 

@@ -15,11 +15,24 @@ namespace LANNOTRA.Utilities
         private uint repeatCount = 0;
         private DateTime fileStarted;
 
-        private Label lbCmd, lbCount, lbInterval, lbCompare, lbFile, lbSaveInterval, lbStatus;
-        private TextBox txtCmd, txtCount, txtInterval, txtCompare, txtFileName, txtSaveInterval;
+        private Label lbCmd;
+        private Label lbCount;
+        private Label lbInterval;
+        private Label lbCompare;
+        private Label lbFile;
+        private Label lbSaveInterval;
+        private Label lbStatus;
+        private TextBox txtCmd;
+        private TextBox txtCount;
+        private TextBox txtInterval;
+        private TextBox txtCompare;
+        private TextBox txtFileName;
+        private TextBox txtSaveInterval;
         private ComboBox cboCompareMode;
-        private CheckBox ckDefaultName, ckSaveByTime;
-        private Button btnStart, btnStop;
+        private CheckBox ckDefaultName;
+        private CheckBox ckSaveByTime;
+        private Button btnStart;
+        private Button btnStop;
         private ListBox lstLog;
         private Timer timer1;
         private System.ComponentModel.IContainer components = null;
@@ -168,7 +181,6 @@ namespace LANNOTRA.Utilities
             StopLogging();
         }
 
-        #region Windows Form Designer generated code
         private Label NewLabel(string name, string text, int x, int y)
         {
             Label lb = new Label();
@@ -191,6 +203,7 @@ namespace LANNOTRA.Utilities
             return txt;
         }
 
+        #region Windows Form Designer generated code
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();

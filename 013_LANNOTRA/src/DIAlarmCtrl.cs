@@ -79,7 +79,7 @@ namespace LANNOTRA
         public byte[] UpdateAlarmStatus()
         {
             byte[] lockBit = new byte[gIO.module.doCh];
-            return Poll(() =>
+            try
             {
                 uint locked = 0;
                 CmdDebug cmd = new CmdDebug("GetDIAlarmStatus");
@@ -87,8 +87,12 @@ namespace LANNOTRA
                     Array.Clear(lockBit, 0, lockBit.Length);
                 for (int i = 0; i < lockBit.Length; i++)
                     lbDOLock[i].BackColor = lockBit[i] == 1 ? Color.Red : Color.Gray;
-                return lockBit;
-            }, lockBit, "UpdateAlarmStatus");
+            }
+            catch (Exception err)
+            {
+                EventCenter.Raise(err.Message, "Exception at UpdateAlarmStatus");
+            }
+            return lockBit;
         }
 
         #region Component Designer generated code

@@ -69,13 +69,18 @@ namespace LANNOTRA
         /// <summary>Reads every channel's counter; offline the counters stay at 0.</summary>
         public short UpdateCnt()
         {
-            return Poll(() =>
+            short err = 0;
+            try
             {
-                short err = 0;
                 for (short ch = 0; ch < gIO.module.diCh && !OffLineFlag; ch++)
                     err |= ReadCnt(ch);
-                return err;
-            }, (short)-1, "UpdateCnt");
+            }
+            catch (Exception ex)
+            {
+                EventCenter.Raise(ex.Message, "Exception at UpdateCnt");
+                err = -1;
+            }
+            return err;
         }
 
         #region Component Designer generated code

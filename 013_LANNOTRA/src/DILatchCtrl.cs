@@ -59,9 +59,9 @@ namespace LANNOTRA
         /// <summary>Reads the latched-low and latched-high inputs; offline they stay off.</summary>
         public short UpdateDILatch()
         {
-            return Poll(() =>
+            short err = 0;
+            try
             {
-                short err = 0;
                 for (short level = 0; level < 2 && !OffLineFlag && err == 0; level++)
                 {
                     uint value = 0;
@@ -71,8 +71,13 @@ namespace LANNOTRA
                     for (int i = 0; i < bits.Length && err == 0; i++)
                         lbLatched[level][i].BackColor = bits[i] == 1 ? onColor : offColor;
                 }
-                return err;
-            }, (short)-1, "UpdateDILatch");
+            }
+            catch (Exception ex)
+            {
+                EventCenter.Raise(ex.Message, "Exception at UpdateDILatch");
+                err = -1;
+            }
+            return err;
         }
 
         #region Component Designer generated code

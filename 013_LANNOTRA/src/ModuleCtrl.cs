@@ -30,20 +30,6 @@ namespace LANNOTRA
             lbTitle.Text = title;
         }
 
-        /// <summary>Runs one poll of the form's loop; what it throws is reported, not passed on.</summary>
-        protected T Poll<T>(Func<T> update, T failed, string name)
-        {
-            try
-            {
-                return update();
-            }
-            catch (Exception ex)
-            {
-                EventCenter.Raise(ex.Message, "Exception at " + name);
-                return failed;
-            }
-        }
-
         #region Component Designer generated code
         private void InitializeComponent()
         {

@@ -70,15 +70,20 @@ namespace LANNOTRA
 
         private short GetOffset(short ch)
         {
-            return Poll(() =>
+            short ret = -1;
+            try
             {
                 float offset = 0;
                 CmdDebug cmd = new CmdDebug("GetTemperOffset");
-                short ret = AIProtocol.GetTemperOffset(gIO, ref cmd, ch, ref offset);
+                ret = AIProtocol.GetTemperOffset(gIO, ref cmd, ch, ref offset);
                 if (ret == 0)
                     txtOffset[ch].Text = Utility.Float2Str(offset, 1, 2);
-                return ret;
-            }, (short)-1, "GetTemperOffset");
+            }
+            catch (Exception ex)
+            {
+                EventCenter.Raise(ex.Message, "Exception at GetTemperOffset");
+            }
+            return ret;
         }
 
         /// <summary>

@@ -1,15 +1,24 @@
-using System.Windows.Forms;
+using System;
 
 namespace LANNOTRA
 {
     /// <summary>
     /// Plugin class for the analog input cards of 8K controllers
     /// </summary>
-    public class DCON_8KAI : FormPlugin
+    public class DCON_8KAI : IPlugin
     {
-        protected override Form Open(CIO io, bool ifOffline)
+        public void Execute(CIO io, bool ifOffline)
         {
-            return new frmRemote8KAI(io, ifOffline);
+            try
+            {
+                frmRemote8KAI form = new frmRemote8KAI(io, ifOffline);
+                form.ShowDialog();
+                form.Dispose();
+            }
+            catch (Exception exc)
+            {
+                EventCenter.Raise(io.module.ID + "Load Form Failed", exc.Message);
+            }
         }
     }
 }

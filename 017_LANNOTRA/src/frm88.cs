@@ -23,7 +23,12 @@ namespace LANNOTRA
             lbSlot.Text = gIO.module.ID + " [" + gIO.module.Firmware + "]";
             doCtrl = new DOCtrl(gIO, OffLineFlag);
             doCtrl.AutoSize = true;
-            Host(doCtrl, () => doCtrl.UpdateDO());
+            Host(doCtrl);
+        }
+
+        protected override void Poll()
+        {
+            doCtrl.UpdateDO();
         }
 
 		#region Windows Form Designer generated code

@@ -1,15 +1,24 @@
-using System.Windows.Forms;
+using System;
 
 namespace LANNOTRA
 {
     /// <summary>
     /// Plugin class for thermocouple input modules
     /// </summary>
-    public class Thermo : FormPlugin
+    public class Thermo : IPlugin
     {
-        protected override Form Open(CIO io, bool ifOffline)
+        public void Execute(CIO io, bool ifOffline)
         {
-            return new UI_Thermo(io, ifOffline);
+            try
+            {
+                UI_Thermo form = new UI_Thermo(io, ifOffline);
+                form.ShowDialog();
+                form.Dispose();
+            }
+            catch (Exception exc)
+            {
+                EventCenter.Raise(io.module.ID + "Load Form Failed", exc.Message);
+            }
         }
     }
 }

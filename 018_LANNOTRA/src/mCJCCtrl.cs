@@ -62,15 +62,20 @@ namespace LANNOTRA
                 lbCJCTemper.Text = "----";
                 return 0;
             }
-            return Poll(() =>
+            short ret = -1;
+            try
             {
                 float temperature = 0;
                 CmdDebug cmd = new CmdDebug("GetCJCTemperature");
-                short ret = AIProtocol.GetCJCTemperature(gIO, ref cmd, ref temperature);
+                ret = AIProtocol.GetCJCTemperature(gIO, ref cmd, ref temperature);
                 if (ret == 0)
                     lbCJCTemper.Text = Utility.Float2Str(temperature, 3, 1);
-                return ret;
-            }, (short)-1, "UpdateCJCTemper");
+            }
+            catch (Exception ex)
+            {
+                EventCenter.Raise(ex.Message, "Exception at UpdateCJCTemper");
+            }
+            return ret;
         }
 
         #region Component Designer generated code

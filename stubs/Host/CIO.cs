@@ -30,7 +30,7 @@ namespace LANNOTRA
         public short supportedProtocol;
         public int netAddress = 1;
         /// <summary>Service commands traced while a Modbus protocol is in use.</summary>
-        public List<string> serviceCmds = new List<string>();
+        internal List<string> serviceCmds = new List<string>();
 
         /// <summary>
         /// Sends the raw command cmd.cmd; the simulated module answers a few read commands

@@ -10,7 +10,7 @@ namespace LANNOTRA
         public enum MsgLevel { MSG_DEBUG = 0, MSG_OK = 1, MSG_REMOOTE_OFFLINE = 2, MSG_COMMAND_ERROR = 3, MSG_OTHER = 4, MSG_CONFIG_INFO = 5 }
 
         public static string logPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log");
-        public static string languagePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "language");
+        static string languagePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "language");
 
         static string LanguageFile(string moduleId, string language)
         {

@@ -13,16 +13,12 @@ namespace LANNOTRA
         public static event ExceptionHandler ExceptionEvent;
         public static event ProtocolChangedHandler ProtocolChangedEvent;
 
-        /// <summary>The last text raised, for whoever shows the host's status.</summary>
-        public static string lastRaised = "";
-
         public static void Raise(string text, string caption)
         {
-            lastRaised = text + " : " + caption;
             if (ExceptionEvent != null)
                 ExceptionEvent(text, caption);
             else
-                Console.Error.WriteLine(lastRaised);
+                Console.Error.WriteLine(text + " : " + caption);
         }
 
         public static void Config(int grade, string title, string message)
@@ -37,12 +33,9 @@ namespace LANNOTRA
                 ProtocolChangedEvent(protocol);
         }
 
-        /// <summary>The module whose form the host last saw activated.</summary>
-        public static string activeID = "";
-
+        /// <summary>The host notes which module's form is active; nothing here needs it.</summary>
         public static void ActivatedEvent(string id, IntPtr handle)
         {
-            activeID = id;
         }
     }
 

@@ -12,13 +12,11 @@ namespace LANNOTRA
         public static string assemVer = Assembly.GetExecutingAssembly().GetName().Version.ToString();
     }
 
+    /// <summary>The host refreshes its list of modules with Modbus registers; nothing here needs it.</summary>
     public static class ModTable
     {
-        public static int updateCount = 0;
-
         public static void UpdateModbusRegisterSupportModuleList()
         {
-            updateCount++;
         }
     }
 
@@ -30,7 +28,7 @@ namespace LANNOTRA
     /// <summary>Commands kept for offline (remote) configuration, one list per slot.</summary>
     public static class OffLineIO
     {
-        public static Dictionary<short, List<KeyValuePair<string, string>>> store = new Dictionary<short, List<KeyValuePair<string, string>>>();
+        static Dictionary<short, List<KeyValuePair<string, string>>> store = new Dictionary<short, List<KeyValuePair<string, string>>>();
 
         static List<KeyValuePair<string, string>> Slot(short slot)
         {

@@ -26,8 +26,9 @@ namespace LANNOTRA
             }
         }
         uint diState;
-        public uint[] diCount = new uint[32];
-        public uint diHigh, diLow;
+        internal uint[] diCount = new uint[32];
+        internal uint diHigh;
+        internal uint diLow;
         /// <summary>The rotary switch and the DIP switches (bit i = switch i).</summary>
         public byte rotary;
         public uint dip;

@@ -1,6 +1,6 @@
 /* Stand-in for the slot-card platform library (PC_PlatFormBase.dll) and Kernel32's
    GetTickCount: which card sits in which slot, local DI/DO, counters. Built as
-   libPC_PlatFormBase.so; sim_* calls let the example and tests place cards and set inputs. */
+   libPC_PlatFormBase.so; sim_SetCard lets the example and tests place cards. */
 #include <stdint.h>
 #include <string.h>
 #include <time.h>
@@ -12,7 +12,6 @@ static uint32_t doBits[SLOTS], diBits[SLOTS];
 static int32_t slotCount = 8, cpuType = 0;
 
 void sim_SetCard(int32_t slot, int16_t code) { if (slot >= 0 && slot < SLOTS) cardCode[slot] = code; }
-void sim_SetDI(int32_t slot, uint32_t bits) { if (slot >= 0 && slot < SLOTS) diBits[slot] = bits; }
 
 static uint64_t now_ns(void)
 {

@@ -154,7 +154,6 @@ int16_t pac_i9028W_GetModulePowerOnEnStatus(int32_t slot, int16_t *en)
     return 0;
 }
 
-/* Power-on and safe values are kept in FRAM blocks 1 and 2: gain, hex high, hex low per channel. */
 /* The power-on (FRAM block 1) and safe (block 2) values: per channel the gain, then the
    value's high and low byte. */
 static int16_t put(int32_t slot, int block, int32_t ch, int16_t gain, int16_t hex)
