@@ -79,19 +79,12 @@ namespace LANNOTRA
         public byte[] UpdateAlarmStatus()
         {
             byte[] lockBit = new byte[gIO.module.doCh];
-            try
-            {
-                uint locked = 0;
-                CmdDebug cmd = new CmdDebug("GetDIAlarmStatus");
-                if (!OffLineFlag && DIOProtocol.GetDIAlarmStatus(gIO, ref cmd, ref locked, lockBit) != 0)
-                    Array.Clear(lockBit, 0, lockBit.Length);
-                for (int i = 0; i < lockBit.Length; i++)
-                    lbDOLock[i].BackColor = lockBit[i] == 1 ? Color.Red : Color.Gray;
-            }
-            catch (Exception err)
-            {
-                EventCenter.Raise(err.Message, "Exception at UpdateAlarmStatus");
-            }
+            uint locked = 0;
+            CmdDebug cmd = new CmdDebug("GetDIAlarmStatus");
+            if (!OffLineFlag && DIOProtocol.GetDIAlarmStatus(gIO, ref cmd, ref locked, lockBit) != 0)
+                Array.Clear(lockBit, 0, lockBit.Length);
+            for (int i = 0; i < lockBit.Length; i++)
+                lbDOLock[i].BackColor = lockBit[i] == 1 ? Color.Red : Color.Gray;
             return lockBit;
         }
 

@@ -70,16 +70,8 @@ namespace LANNOTRA
         public short UpdateCnt()
         {
             short err = 0;
-            try
-            {
-                for (short ch = 0; ch < gIO.module.diCh && !OffLineFlag; ch++)
-                    err |= ReadCnt(ch);
-            }
-            catch (Exception ex)
-            {
-                EventCenter.Raise(ex.Message, "Exception at UpdateCnt");
-                err = -1;
-            }
+            for (short ch = 0; ch < gIO.module.diCh && !OffLineFlag; ch++)
+                err |= ReadCnt(ch);
             return err;
         }
 

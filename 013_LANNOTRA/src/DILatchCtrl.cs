@@ -60,22 +60,14 @@ namespace LANNOTRA
         public short UpdateDILatch()
         {
             short err = 0;
-            try
+            for (short level = 0; level < 2 && !OffLineFlag && err == 0; level++)
             {
-                for (short level = 0; level < 2 && !OffLineFlag && err == 0; level++)
-                {
-                    uint value = 0;
-                    byte[] bits = new byte[gIO.module.diCh];
-                    CmdDebug cmd = new CmdDebug("ReadDILatch");
-                    err = DIOProtocol.ReadDILatch(gIO, ref cmd, level, ref value, bits);
-                    for (int i = 0; i < bits.Length && err == 0; i++)
-                        lbLatched[level][i].BackColor = bits[i] == 1 ? onColor : offColor;
-                }
-            }
-            catch (Exception ex)
-            {
-                EventCenter.Raise(ex.Message, "Exception at UpdateDILatch");
-                err = -1;
+                uint value = 0;
+                byte[] bits = new byte[gIO.module.diCh];
+                CmdDebug cmd = new CmdDebug("ReadDILatch");
+                err = DIOProtocol.ReadDILatch(gIO, ref cmd, level, ref value, bits);
+                for (int i = 0; i < bits.Length && err == 0; i++)
+                    lbLatched[level][i].BackColor = bits[i] == 1 ? onColor : offColor;
             }
             return err;
         }

@@ -70,19 +70,11 @@ namespace LANNOTRA
 
         private short GetOffset(short ch)
         {
-            short ret = -1;
-            try
-            {
-                float offset = 0;
-                CmdDebug cmd = new CmdDebug("GetTemperOffset");
-                ret = AIProtocol.GetTemperOffset(gIO, ref cmd, ch, ref offset);
-                if (ret == 0)
-                    txtOffset[ch].Text = Utility.Float2Str(offset, 1, 2);
-            }
-            catch (Exception ex)
-            {
-                EventCenter.Raise(ex.Message, "Exception at GetTemperOffset");
-            }
+            float offset = 0;
+            CmdDebug cmd = new CmdDebug("GetTemperOffset");
+            short ret = AIProtocol.GetTemperOffset(gIO, ref cmd, ch, ref offset);
+            if (ret == 0)
+                txtOffset[ch].Text = Utility.Float2Str(offset, 1, 2);
             return ret;
         }
 

@@ -62,19 +62,11 @@ namespace LANNOTRA
                 lbCJCTemper.Text = "----";
                 return 0;
             }
-            short ret = -1;
-            try
-            {
-                float temperature = 0;
-                CmdDebug cmd = new CmdDebug("GetCJCTemperature");
-                ret = AIProtocol.GetCJCTemperature(gIO, ref cmd, ref temperature);
-                if (ret == 0)
-                    lbCJCTemper.Text = Utility.Float2Str(temperature, 3, 1);
-            }
-            catch (Exception ex)
-            {
-                EventCenter.Raise(ex.Message, "Exception at UpdateCJCTemper");
-            }
+            float temperature = 0;
+            CmdDebug cmd = new CmdDebug("GetCJCTemperature");
+            short ret = AIProtocol.GetCJCTemperature(gIO, ref cmd, ref temperature);
+            if (ret == 0)
+                lbCJCTemper.Text = Utility.Float2Str(temperature, 3, 1);
             return ret;
         }
 
