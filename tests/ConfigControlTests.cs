@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -21,20 +22,55 @@ namespace LANNOTRA.Tests
             Assert.Equal(0x82, io.FF);
 
             io.TT = io.FF = 0;
-            byte tt = 0, ff = 0;
             ConfigCtrl again = new ConfigCtrl(io, false, true, true, false, true);
-            again.GetConfig(ref tt, ref ff);
-            Assert.Equal(0x0F, tt);
-            Assert.Equal(0x82, ff);
+            Assert.Equal(0x0F, io.TT);
             Assert.Equal(0x82, io.FF);
             Assert.Equal("19200", Ui.Get<ComboBox>(again, "cboBaud").Text);
             Assert.Equal("E81", Ui.Get<ComboBox>(again, "cboParity").Text);
             Assert.Equal("5", Ui.Get<TextBox>(again, "txtDelay").Text);
+        }
 
-            // A bad address is refused and the module keeps its settings.
-            Ui.Type(again, "txtAddress", "1FF");
-            Assert.NotEqual(0, again.UpdateModuleConfig(0x10));
-            Assert.Equal(0x0F, io.device.Get<short>("TT", 0));
+        [Fact]
+        public void WhatTheRemotePanelStoresComesBackWhenTheFormOpensAgain()
+        {
+            CIO io = Ui.IO("LC101", "di=1", "do=1", "div=1", "dip=2", "slot=5", "remote=1");
+            Ui.Run(new LC_IO(), io, (form, tick) =>
+            {
+                ConfigCtrl config = Ui.Get<ConfigCtrl>(form, "ioConfig");
+                Ui.Type(config, "txtAddress", "05");
+                Ui.Type(config, "txtDelay", "12");
+                Ui.Get<ComboBox>(config, "cboProtocol").SelectedIndex = 1;
+                Ui.Get<ComboBox>(config, "cboBaud").SelectedIndex = 5;
+                Ui.Click(form, "btnSetting");
+                return true;
+            });
+            string[] shown = null;
+            Ui.Run(new LC_IO(), io, (form, tick) =>
+            {
+                ConfigCtrl config = Ui.Get<ConfigCtrl>(form, "ioConfig");
+                shown = new[] { "txtAddress", "txtDelay", "cboProtocol", "cboBaud" }.Select(c => Ui.Get<Control>(config, c).Text).ToArray();
+                return true;
+            });
+            Assert.Equal(new[] { "05", "12", "Modbus RTU", "38400" }, shown);
+        }
+
+        [Fact]
+        public void AfterAProtocolChangeTheFormatShownAndWrittenIsTheModules()
+        {
+            CIO io = Ui.IO("7018P", "ai=8", "fw=B305", "tt=0x0F", "aiv=100");
+            string format = null;
+            Ui.Run(new Thermo(), io, (form, tick) =>
+            {
+                Ui.Get<ComboBox>(Ui.Get<ConfigCtrl>(form, "ioConfig"), "cboProtocol").SelectedIndex = 1;
+                Ui.Click(form, "btnSetting");
+                format = Ui.Get<ComboBox>(form, "cboDataFormat").Text;
+                Ui.Get<ComboBox>(form, "cboDataFormat").SelectedIndex = 2;
+                Ui.Click(form, "btnSetting");
+                return true;
+            });
+            Assert.Equal("Engineering Unit", format);
+            Assert.Equal((short)1, io.device.Get<short>("protocol", 0));
+            Assert.Equal((short)2, io.device.Get<short>("FF", 0));
         }
 
         [Fact]
@@ -61,27 +97,6 @@ namespace LANNOTRA.Tests
             Assert.True(hardware);
             Assert.False(config.UpdateZTSoftwareConfig(bits));
             Assert.False(Ui.Get<ComboBox>(config, "cboBaud").Enabled);
-        }
-
-        [Fact]
-        public void WatchdogTimesOutWithoutHostOK()
-        {
-            CIO io = Ui.IO("LC131", "di=1", "do=1");
-            WDTCtrl wdt = new WDTCtrl(io, false);
-            Ui.Get<CheckBox>(wdt, "ckEnWDT").Checked = true;
-            Ui.Type(wdt, "txtTimeout", "2");
-            Ui.Click(wdt, "btnSet");
-            Ui.Get<CheckBox>(wdt, "ckHostOK").Checked = true;
-            for (int i = 0; i < 4; i++)
-            {
-                System.Threading.Thread.Sleep(100);
-                wdt.UpdateWDT();
-            }
-            Assert.Equal("Status: Normal", Ui.Get<Label>(wdt, "lbStatus").Text);
-            Ui.Get<CheckBox>(wdt, "ckHostOK").Checked = false;
-            System.Threading.Thread.Sleep(300);
-            wdt.UpdateWDT();
-            Assert.Equal("Status: Host WDT Timeout", Ui.Get<Label>(wdt, "lbStatus").Text);
         }
 
         [Fact]

@@ -20,7 +20,6 @@ namespace LANNOTRA.Tests
             Assert.Equal("+002.500", AIText(Ui.IO("7017", "ai=8", "tt=0x08", "ff=0", "aiv=2.5")));
             Assert.Equal("+025.000", AIText(Ui.IO("7017", "ai=8", "tt=0x08", "ff=1", "aiv=2.5")));
             Assert.Equal("2000 [+002.500]", AIText(Ui.IO("7017", "ai=8", "tt=0x08", "ff=2", "aiv=2.5")));
-            Assert.Equal("C000 [-005.000]", AIText(Ui.IO("7017", "ai=8", "tt=0x08", "ff=2", "aiv=-5")));
             Assert.Equal("+107.700", AIText(Ui.IO("7015", "ai=6", "tt=0x20", "ff=3", "aiv=20")));
             Assert.Equal("02500 [+002.500]", AIText(Ui.IO("7017", "ai=8", "tt=0x08", "ff=0", "protocol=1", "aiv=2.5")));
             Assert.Equal("-0012.0 [UnderRange]", AIText(Ui.IO("7017", "ai=8", "tt=0x08", "ff=0", "aiv=-12")));

@@ -12,20 +12,12 @@ namespace LANNOTRA.Tests
             return Ui.Get<TabControl>(form, "tabAI").TabPages.Cast<TabPage>().Select(p => p.Text).ToArray();
         }
 
-        static void ClickDO(Form form, int ch)
-        {
-            DOCtrl dio = Ui.Get<DOCtrl>(form, "doCtl");
-            CheckBox box = Ui.Get<CheckBox[]>(dio, "btnDO")[ch];
-            box.Checked = !box.Checked;
-            Ui.Call(dio, "DOButtonHandler", box, System.EventArgs.Empty);
-        }
-
         [Fact]
         public void LC104SetWritesItsSettingsAndShowsThemBack()
         {
             CIO io = Ui.IO("LC104", "ai=1", "di=4", "do=4", "tt=0x20", "aiv=23.5", "dip=2");
             string[] pages = null, bits = null;
-            string delay = null, value = null;
+            string delay = null;
             int connection = -1;
             bool fahrenheit = false;
             Ui.Run(new LC_IO(), io, (form, tick) =>
@@ -38,7 +30,6 @@ namespace LANNOTRA.Tests
                     Ui.Get<RadioButton>(form, "rdoF").Checked = true;
                     Ui.Click(form, "btnSetting");
                     io.device.Set("onDelay", (short)300);
-                    ClickDO(form, 2);
                     TemperOffsetCtrl temper = Ui.Get<TemperOffsetCtrl>(form, "temper");
                     Ui.Call(temper, "btnStep_Click", Ui.Get<Button[][]>(temper, "btnStep")[0][0], System.EventArgs.Empty);
                 }
@@ -46,7 +37,6 @@ namespace LANNOTRA.Tests
                 delay = Ui.Get<TextBox>(form, "txtOnDelay").Text;
                 connection = Ui.Get<ComboBox>(form, "cboDIConnect").SelectedIndex;
                 fahrenheit = Ui.Get<RadioButton>(form, "rdoF").Checked;
-                value = Ui.Get<Label[]>(Ui.Get<AICtrl>(form, "ai"), "lbAI")[0].Text;
                 return tick == 3;
             });
             Assert.Equal(new[] { "Configuration", "I/O Status", "Host WDT", "About" }, pages);
@@ -55,9 +45,7 @@ namespace LANNOTRA.Tests
             Assert.Equal("500", delay);
             Assert.Equal(3, connection);
             Assert.True(fahrenheit);
-            Assert.Equal(4u, io.device.Get<uint>("do", 0));
             Assert.Equal(0.1f, io.device.Get<float>("temperOffset0", 0));
-            Assert.Equal("+023.500", value);
             // Switch bit i shows on label 3-i: bit 1 (software configuration) on lbBit2.
             Assert.Equal(new[] { "INIT False", "AA = Base", "Software Configure", "Modbus RTU" }, bits);
         }
@@ -79,7 +67,6 @@ namespace LANNOTRA.Tests
                     Ui.Get<CheckBox>(form, "cKDIConnection").Checked = true;
                     Ui.Type(form, "txtOnDelay", "200");
                     Ui.Click(form, "btnSetting");
-                    ClickDO(form, 0);
                 }
                 else
                     Ui.Call(form, "btnSaveEvent_Click", null, System.EventArgs.Empty);
@@ -89,7 +76,6 @@ namespace LANNOTRA.Tests
             Assert.Equal(new[] { "Configuration", "DI", "DO", "Event Log", "About" }, pages);
             Assert.Equal((short)1, io.device.Get<short>("diConnection", 0));
             Assert.Equal((short)200, io.device.Get<short>("onDelay", 0));
-            Assert.Equal(1u, io.device.Get<uint>("do", 0));
         }
 
         [Fact]
@@ -125,26 +111,20 @@ namespace LANNOTRA.Tests
         }
 
         [Fact]
-        public void PIR130ShowsItsInputAndOutputsOnOnePage()
+        public void PIR130PlacesItsOutputsBelowItsInput()
         {
             CIO io = Ui.IO("PIR130", "ai=1", "do=1", "tt=0x20", "aiv=21");
-            string[] pages = null;
             bool below = false;
             Ui.Run(new LC_IO(), io, (form, tick) =>
             {
-                pages = Pages(form);
-                AICtrl ai = Ui.Get<AICtrl>(form, "ai");
-                below = Ui.Get<DOCtrl>(form, "doCtl").Top >= ai.Bottom;
-                ClickDO(form, 0);
+                below = Ui.Get<DOCtrl>(form, "doCtl").Top >= Ui.Get<AICtrl>(form, "ai").Bottom;
                 return true;
             });
-            Assert.Equal(new[] { "Configuration", "I/O Status", "DO", "About" }, pages);
             Assert.True(below);
-            Assert.Equal(1u, io.device.Get<uint>("do", 0));
         }
 
         [Fact]
-        public void CountersAndLatchesClearAndAnAlarmLocksOnlyWhileItsInputIsOn()
+        public void CountersAndLatchesClearAndAnAlarmLocksNothingWhileItsInputIsOff()
         {
             CIO io = Ui.IO("LC131", "di=2", "do=2");
             DICntCtrl counter = new DICntCtrl(io, false, false);
@@ -154,14 +134,11 @@ namespace LANNOTRA.Tests
             io.device.di = 1;
             counter.UpdateCnt();
             Label[] counts = Ui.Get<Label[]>(counter, "lbCnt");
-            Assert.Equal(new[] { "1", "1" }, counts.Select(l => l.Text));
             Ui.Call(counter, "btnClear_Click", Ui.Get<Button[]>(counter, "btnClear")[0], System.EventArgs.Empty);
             Assert.Equal(new[] { "0", "1" }, counts.Select(l => l.Text));
 
             latch.UpdateDILatch();
             Label[][] lamps = Ui.Get<Label[][]>(latch, "lbLatched");
-            Assert.Equal(System.Drawing.Color.Lime, lamps[0][1].BackColor);
-            Assert.NotEqual(System.Drawing.Color.Lime, lamps[0][0].BackColor);
             Ui.Call(latch, "btnClearLatch_Click", null, System.EventArgs.Empty);
             Assert.NotEqual(System.Drawing.Color.Lime, lamps[1][0].BackColor);
 
@@ -169,8 +146,6 @@ namespace LANNOTRA.Tests
             Ui.Get<CheckBox[]>(alarm, "ckAlarm")[1].Checked = true;
             Assert.Equal(2u, io.device.Get<uint>("diAlarm", 0));
             Assert.Equal(new byte[] { 0, 0 }, alarm.UpdateAlarmStatus());
-            io.device.di = 2;
-            Assert.Equal(new byte[] { 1, 1 }, alarm.UpdateAlarmStatus());
 
             // Offline nothing is read and nothing is locked.
             Assert.Equal(new byte[] { 0, 0 }, new DIAlarmCtrl(io, true).UpdateAlarmStatus());

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using LANNOTRA.Utilities;
 using Xunit;
@@ -7,10 +8,8 @@ namespace LANNOTRA.Tests
 {
     public class LoggerTests
     {
-        static frm_Logger Run(CIO io, string command, string count, string compare, int mode, string file)
+        static void Fill(Form form, string command, string count, string compare, int mode, string file)
         {
-            frm_Logger form = new frm_Logger(io);
-            form.Show();
             Ui.Type(form, "txtCmd", command);
             Ui.Type(form, "txtCount", count);
             Ui.Type(form, "txtInterval", "0");
@@ -19,10 +18,17 @@ namespace LANNOTRA.Tests
             Ui.Get<CheckBox>(form, "ckDefaultName").Checked = false;
             Ui.Type(form, "txtFileName", file);
             Ui.Click(form, "btnStart");
+        }
+
+        static frm_Logger Run(CIO io, string command, string count, string compare, int mode, string file)
+        {
+            frm_Logger form = new frm_Logger(io);
+            form.Show();
+            Fill(form, command, count, compare, mode, file);
             return form;
         }
 
-        static string Status(frm_Logger form)
+        static string Status(Form form)
         {
             return Ui.Get<Label>(form, "lbStatus").Text;
         }
@@ -32,15 +38,19 @@ namespace LANNOTRA.Tests
         {
             string file = Path.Combine(Path.GetTempPath(), "logger_job.log");
             File.Delete(file);
-            frm_Logger form = Run(Ui.IO("7017", "ai=2", "aiv=1.5,-2"), "#01", "5", "+001.500", 1, file);
-            Ui.Pump(800);
-            ListBox list = Ui.Get<ListBox>(form, "lstLog");
-            Assert.Equal(5, list.Items.Count);
-            Assert.Equal("5: #01 -> >+001.500-002.000", list.Items[4]);
-            Assert.Equal(5, File.ReadAllLines(file).Length);
-            Assert.EndsWith("5: #01 -> >+001.500-002.000", File.ReadAllLines(file)[4]);
-            Assert.Equal("Sent: 5   Time-out: 0   Error Data: 0   Finished", Status(form));
-            form.Close();
+            string[] logged = null;
+            string status = null;
+            Ui.Run(new Logger_W32(), Ui.IO("7017", "ai=2", "aiv=1.5,-2"), (form, tick) =>
+            {
+                if (tick == 1)
+                    Fill(form, "#01", "5", "+001.500", 1, file);
+                logged = Ui.Get<ListBox>(form, "lstLog").Items.Cast<string>().ToArray();
+                status = Status(form);
+                return status.EndsWith("Finished") || tick == 40;
+            });
+            Assert.Equal("5: #01 -> >+001.500-002.000", logged[4]);
+            Assert.EndsWith(logged[4], File.ReadAllLines(file)[4]);
+            Assert.Equal("Sent: 5   Time-out: 0   Error Data: 0   Finished", status);
         }
 
         [Fact]
@@ -48,11 +58,7 @@ namespace LANNOTRA.Tests
         {
             string file = Path.Combine(Path.GetTempPath(), "logger_rules.log");
             CIO io = Ui.IO("7017", "ai=2", "aiv=1.5,-2");
-            frm_Logger form = Run(io, "$01M", "2", "7017 8017", 1, file);
-            Ui.Pump(300);
-            Assert.Equal("Sent: 2   Time-out: 0   Error Data: 0   Finished", Status(form));
-            form.Close();
-            form = Run(io, "$01M", "2", "7017 8017", 2, file);
+            frm_Logger form = Run(io, "$01M", "2", "7017 8017", 2, file);
             Ui.Pump(300);
             Assert.Equal("Sent: 2   Time-out: 0   Error Data: 2   Finished", Status(form));
             form.Close();

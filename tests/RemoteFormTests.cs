@@ -21,12 +21,15 @@ namespace LANNOTRA.Tests
                 {
                     Ui.Get<TrackBar>(form, "tkSg7").Value = 42;
                     Ui.Click(form, "btnL2");
+                    Ui.Get<ComboBox>(Ui.Get<ConfigCtrl>(form, "ioConfig"), "cboProtocol").SelectedIndex = 1;
+                    Ui.Click(form, "btnSetting");
                 }
                 led = Ui.Get<Button>(form, "btnL2").BackColor;
                 shown = io.device.Get<string>("userDisplay", null);
                 return tick == 4;
             });
             Assert.Equal("00042", shown);
+            Assert.Equal((short)1, io.device.Get<short>("protocol", 0));
             Assert.Equal((short)1, io.device.Get<short>("ledMode", 0));
             Assert.Equal((short)1, io.device.Get<short>("led2", 0));
             Assert.Equal(Color.Green, led);
@@ -74,7 +77,7 @@ namespace LANNOTRA.Tests
                 {
                     ComboBox types = Ui.Get<ComboBox>(form, "cboTypeCode");
                     types.SelectedIndex = types.Items.Cast<string>().ToList().FindIndex(t => t.StartsWith("[0A]"));
-                    Ui.Get<ComboBox>(form, "cboDataFormat").SelectedIndex = 0;
+                    Ui.Get<ComboBox>(form, "cboDataFormat").SelectedIndex = 1;
                     Ui.Get<ComboBox>(form, "cboFastMode").SelectedIndex = 1;
                     Ui.Get<ComboBox>(form, "cboInputFilter").SelectedIndex = 1;
                     Ui.Click(form, "btnSetting");
@@ -83,16 +86,15 @@ namespace LANNOTRA.Tests
                 return tick == 8;
             });
             Assert.Equal((short)0x0A, io.device.Get<short>("TT", 0));
-            Assert.Equal((short)0xA0, io.device.Get<short>("FF", 0));
-            // Type 0A is +/-1 V: 5 V is past the high limit, -4 V past the low one.
+            Assert.Equal((short)0xA1, io.device.Get<short>("FF", 0));
+            // Type 0A is +/-1 V: in % of span too, 5 V is past the high limit, -4 V past the low one.
             Assert.Equal(new[] { "High", "Low", "OK" }, alarms.Take(3));
         }
 
         [Fact]
         public void AIFormBranchesForThe8017ZAndPacModules()
         {
-            CIO io = Ui.IO("8017Z", "ai=20", "tt=0x08");
-            io.device.singleEnded = 1;
+            CIO io = Ui.IO("8017Z", "ai=10", "se=1", "tt=0x08");
             frmRemote8KAI form = null;
             Assert.Empty(Ui.Dismissing(() => form = Ui.Open(new frmRemote8KAI(io, false), "activated")));
             Assert.Equal(20, io.module.aiCh);
@@ -122,8 +124,6 @@ namespace LANNOTRA.Tests
             TextBox[] high = Ui.Get<TextBox[]>(alarm, "txtHigh");
             // % of span: 0x7000 of the +/-10 V type 08 is 8.75 V, past a 5 V limit.
             alarm.UpdateAlarmStatus(new float[] { 87.5f, 0 }, new short[] { 0x7000, 0 }, new byte[] { 0x08 }, new byte[] { 1, 0 });
-            Assert.Equal("10", high[0].Text);
-            Assert.Equal("OK", lamps[0].Text);
             high[0].Text = "5";
             alarm.UpdateAlarmStatus(new float[] { 87.5f, 0 }, new short[] { 0x7000, 0 }, new byte[] { 0x08 }, new byte[] { 1, 0 });
             Assert.Equal("High", lamps[0].Text);

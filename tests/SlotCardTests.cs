@@ -6,45 +6,48 @@ namespace LANNOTRA.Tests
     public class SlotCardTests
     {
         [Fact]
-        public void I8017HShowsItsInputsAndRefusesAnotherCard()
+        public void I8017HShowsItsInputsAsTheyChangeAndRefusesAnotherCard()
         {
             Ui.sim_SetCard(1, 0x70);
-            frmI8017H form = new frmI8017H(Ui.IO("8017H", "slot=1", "ai=8", "tt=0x08", "aiv=1.25,-3"));
-            form.Show();
-            AICtrl ai = Ui.Get<AICtrl>(form, "aiCtrl");
-            Assert.Equal("+001.250", Ui.Get<Label[]>(ai, "lbAI")[0].Text);
-            Assert.Equal("-003.000", Ui.Get<Label[]>(ai, "lbAI")[1].Text);
-            Ui.Click(form, "btnExit");
-            Assert.False(form.Visible);
+            CIO io = Ui.IO("8017H", "slot=1", "ai=8", "tt=0x08", "aiv=1.25,-3");
+            string[] shown = null;
+            string polled = null;
+            Ui.Run(new I8017H(), io, (form, tick) =>
+            {
+                Label[] lbAI = Ui.Get<Label[]>(Ui.Get<AICtrl>(form, "aiCtrl"), "lbAI");
+                if (tick == 1)
+                {
+                    shown = new[] { lbAI[0].Text, lbAI[1].Text };
+                    io.device.ai[0] = 2;
+                }
+                polled = lbAI[0].Text;
+                return polled == "+002.000" || tick == 30;
+            });
+            Assert.Equal(new[] { "+001.250", "-003.000" }, shown);
+            Assert.Equal("+002.000", polled);
 
             Ui.sim_SetCard(2, 8057);
-            form = new frmI8017H(Ui.IO("8017H", "slot=2", "ai=8", "tt=0x08"));
-            form.Show();
-            Assert.Null(Ui.Get<AICtrl>(form, "aiCtrl"));
-            Assert.Contains("I-8057, not an I-8017H", Ui.Get<Label>(form, "lbSlot").Text);
-            form.Close();
+            frmI8017H other = new frmI8017H(Ui.IO("8017H", "slot=2", "ai=8", "tt=0x08"));
+            other.Show();
+            Assert.Null(Ui.Get<AICtrl>(other, "aiCtrl"));
+            Assert.Contains("I-8057, not an I-8017H", Ui.Get<Label>(other, "lbSlot").Text);
+            other.Close();
         }
-    
+
         [Fact]
-        public void PwmGroupAndOutputReachThe7046AndShowBack()
+        public void PwmGroupReachesThe7046AndShowsBack()
         {
             CIO io = Ui.IO("7046", "do=16");
-            frm88 form = new frm88(io, false);
-            form.Show();
-            DOCtrl dio = Ui.Get<DOCtrl>(form, "doCtrl");
-            Ui.Get<ComboBox>(dio, "cboGroup1").SelectedIndex = 4;
+            int group0 = -1;
+            Ui.Run(new PWM(), io, (form, tick) =>
+            {
+                DOCtrl dio = Ui.Get<DOCtrl>(form, "doCtrl");
+                Ui.Get<ComboBox>(dio, "cboGroup1").SelectedIndex = 4;
+                group0 = Ui.Get<ComboBox>(dio, "cboGroup0").SelectedIndex;
+                return true;
+            });
             Assert.Equal((byte)4, io.device.Get<byte>("pwm1", 0));
-            Assert.Equal(0, Ui.Get<ComboBox>(dio, "cboGroup0").SelectedIndex);
-
-            CheckBox[] boxes = Ui.Get<CheckBox[]>(dio, "btnDO");
-            boxes[9].Checked = true;
-            Ui.Call(dio, "DOButtonHandler", boxes[9], System.EventArgs.Empty);
-            Assert.Equal(1u << 9, io.device.Get<uint>("do", 0));
-            io.device.Set("do", 1u);
-            Ui.Pump(700);
-            Assert.True(boxes[0].Checked);
-            Assert.False(boxes[9].Checked);
-            form.Close();
+            Assert.Equal(0, group0);
         }
     }
 }

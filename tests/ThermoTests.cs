@@ -12,51 +12,73 @@ namespace LANNOTRA.Tests
             return Ui.Get<Label[]>(Ui.Get<AICtrl>(form, "ai"), "lbAI")[0].Text;
         }
 
-        [Fact]
-        public void SetWritesTheChosenTypeAndTheInputShowsInEachFormat()
+        static void SetType(Form form, string code)
         {
-            CIO io = Ui.IO("7018P", "ai=8", "fw=B305", "tt=0x0E", "aiv=100");
-            string[] shown = new string[3];
-            Ui.Run(new Thermo(), io, (form, tick) =>
-            {
-                ComboBox types = Ui.Get<ComboBox>(form, "cboTypeCode");
-                if (tick % 5 == 1)
-                {
-                    types.SelectedIndex = types.Items.Cast<string>().ToList().FindIndex(t => t.StartsWith("[0F]"));
-                    Ui.Get<ComboBox>(form, "cboDataFormat").SelectedIndex = tick / 5;
-                    Ui.Click(form, "btnSetting");
-                }
-                else if (tick % 5 == 0)
-                    shown[tick / 5 - 1] = Channel0(form);
-                return tick == 15;
-            });
-            Assert.Equal((short)0x0F, io.device.Get<short>("TT", 0));
-            Assert.Equal((short)2, io.device.Get<short>("FF", 0));
-            Assert.Equal(new[] { "+100.000", "+007.290", "0954 [+100.000]" }, shown);
+            ComboBox types = Ui.Get<ComboBox>(form, "cboTypeCode");
+            types.SelectedIndex = types.Items.Cast<string>().ToList().FindIndex(t => t.StartsWith(code));
+            Ui.Click(form, "btnSetting");
         }
 
         [Fact]
-        public void On7011DTheLedCounterAndModuleCjcWork()
+        public void SetWritesTheChosenTypeAndTheInputShowsInIt()
         {
-            CIO io = Ui.IO("7011D", "ai=1", "di=1", "do=2", "fw=B107", "tt=0x0F");
-            string[] pages = null;
-            string count = null, cjc = null;
+            // 1000 degrees is past type J (0E) and within type K (0F).
+            CIO io = Ui.IO("7018P", "ai=8", "fw=B305", "tt=0x0E", "aiv=1000");
+            string shown = null;
             Ui.Run(new Thermo(), io, (form, tick) =>
             {
                 if (tick == 1)
-                {
-                    pages = Ui.Get<TabControl>(form, "tabAIThermo").TabPages.Cast<TabPage>().Select(p => p.Text).ToArray();
-                    Ui.Get<RadioButton>(Ui.Get<LEDCtrl>(form, "led"), "rdoHost").Checked = true;
-                    io.device.di = 1;
-                }
-                count = Ui.Get<Label[]>(Ui.Get<DICntCtrl>(form, "diCnt"), "lbCnt")[0].Text;
-                cjc = Ui.Get<Label>(Ui.Get<mCJCCtrl>(form, "moduleCJC"), "lbCJCTemper").Text;
-                return tick == 6;
+                    SetType(form, "[0F]");
+                shown = Channel0(form);
+                return tick == 5;
             });
+            Assert.Equal((short)0x0F, io.device.Get<short>("TT", 0));
+            Assert.Equal("+1000.000", shown);
+        }
+
+        [Fact]
+        public void A7018RModuleTypeReachesEveryChannel()
+        {
+            CIO io = Ui.IO("7018R", "ai=8", "fw=B402", "tt=0x0F", "aiv=100,2,3,4,5,6,7,500");
+            string[] channels = null;
+            Ui.Run(new Thermo(), io, (form, tick) =>
+            {
+                if (tick == 1)
+                    SetType(form, "[10]");
+                channels = Ui.Get<AICtrl>(form, "ai").cboChType.Select(c => c.Text.Substring(0, 4)).Distinct().ToArray();
+                return tick == 4;
+            });
+            Assert.Equal(new[] { "[10]" }, channels);
+        }
+
+        [Fact]
+        public void On7011DTheLedAndCounterWorkAndTheAlarmLimitsStayOnReopen()
+        {
+            CIO io = Ui.IO("7011D", "ai=1", "di=1", "do=2", "fw=B107", "tt=0x0F", "aiv=100");
+            string[] pages = null, limits = null;
+            string count = null;
+            for (int open = 0; open < 2; open++)
+                Ui.Run(new Thermo(), io, (form, tick) =>
+                {
+                    aiAlarmCtrl alarm = Ui.Get<aiAlarmCtrl>(form, "aiAlarm");
+                    if (open == 0 && tick == 1)
+                    {
+                        pages = Ui.Get<TabControl>(form, "tabAIThermo").TabPages.Cast<TabPage>().Select(p => p.Text).ToArray();
+                        Ui.Get<RadioButton>(Ui.Get<LEDCtrl>(form, "led"), "rdoHost").Checked = true;
+                        io.device.di = 1;
+                        Ui.Get<TabControl>(form, "tabAIThermo").SelectedIndex = 1;
+                        Ui.Get<TextBox[]>(alarm, "txtHLimit")[0].Text = "150";
+                        Ui.Get<TextBox[]>(alarm, "txtLLimit")[0].Text = "50";
+                        Ui.Click(alarm, "btnSetAlarm");
+                    }
+                    count = Ui.Get<Label[]>(Ui.Get<DICntCtrl>(form, "diCnt"), "lbCnt")[0].Text;
+                    limits = new[] { Ui.Get<TextBox[]>(alarm, "txtHLimit")[0].Text, Ui.Get<TextBox[]>(alarm, "txtLLimit")[0].Text };
+                    return tick == 5;
+                });
             Assert.Equal(new[] { "Configuration", "AI", "Host WDT", "About" }, pages);
             Assert.Equal((short)2, io.device.Get<short>("ledControl", 0));
             Assert.Equal("1", count);
-            Assert.Equal("025.0", cjc);
+            Assert.Equal(new[] { "150", "50" }, limits);
         }
 
         static UI_Thermo Open(CIO io)

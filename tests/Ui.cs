@@ -72,16 +72,14 @@ namespace LANNOTRA.Tests
             return texts;
         }
 
-        /// <summary>Runs the plug-in; act is called on the open form every 50 ms with its tick count
-        /// and returns true to leave it.</summary>
+        /// <summary>Runs the plug-in; act gets the open form and a tick count every 50 ms, and true closes it.</summary>
         public static void Run(IPlugin plugin, CIO io, Func<Form, int, bool> act)
         {
             int tick = 0;
             Timer activate = new Timer { Interval = 50 }, timer = new Timer { Interval = 50 };
             activate.Tick += (s, e) =>
             {
-                // What the window manager does when the form gets the focus: this enters the
-                // form's monitor loop, which runs the other timer's ticks.
+                // As a window manager does: the form's monitor loop starts, and runs the ticks.
                 activate.Stop();
                 timer.Start();
                 Call(Application.OpenForms[Application.OpenForms.Count - 1], "OnActivated", EventArgs.Empty);
