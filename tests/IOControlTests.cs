@@ -27,6 +27,31 @@ namespace LANNOTRA.Tests
         }
 
         [Fact]
+        public void A7016NamesEachChannelItCanSelect()
+        {
+            CIO io = Ui.IO("7016", "ai=2", "tt=0x08", "fw=B103");
+            AICtrl ai = new AICtrl(io, false, false, new byte[] { 0x08 }, new byte[2]);
+            RadioButton[] channels = Ui.Get<RadioButton[]>(ai, "rdoCh");
+            Assert.Equal(new[] { "CH:00", "CH:01" }, new[] { channels[0].Text, channels[1].Text });
+        }
+
+        [Fact]
+        public void DOUpdateReadsAnAutoConfiguredModuleAndALockOnAnyChannelHoldsTheSetButtons()
+        {
+            CIO io = Ui.IO("7067", "do=4", "autoConfig=1");
+            DOCtrl dio = new DOCtrl(io, false);
+            io.device.Set("do", 6u);
+            dio.UpdateDO();
+            Assert.True(Ui.Get<CheckBox[]>(dio, "btnDO")[1].Checked);
+
+            dio = new DOCtrl(Ui.IO("7067", "do=4"), false);
+            dio.EnableAlarmLock(new byte[] { 1, 0, 0, 0 });
+            dio.UpdateDO();
+            Assert.False(Ui.Get<Button>(dio, "btnPowerOn").Enabled);
+            Assert.False(Ui.Get<Button>(dio, "btnSafeValue").Enabled);
+        }
+
+        [Fact]
         public void DOClickWritesTheBitAndUpdateShowsTheModule()
         {
             CIO io = Ui.IO("7046", "do=16");
@@ -55,6 +80,24 @@ namespace LANNOTRA.Tests
         }
 
         [Fact]
+        public void A12BitBipolarHexOutputAndA7021PowerOnValueReachTheModule()
+        {
+            CIO io = Ui.IO("7021A", "ao=1", "tt=0x03", "ff=2");
+            AOCtrl ao = new AOCtrl(io, false, false, new byte[] { 0x03 });
+            Ui.Get<CheckBox>(ao, "ckAsEngineer").Checked = true;
+            Ui.Get<TextBox[]>(ao, "txtOutput")[0].Text = "-5";
+            Ui.Get<Button[]>(ao, "btnAO")[0].PerformClick();
+            Assert.Equal(-5f, io.device.Get<float>("ao0", 0), 1);
+
+            io = Ui.IO("7021", "ao=1", "tt=0x32", "ff=0");
+            io.device.Set("aoPowerOn0", 4f);
+            ao = new AOCtrl(io, false, false, new byte[] { 0x32 });
+            Ui.Get<RadioButton>(ao, "rdoPO").Checked = true;
+            ao.UpdateAO();
+            Assert.Equal("04.000", Ui.Get<Label[]>(ao, "lbAOVal")[0].Text);
+        }
+
+        [Fact]
         public void AlarmLimitsAreWrittenAndALatchHoldsUntilCleared()
         {
             CIO io = Ui.IO("7012", "ai=1", "do=2", "tt=0x08", "aiv=1");
@@ -75,6 +118,31 @@ namespace LANNOTRA.Tests
             Ui.Get<Button[]>(dos, "btnClearLatch")[0].PerformClick();
             dos.UpdateAlarmDO(null);
             Assert.NotEqual(System.Drawing.Color.Red, Ui.Get<Label[]>(dos, "ckHiAlarmDO")[0].BackColor);
+        }
+
+        [Fact]
+        public void AlarmSettingsReadWhileTheModuleDidNotAnswerAreNotWrittenBack()
+        {
+            CIO io = Ui.IO("7012", "ai=1", "do=2", "tt=0x08");
+            io.device.mute = true;
+            aiAlarmCtrl alarm = new aiAlarmCtrl(io, false, new byte[] { 0x08 });
+            io.device.mute = false;
+            Ui.Get<TextBox[]>(alarm, "txtHLimit")[0].Text = "5";
+            Ui.Click(alarm, "btnSetAlarm");
+            Assert.Equal(5f, io.device.Get<float>("hi-1", 0));
+
+            io.device.Set("aiPowerOn", (ushort)1);
+            io.device.Set("aiSafe", (ushort)2);
+            DOAlarmCtrl dos = new DOAlarmCtrl(io, false, 1);
+            Ui.Get<RadioButton>(dos, "rdo_PO").Checked = true;
+            dos.UpdateAlarmDO(null);
+            io.device.mute = true;
+            dos.UpdateAlarmDO(null);
+            io.device.mute = false;
+            Ui.Get<RadioButton>(dos, "rdo_DO").Checked = true;
+            dos.UpdateAlarmDO(null);
+            Ui.Click(dos, "btnPowerOn");
+            Assert.Equal((ushort)2, io.device.Get<ushort>("aiSafe", 0));
         }
 
         [Fact]

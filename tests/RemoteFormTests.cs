@@ -15,10 +15,12 @@ namespace LANNOTRA.Tests
             CIO io = Ui.IO("8841", "fw=B000", "debug=1");
             string shown = null;
             Color led = Color.Empty;
+            Image key = null;
             Ui.Run(new DCON_8K(), io, (form, tick) =>
             {
                 if (tick == 1)
                 {
+                    key = Ui.Get<PictureBox>(form, "pMode").Image;
                     Ui.Get<TrackBar>(form, "tkSg7").Value = 42;
                     Ui.Click(form, "btnL2");
                     Ui.Get<ComboBox>(Ui.Get<ConfigCtrl>(form, "ioConfig"), "cboProtocol").SelectedIndex = 1;
@@ -33,6 +35,8 @@ namespace LANNOTRA.Tests
             Assert.Equal((short)1, io.device.Get<short>("ledMode", 0));
             Assert.Equal((short)1, io.device.Get<short>("led2", 0));
             Assert.Equal(Color.Green, led);
+            // Each pass draws the key anew and releases the image it replaces.
+            Assert.Throws<ArgumentException>(() => key.Width);
         }
 
         static frmRemote_8K Open8K(CIO io)
@@ -63,6 +67,9 @@ namespace LANNOTRA.Tests
             }
             form = Open8K(Ui.IO("8841", "fw=A400"));
             Assert.False(Ui.Get<Panel>(form, "pnCOM").Visible);
+            form.Close();
+            form = Open8K(Ui.IO("iP-8841", "fw=A500"));
+            Assert.Equal(0, Ui.Get<ComboBox>(form, "cboCOM2").SelectedIndex);
             form.Close();
         }
 

@@ -39,15 +39,18 @@ namespace LANNOTRA.Tests
         {
             CIO io = Ui.IO("7046", "do=16");
             int group0 = -1;
+            bool inside = false;
             Ui.Run(new PWM(), io, (form, tick) =>
             {
                 DOCtrl dio = Ui.Get<DOCtrl>(form, "doCtrl");
                 Ui.Get<ComboBox>(dio, "cboGroup1").SelectedIndex = 4;
                 group0 = Ui.Get<ComboBox>(dio, "cboGroup0").SelectedIndex;
+                inside = Ui.Get<ComboBox>(dio, "cboGroup1").Right <= dio.ClientSize.Width;
                 return true;
             });
             Assert.Equal((byte)4, io.device.Get<byte>("pwm1", 0));
             Assert.Equal(0, group0);
+            Assert.True(inside);
         }
     }
 }

@@ -293,7 +293,7 @@ namespace LANNOTRA{
                             rdoCh[i].Width = 60;
                             rdoCh[i].Height = 20;
                             rdoCh[i].Name = "RDO_" + i.ToString();
-                            rdoCh[i].Text = string.Format("CH:{0:D2}", 1);
+                            rdoCh[i].Text = string.Format("CH:{0:D2}", i);
                             rdoCh[i].CheckedChanged += new System.EventHandler(OnCHSelectChanged);
                             rdoCh[i].Location = new System.Drawing.Point(10, 50 + (i % channelPerGroup) * hCh);
                             this.Controls.Add(rdoCh[i]);
@@ -1000,7 +1000,7 @@ namespace LANNOTRA{
                                     }
                                     else
                                     {
-                                        lbAI[i].Text = string.Format("{0:00000} [{1}]", value, (float)(value / Var.gMEnginSize[ty]));
+                                        lbAI[i].Text = string.Format("{0:00000} [{1}]", value, Utility.Float2Str((float)(value / Var.gMEnginSize[ty]), 3, 3));
                                     }
                                 }
                                 else

@@ -1507,7 +1507,7 @@ namespace LANNOTRA
 				{
 					if (ID!="7021" && ID!="7021P")
 						GetPowerOnValue(i, ref powerOnFVal, ref powerOnLVal);
-					else if (ID=="7021A")
+					else
 						GetPowerOnValue(-1, ref powerOnFVal, ref powerOnLVal);
 					byte tt=0;
 					if (ifMultiTypeCode)
@@ -1577,7 +1577,11 @@ namespace LANNOTRA
 			{
 				ret = AOProtocol.GetPowerOn_AO(gIO, ref cmd, (short)this.useDataFormat, chIndex, ref powerOnFVal, ref powerOnLVal);
 			}
-			catch (Exception) { }
+			catch (Exception ex)
+			{
+				EventCenter.Raise(ex.Message, " Exception at Get Power ON Value");
+				ret = -1;
+			}
 			return ret;
 		}
 
@@ -1892,9 +1896,9 @@ namespace LANNOTRA
 					}
 					else if (ID=="87028C" || ID=="7021A")
 					{
+						this.aoFloatToHex(rawData, -10, 10, -2048, 0x7FF, ref ResultData);
 						if (ResultData < 0)
 							ResultData = 4096 + (short)ResultData;
-						this.aoFloatToHex(rawData, -10, 10, -2048, 0x7FF, ref ResultData);
 					}
 					else
 					{

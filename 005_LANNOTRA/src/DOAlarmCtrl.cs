@@ -358,11 +358,11 @@ namespace LANNOTRA
                             btnClearLatch[i + alarmDOCnt].Height = m_dO_Height;
                             btnClearLatch[i + alarmDOCnt].Name = "CLath" + i.ToString();
                             btnClearLatch[i + alarmDOCnt].Text = "Clear";
-                            // Low-clear buttons carry Tag i + 4, and ClearCHAlarmLatchHandler
-                            // treats any tag of 4 or more as a low latch on channel tag - 4. Tags
-                            // 0 to 3 are high. For example, tag 5 clears the low latch of channel
-                            // 1. The offset is a fixed 4, so both places must change together.
-                            btnClearLatch[i + alarmDOCnt].Tag = i + 4;
+                            // Low-clear buttons carry Tag i + alarmDOCnt, and
+                            // ClearCHAlarmLatchHandler treats any tag of alarmDOCnt or more as a
+                            // low latch on channel tag - alarmDOCnt. Smaller tags are high. For
+                            // example, with 4 alarm channels tag 5 clears the low latch of channel 1.
+                            btnClearLatch[i + alarmDOCnt].Tag = i + alarmDOCnt;
                             btnClearLatch[i + alarmDOCnt].ForeColor = System.Drawing.Color.Black;
                             btnClearLatch[i + alarmDOCnt].Location = new System.Drawing.Point(m_CenterLocation_X + (i % 8) * (btnDO[0].Width + m_Horizontal_Interval), ckLoAlarmDO[i].Top + 20);
                             btnClearLatch[i + alarmDOCnt].Click += new EventHandler(ClearCHAlarmLatchHandler);
@@ -479,10 +479,10 @@ namespace LANNOTRA
             else
             {
                 m_chIndex = short.Parse(((Control)sender).Tag.ToString());
-                if (m_chIndex < 4)
+                if (m_chIndex < alarmDOCnt)
                     ClearAlarmLatch(m_chIndex, 1);
                 else
-                    ClearAlarmLatch((short)(m_chIndex - 4), 0);
+                    ClearAlarmLatch((short)(m_chIndex - alarmDOCnt), 0);
             }
 
         }
@@ -811,8 +811,10 @@ namespace LANNOTRA
             CmdDebug cmdObject = new CmdDebug("GetPower_Safe_AI");
 
             ret = AIProtocol.GetPower_Safe_AI(gIO, ref cmdObject, ref powerValue, ref safeValue);
-            // The cache and bit arrays are updated whatever GetPower_Safe_AI returns. Only the low
-            // doCh bits of each value are unpacked.
+            // A failed read leaves the cache, the bit arrays and the checkboxes as they were. Only
+            // the low doCh bits of each value are unpacked.
+            if (ret != 0)
+                return ret;
             powerONValue = powerValue;
             this.safeValue = safeValue;
             Protocol.toBinary((uint)powerValue, gIO.module.doCh, powerOnBit);

@@ -311,9 +311,12 @@ namespace LANNOTRA
                     btnSafeValue.Visible = false;
                     rdo_SA.Visible = false;
                 }
-                // The panel is sized to fit the radio buttons and the last channel checkbox.
+                // The panel is sized to fit the radio buttons and the last channel checkbox, and
+                // on the 7046 the PWM group combos beside it.
                 this.Height = rdo_SA.Top + rdo_SA.Height + 10;
                 this.Width = btnDO[DOCh - 1].Left + btnDO[DOCh - 1].Width + 10;
+                if (gIO.module.ID == "7046")
+                    this.Width = cboGroup0.Left + cboGroup0.Width + 10;
 
                 if (OffLineFlag)
                 {
@@ -403,10 +406,10 @@ namespace LANNOTRA
                 {
                     doBit[retVal] = 0;
                 }
-                if (gIO.useProtocol > 0)
+                if (gIO.useProtocol > 0 && !OffLineFlag)
                 {
-                    // Protocol mode writes only the clicked channel and returns. OffLineDO is not
-                    // updated on this path.
+                    // Online, protocol mode writes only the clicked channel and returns. OffLineDO
+                    // is not updated on this path.
                     DIOProtocol.WriteDOBit(gIO, ref cmd, retVal, doBit[retVal]);
                     return;
                 }
@@ -430,7 +433,9 @@ namespace LANNOTRA
         Boolean lockOutput = false;
         public void EnableAlarmLock(byte[] lockBit)
         {
-            // lockBit needs at least doCh entries. A 1 disables the checkbox of that channel.
+            // lockBit needs at least doCh entries. A 1 disables the checkbox of that channel, and
+            // a lock on any channel locks the set buttons.
+            lockOutput = false;
             for (int i = 0; i < gIO.module.doCh; i++)
             {
                 if (lockBit[i] == 1)
@@ -440,7 +445,6 @@ namespace LANNOTRA
                 }
                 else
                 {
-                    lockOutput = false;
                     btnDO[i].Enabled = true;
                 }
             }
@@ -494,36 +498,36 @@ namespace LANNOTRA
                     {
                         btnSafeValue.Enabled = true;
                     }
+                }
 
-                    UInt32 lDOValue = 0;
-                    Byte[] lDOBits = new byte[gIO.module.doCh];
-                    cmd = new CmdDebug("ReadDO");
-                    if (OffLineFlag)
-                    {
-                        // Offline, the display comes from OffLineDO, not from the module, and
-                        // always counts as a successful read.
-                        lDOValue = OffLineDO;
-                        Protocol.toBinary(lDOValue, DOCh, lDOBits);
-                        retVal = 0;
-                    }
-                    else
-                    {
-                        retVal = DIOProtocol.ReadDO(gIO, ref cmd, ref lDOValue, lDOBits);
+                UInt32 lDOValue = 0;
+                Byte[] lDOBits = new byte[gIO.module.doCh];
+                cmd = new CmdDebug("ReadDO");
+                if (OffLineFlag)
+                {
+                    // Offline, the display comes from OffLineDO, not from the module, and
+                    // always counts as a successful read.
+                    lDOValue = OffLineDO;
+                    Protocol.toBinary(lDOValue, DOCh, lDOBits);
+                    retVal = 0;
+                }
+                else
+                {
+                    retVal = DIOProtocol.ReadDO(gIO, ref cmd, ref lDOValue, lDOBits);
 
-                    }
+                }
 
-                    if (retVal == 0)
+                if (retVal == 0)
+                {
+                    // doBit takes the values just read. Set Power On and Set Safe Value then
+                    // store the outputs as they were last read.
+                    doBit = lDOBits;
+                    for (int i = 0; i < DOCh; i++)
                     {
-                        // doBit takes the values just read. Set Power On and Set Safe Value then
-                        // store the outputs as they were last read.
-                        doBit = lDOBits;
-                        for (int i = 0; i < DOCh; i++)
-                        {
-                            if (lDOBits[i] == 1)
-                                btnDO[i].Checked = true;
-                            else
-                                btnDO[i].Checked = false;
-                        }
+                        if (lDOBits[i] == 1)
+                            btnDO[i].Checked = true;
+                        else
+                            btnDO[i].Checked = false;
                     }
                 }
             }
@@ -662,10 +666,9 @@ namespace LANNOTRA
         {
             if (activated)
             {
-                // SelectedIndex is -1 when a box has no selection, and the byte cast turns that
-                // into 255.
-                byte group0 = (byte)cboGroup0.SelectedIndex;
-                byte group1 = (byte)cboGroup1.SelectedIndex;
+                // SelectedIndex is -1 when a box has no selection; that group is sent as Normal.
+                byte group0 = (byte)Math.Max(cboGroup0.SelectedIndex, 0);
+                byte group1 = (byte)Math.Max(cboGroup1.SelectedIndex, 0);
                 CmdDebug cmd = new CmdDebug("Set DO PWM Mode");
                 Int16 retVal = DIOProtocol.SetDOPWMMode(gIO, ref cmd, group0, group1);
                 if (retVal == 0)

@@ -317,7 +317,7 @@ namespace LANNOTRA {
             float TempLow;
             short arg;
             // This table follows the combo order Disable, Momentary, Latch. An empty combo gives
-            // -1, which falls outside it, so a mode must be selected before writing.
+            // -1, and its mode is left as the module holds it.
             String[] mode = { "D", "M", "L" };
             short i;
             CmdDebug cmdLog = new CmdDebug("");
@@ -330,7 +330,7 @@ namespace LANNOTRA {
                         cmdLog = new CmdDebug("DisableAI_ChAlarm_" + i.ToString());
                         AIProtocol.DisableAI_ChAlarm(gIO,ref cmdLog,i);
                     }
-                    else {
+                    else if (arg > 0) {
                         cmdLog = new CmdDebug("EnableAI_ChAlarmMode_" + i.ToString());
                         AIProtocol.EnableAI_ChAlarmMode(gIO,ref cmdLog,i, mode[arg]);
                     }
@@ -342,7 +342,7 @@ namespace LANNOTRA {
                     cmdLog = new CmdDebug("DisableAI_Alarm");
                     AIProtocol.DisableAI_Alarm(gIO, ref cmdLog, -1, -1);
                 }
-                else {
+                else if (arg > 0) {
                     cmdLog = new CmdDebug("EnableSimpleAI_Alarm");
                     AIProtocol.EnableSimpleAI_Alarm(gIO, ref cmdLog, mode[arg]);
                 }

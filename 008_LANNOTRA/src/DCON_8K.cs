@@ -17,22 +17,27 @@ namespace LANNOTRA
         /// <param name="ifOffline">Whether it is under offline mode</param>
         public void Execute(CIO io, bool ifOffline)
         {
+            frmRemote_8K form = null;
             try
             {
-                frmRemote_8K form = new frmRemote_8K(io, ifOffline);
+                form = new frmRemote_8K(io, ifOffline);
 
                 // The title changes only when the user confirms with OK.
                 if (form.ShowDialog() == DialogResult.OK)
                     form.Text = io.module.ID + "====[" + io.module.Firmware + "]";
-
-                // ShowDialog does not dispose the form when it closes, so it is released here.
-                form.Dispose();
             }
             catch (System.Exception err)
             {
-                // Any exception from building, showing or disposing the form is reported here
-                // instead of reaching the caller.
+                // Any exception from building or showing the form is reported here instead of
+                // reaching the caller.
                 EventCenter.Raise(io.module.ID + "Load Form Failed", err.Message);
+            }
+            finally
+            {
+                // ShowDialog does not dispose the form when it closes, so it is released here,
+                // also when showing it failed.
+                if (form != null)
+                    form.Dispose();
             }
         }
     }

@@ -864,6 +864,8 @@ namespace LANNOTRA
                     case "8831":
                     case "8441":
                     case "8841":
+                    case "iP-8441":
+                    case "iP-8841":
                         // The hasComN flags set here decide which ports GetVxCommConfig reads and
                         // btnVxComm_Click writes. 8430/8830 get COM3 only, 8431/8831 get COM3 and
                         // COM4, and 8441/8841 get COM2 to COM4.
@@ -1348,7 +1350,16 @@ namespace LANNOTRA
             gDc.FillRectangle(bh, new Rectangle(0, 0, bm.Width, bm.Height));
             Brush br = new SolidBrush(foreColor);
             gDc.DrawString(text, fn, br, 0, 0);
+            // The drawing objects and the image replaced are released at once; the display is
+            // redrawn on every pass of the monitor loop.
+            gDc.Dispose();
+            bh.Dispose();
+            br.Dispose();
+            fn.Dispose();
+            Image old = p.Image;
             p.Image = bm;
+            if (old != null)
+                old.Dispose();
             p.Size = bm.Size;
         }
         private void DrawButton(System.Windows.Forms.PictureBox p,
@@ -1362,7 +1373,13 @@ namespace LANNOTRA
             // The 40x40 circle sits at the top-left of a 50x50 gray square. It is red while a key
             // reads as pressed and white otherwise.
             gDc.FillEllipse(br, new Rectangle(0, 0, 40, 40));
+            gDc.Dispose();
+            bh.Dispose();
+            br.Dispose();
+            Image old = p.Image;
             p.Image = bm;
+            if (old != null)
+                old.Dispose();
             p.Size = bm.Size;
         }
 

@@ -7,20 +7,25 @@ namespace LANNOTRA
     {
        public void Execute(CIO io, bool ifOffline)
         {
+            frmI8017H form = null;
             try
             {
-                frmI8017H form = new frmI8017H(io);
-                // ShowDialog blocks until the form closes; only an OK result gives the slot title.
-                if (form.ShowDialog() == DialogResult.OK)
-                {
-                    form.Text = io.module.ID + "====Slot[" + io.slotLocate + "]";
-                }
-                form.Dispose();
+                form = new frmI8017H(io);
+                // The slot title is set before ShowDialog, which blocks until the form closes.
+                form.Text = io.module.ID + "====Slot[" + io.slotLocate + "]";
+                form.ShowDialog();
             }
             catch (Exception ex)
             {
                 // Failures building or showing the form become an event rather than propagating.
                 EventCenter.Raise(io.module.ID + " Load Form Failed", ex.Message);
+            }
+            finally
+            {
+                // ShowDialog does not dispose the form when it closes, so it is released here,
+                // also when showing it failed.
+                if (form != null)
+                    form.Dispose();
             }
         }
     }

@@ -11,18 +11,25 @@ namespace LANNOTRA
         /// </summary>
         public void Execute(CIO io, bool ifOffline)
         {
+            frm_Logger f = null;
             try
             {
-                frm_Logger f = new frm_Logger(io);
+                f = new frm_Logger(io);
 
                 f.ShowDialog();
-                f.Dispose();
             }
             catch (Exception e)
             {
                 // The event name is the module ID plus a suffix, so a null io would throw here
                 // too.
                 EventCenter.Raise(io.module.ID + "Load Form Failed", e.Message);
+            }
+            finally
+            {
+                // ShowDialog does not dispose the form when it closes, so it is released here,
+                // also when showing it failed.
+                if (f != null)
+                    f.Dispose();
             }
         }
         #endregion

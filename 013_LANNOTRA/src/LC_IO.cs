@@ -7,21 +7,27 @@ namespace LANNOTRA
     {
         public void Execute(CIO io,bool ifOffline)
         {
+            frm_LC view = null;
             try
             {
-                frm_LC view = new frm_LC(io,ifOffline);
+                view = new frm_LC(io,ifOffline);
                 if (view.ShowDialog() == DialogResult.OK)
                 {
                     view.Text = io.module.ID+"===="+"["+io.module.Firmware+"]";
                 }
-                // A form shown with ShowDialog is not disposed on close, so it is released here.
-                view.Dispose();
             }
             catch (Exception exc)
             {
                 // Failures go to the event log rather than propagating to the host tool.
                 EventCenter.Raise(io.module.ID + "Load Form Failed",exc.Message);
                 return;
+            }
+            finally
+            {
+                // ShowDialog does not dispose the form when it closes, so it is released here,
+                // also when showing it failed.
+                if (view != null)
+                    view.Dispose();
             }
         }
     }

@@ -22,7 +22,6 @@ namespace LANNOTRA
         {
             lbSlot.Text = gIO.module.ID + " [" + gIO.module.Firmware + "]";
             doCtrl = new DOCtrl(gIO, OffLineFlag);
-            doCtrl.AutoSize = true;
             Host(doCtrl);
         }
 

@@ -6,17 +6,23 @@ namespace LANNOTRA
     {
         public void Execute(CIO io, Boolean ifOffline)
         {
+            frm88 pwm = null;
             try
             {
-                frm88 pwm = new frm88(io, ifOffline);
+                pwm = new frm88(io, ifOffline);
                 pwm.ShowDialog();
-                // A form shown with ShowDialog is not disposed on close, so it is released here.
-                pwm.Dispose();
             }
             catch (Exception connErr)
             {
                 // The module ID leads the event name, so the failure identifies its module.
                 EventCenter.Raise(io.module.ID + "Load Form Failed", connErr.Message);
+            }
+            finally
+            {
+                // ShowDialog does not dispose the form when it closes, so it is released here,
+                // also when showing it failed.
+                if (pwm != null)
+                    pwm.Dispose();
             }
         }
     }

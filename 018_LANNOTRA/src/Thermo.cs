@@ -9,15 +9,22 @@ namespace LANNOTRA
     {
         public void Execute(CIO io, bool ifOffline)
         {
+            UI_Thermo form = null;
             try
             {
-                UI_Thermo form = new UI_Thermo(io, ifOffline);
+                form = new UI_Thermo(io, ifOffline);
                 form.ShowDialog();
-                form.Dispose();
             }
             catch (Exception exc)
             {
                 EventCenter.Raise(io.module.ID + "Load Form Failed", exc.Message);
+            }
+            finally
+            {
+                // ShowDialog does not dispose the form when it closes, so it is released here,
+                // also when showing it failed.
+                if (form != null)
+                    form.Dispose();
             }
         }
     }

@@ -209,8 +209,11 @@ namespace LANNOTRA
 
         public static short GetPower_Safe_AI(CIO io, ref CmdDebug cmd, ref ushort powerOnMask, ref ushort safeMask)
         {
-            powerOnMask = io.device.Get<ushort>("aiPowerOn", 0);
-            safeMask = io.device.Get<ushort>("aiSafe", 0);
+            if (!io.device.mute)
+            {
+                powerOnMask = io.device.Get<ushort>("aiPowerOn", 0);
+                safeMask = io.device.Get<ushort>("aiSafe", 0);
+            }
             return Protocol.R(io, ref cmd, "~" + Protocol.Addr(io) + "4", "!" + Protocol.Addr(io) + Utility.Hex(powerOnMask, 4) + Utility.Hex(safeMask, 4), true);
         }
 

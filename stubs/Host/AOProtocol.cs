@@ -73,14 +73,16 @@ namespace LANNOTRA
                 value = 0;
         }
 
+        /// <summary>Stores a value in range; a hex past the full scale is refused. Channel -1, the
+        /// module's single value, is kept as channel 0.</summary>
         static bool Store(CIO io, string key, int ch, short format, float value, int hex)
         {
             float min, max;
             Range(Protocol.TypeOf(io, Math.Max(ch, 0)), out min, out max);
             float eng = ToEngineering(io, ch, format, value, hex);
-            bool ok = ch >= -1 && ch < io.module.aoCh && format >= 0 && format <= 2 && eng >= min - 0.0005f && eng <= max + 0.0005f;
+            bool ok = ch >= -1 && ch < io.module.aoCh && format >= 0 && format <= 2 && eng >= min - 0.0005f && eng <= max + 0.0005f && (format != 2 || hex <= FullScale(io));
             if (ok)
-                io.device.Set(key + ch, eng);
+                io.device.Set(key + Math.Max(ch, 0), eng);
             return ok;
         }
 
@@ -90,7 +92,7 @@ namespace LANNOTRA
             Range(Protocol.TypeOf(io, Math.Max(ch, 0)), out min, out max);
             bool ok = ch >= -1 && ch < io.module.aoCh && format >= 0 && format <= 2;
             if (ok)
-                FromEngineering(io, ch, format, io.device.Get(key + ch, min), ref value, ref hex);
+                FromEngineering(io, ch, format, io.device.Get(key + Math.Max(ch, 0), min), ref value, ref hex);
             return ok;
         }
 

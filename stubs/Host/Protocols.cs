@@ -22,6 +22,8 @@ namespace LANNOTRA
         /// <summary>Records the exchange on the trace and the event log, and passes ret on.</summary>
         internal static short Reply(CIO io, ref CmdDebug cmd, string sent, string answer, short ret)
         {
+            if (io.device.mute)
+                ret = 1;
             cmd.cmd = sent;
             cmd.rec = ret == 0 ? answer : "?" + Utility.Hex(io.netAddress, 2);
             if (io.useProtocol > 0)

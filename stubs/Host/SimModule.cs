@@ -36,6 +36,8 @@ namespace LANNOTRA
         public uint wiring;
         /// <summary>8017Z jumper: 0 differential, 1 single-ended. D-Sub daughter board: 1 = disconnected.</summary>
         public byte singleEnded, dsub;
+        /// <summary>Set by a test: the module answers nothing, so every call fails.</summary>
+        public bool mute;
         /// <summary>8K controller: firmware build and MiniOS dates, and the 5 digits it shows itself.</summary>
         public string buildDate = "", osDate = "", display = "00000";
         /// <summary>Settings and outputs as they were last written.</summary>
