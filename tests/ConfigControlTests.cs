@@ -71,6 +71,36 @@ namespace LANNOTRA.Tests
             Assert.Equal("Engineering Unit", format);
             Assert.Equal((short)1, io.device.Get<short>("protocol", 0));
             Assert.Equal((short)2, io.device.Get<short>("FF", 0));
+
+            // A remote module's list follows its new remote protocol, as the format handler does.
+            io = Ui.IO("7018P", "ai=8", "fw=B305", "tt=0x0F", "slot=9", "remote=1");
+            string[] formats = null;
+            Ui.Run(new Thermo(), io, (form, tick) =>
+            {
+                Ui.Get<ComboBox>(Ui.Get<ConfigCtrl>(form, "ioConfig"), "cboProtocol").SelectedIndex = 1;
+                formats = Ui.Get<ComboBox>(form, "cboDataFormat").Items.Cast<string>().ToArray();
+                return true;
+            });
+            Assert.Equal(new[] { "2's Complement HEX", "Engineering Unit" }, formats);
+        }
+
+        [Fact]
+        public void RemoteRu87KModulesLoadAndSetWithoutACommentControl()
+        {
+            int errors = 0;
+            EventCenter.ExceptionHandler count = (text, caption) => errors++;
+            EventCenter.ExceptionEvent += count;
+            frm_LC lc = Ui.Open(new frm_LC(Ui.IO("LC101", "di=1", "do=1", "dip=2", "slot=7", "remote=1", "ru87K=1"), false), "frmActivated");
+            Ui.Click(lc, "btnSetting");
+            lc.Close();
+            CIO io = Ui.IO("7018P", "ai=8", "fw=B305", "tt=0x0F", "slot=8", "remote=1", "ru87K=1");
+            UI_Thermo thermo = Ui.Open(new UI_Thermo(io, false), "frmActivated");
+            string type = (string)Ui.Get<ComboBox>(thermo, "cboTypeCode").SelectedItem;
+            Ui.Click(thermo, "btnSetting");
+            thermo.Close();
+            EventCenter.ExceptionEvent -= count;
+            Assert.Equal(0, errors);
+            Assert.StartsWith("[0F]", type);
         }
 
         [Fact]

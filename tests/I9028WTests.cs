@@ -11,8 +11,26 @@ namespace LANNOTRA.Tests
         {
             CIO io = Ui.IO("9028W", "slot=3");
             Ui.sim_SetCard(3, 9028);
+            Timer timer = null;
+            bool refused = false;
+            short gain = 0, hex = 0, kept = -1;
             Ui.Run(new I9028W(), io, (form, tick) =>
             {
+                timer = Ui.Get<Timer>(form, "timer1");
+                // A safe value that is not hex stops the set before anything reaches the card.
+                Ui.Type(form, "txtSA0", "1234");
+                Ui.Type(form, "txtSA7", "zz");
+                try
+                {
+                    Ui.Click(form, "btnSafe");
+                }
+                catch (System.FormatException)
+                {
+                    refused = true;
+                }
+                pac9028W.ReadSafeHex(3, 0, ref gain, ref kept);
+                Ui.Type(form, "txtSA0", "0000");
+                Ui.Type(form, "txtSA7", "0000");
                 Ui.Type(form, "txtAO2", "1A2B");
                 Ui.Get<ComboBox>(form, "cboType2").SelectedIndex = 3;
                 Ui.Click(form, "btnAO2");
@@ -32,7 +50,9 @@ namespace LANNOTRA.Tests
                 enabled = Ui.Get<CheckBox>(form, "ckEnPowerON").Checked;
                 return true;
             });
-            short gain = 0, hex = 0;
+            Assert.True(refused);
+            Assert.Equal(0, kept);
+            Assert.False(timer.Enabled);
             pac9028W.ReadAOHex(3, 2, ref gain, ref hex);
             Assert.Equal(3, gain);
             Assert.Equal(0x1A2B, hex);

@@ -87,6 +87,24 @@ namespace LANNOTRA.Tests
         }
 
         [Fact]
+        public void TwoFormsEachSetTheirOwnModuleAndLetGoOfTheEventsWhenClosed()
+        {
+            CIO first = Ui.IO("7018P", "ai=8", "fw=B305", "tt=0x0F");
+            CIO second = Ui.IO("7018P", "ai=8", "fw=B305", "tt=0x0F");
+            UI_Thermo form = Open(first);
+            UI_Thermo other = Open(second);
+            ComboBox types = Ui.Get<ComboBox>(form, "cboTypeCode");
+            types.SelectedIndex = types.Items.Cast<string>().ToList().FindIndex(t => t.StartsWith("[0E]"));
+            Ui.Click(form, "btnSetting");
+            Assert.Equal((short)0x0E, first.device.Get<short>("TT", 0));
+            Assert.StartsWith("[0E]", (string)types.SelectedItem);
+            other.Close();
+            form.Close();
+            System.Delegate handlers = (System.Delegate)typeof(EventCenter).GetField("doConfigEvent", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+            Assert.DoesNotContain(handlers == null ? new System.Delegate[0] : handlers.GetInvocationList(), d => d.Target == form || d.Target == other);
+        }
+
+        [Fact]
         public void ModelAndFirmwareDecideTheListsTheFilterAndPerChannelTypes()
         {
             UI_Thermo form = Open(Ui.IO("7018P", "ai=8", "fw=B305", "tt=0x0F"));

@@ -335,8 +335,8 @@ public class frm_LC : System.Windows.Forms.Form{
 				
 			}
             // For remote modules the comment settings are also written out after the
-            // configuration.
-            if (gIO.isRemote)
+            // configuration; an ru87K module has no comment control.
+            if (gIO.isRemote && gIO.module.ru87K == false)
             {
                 iniCtrl.ToRemote();
             }

@@ -409,9 +409,8 @@ namespace pac9028WNet
         private static string AscArr2Str(byte[] b)
         {
             // Encoding.Convert turns each ASCII byte into two UTF-16 bytes, so 32 input bytes
-            // become 64. Decoding only b.Length bytes then yields b.Length / 2 characters, for
-            // example 32 bytes give 16 characters.
-            return Encoding.Unicode.GetString(Encoding.Convert(Encoding.ASCII, Encoding.Unicode, b), 0, b.Length);
+            // become 64, all of which are decoded; the NULs after the text are trimmed.
+            return Encoding.Unicode.GetString(Encoding.Convert(Encoding.ASCII, Encoding.Unicode, b), 0, b.Length * 2).TrimEnd('\0');
         }
         /// <summary>
         /// UnicodeEncoding reads the buffer as UTF-16 little-endian, two bytes per character. An

@@ -114,8 +114,8 @@ namespace LANNOTRA
                 // slotIndex is static, so every instance of this form shares the last slot opened.
                 slotIndex = slot;
                 short ret = -1;
-                // Init must return 0 before the card is used; on failure the form still opens and
-                // later calls go to an uninitialised slot.
+                // Init must return 0 before the card is used; on failure the form still opens, says
+                // so, and later calls go to an uninitialised slot. 2, inited before, is no failure.
                 ret = pac9028W.Init( slotIndex );
                 if (ret == 0)
                 {
@@ -123,8 +123,8 @@ namespace LANNOTRA
                     activated = true;
                     
                 }
-                else
-                    Console.WriteLine("IO Init failed");
+                else if (ret != 2)
+                    EventCenter.Raise("Slot[" + slotIndex + "] I-9028W init error " + ret, "IO Init failed");
                 
             }catch(Exception ex)
             {
@@ -176,7 +176,7 @@ namespace LANNOTRA
                 cboBlock.SelectedIndex = 0;
             }catch(Exception ex)
             {
-                Console.WriteLine("load exception {0} ",ex.Message);
+                EventCenter.Raise(ex.Message, "Exception at FormLoad");
             }
             activated = true;
         }
@@ -361,15 +361,17 @@ namespace LANNOTRA
                 overWr=1;
             else
                 overWr=0;
-            // The watchdog config is written before the safe values, and an unparsable timeout
-            // above throws before anything reaches the card.
+            // Each safe value is parsed as 16-bit hex, so "FFFF" becomes -1 and anything over four
+            // hex digits throws; an empty box throws too. Like an unparsable timeout above, that
+            // happens before anything reaches the card.
+            short[] safe = new short[8];
+            for(i=0;i<8;i++)
+                safe[i] = Convert.ToInt16(txtSA[i].Text,16);
+            // The watchdog config is written before the safe values.
             pac9028W.SetModuleWDTConfig(slotIndex,wDTAct,wDTVal,overWr);
             for(i=0;i<8;i++)
             {
-                // Each text is parsed as 16-bit hex, so "FFFF" becomes -1 and anything over four
-                // hex digits throws; an empty box throws too, leaving channels before it written
-                // and the ones after it unchanged.
-                pac9028W.WriteSafeHex(slotIndex,i, (short)(cboType[i].SelectedIndex), Convert.ToInt16(txtSA[i].Text,16));
+                pac9028W.WriteSafeHex(slotIndex,i, (short)(cboType[i].SelectedIndex), safe[i]);
                 // Reading back after each write makes the box show what the card stored, not what
                 // was typed.
                 GetSafeValue(i);
@@ -413,7 +415,9 @@ namespace LANNOTRA
             // The range code is the combo index, so the combo items must stay in the card's code
             // order [0]..[5].
             type = (short)cboType[ch].SelectedIndex;
-            pac9028W.WriteAOHex(slotIndex,(int)ch,(int)type,val);
+            short ret = pac9028W.WriteAOHex(slotIndex,(int)ch,(int)type,val);
+            if (ret != 0)
+                EventCenter.Raise("Ch " + ch + " error " + ret, "Write AO failed");
 
         }
 
@@ -521,7 +525,8 @@ namespace LANNOTRA
             this.ckRetentive = new System.Windows.Forms.CheckBox();
             this.label10 = new System.Windows.Forms.Label();
             this.cboInitStatus = new System.Windows.Forms.ComboBox();
-            this.timer1 = new System.Windows.Forms.Timer();
+            this.components = new System.ComponentModel.Container();
+            this.timer1 = new System.Windows.Forms.Timer(this.components);
             this.cboBlock = new System.Windows.Forms.ComboBox();
             this.label11 = new System.Windows.Forms.Label();
             this.lstFRAM = new System.Windows.Forms.ListBox();

@@ -18,10 +18,9 @@ namespace LANNOTRA{
         public string assemVer  = string.Empty;
 
         /// <summary>
-        /// Static, so every instance of this form shares the last CIO passed in. LoadConfig also
-        /// reassigns it.
+        /// The module of this form; LoadConfig also reassigns it.
         /// </summary>
-        static CIO gIO;
+        CIO gIO;
         ConfigCtrl ioConfig;
         AICtrl ai;
         WDTCtrl wdt;
@@ -157,9 +156,10 @@ namespace LANNOTRA{
                     gIO.remoteProtocol = (short)protocol;
                 }                
                 cboDataFormat.Items.Clear();
-                // This tests useProtocol, not the new remote protocol. Below 1, all three format
-                // strings are listed in order, so the list index equals the FF format bits.
-                if (gIO.useProtocol < 1)
+                // This tests the new remote protocol, as the format handler does. Below 1, all
+                // three format strings are listed in order, so the list index equals the FF format
+                // bits.
+                if (gIO.remoteProtocol < 1)
                 {
                     for (int i = 0; i < 3; i++)
                     {
@@ -168,7 +168,7 @@ namespace LANNOTRA{
                     return;
                 }
                 supportModbusEngineer = false;
-                if (modID.IndexOf("18Z")>= 0 || modID.IndexOf("87018P")>=0)
+                if (modID.IndexOf("18Z")>= 0 || modID.IndexOf("87018P")>=0 || modID== "ZT-2018")
                 {
                     supportModbusEngineer = true;
                     // In Modbus mode, index 0 means format 2 and index 1 means format 0.
@@ -177,6 +177,7 @@ namespace LANNOTRA{
                     cboDataFormat.Items.Add(Var.formatString[0]);
                     if(modID == "87018P")
                     { hasDSub = true; }
+                    txtDSub.Visible = lbDSub.Visible = hasDSub;
                 }
                 else if(modID.IndexOf("19") >= 0 )
                 {
@@ -325,6 +326,7 @@ namespace LANNOTRA{
                     cboDataFormat.Items.Add(Var.formatString[0]);
                     if (modID == "87018P")
                     { hasDSub = true; }
+                    txtDSub.Visible = lbDSub.Visible = hasDSub;
                 }
                 else if (modID.IndexOf("19") >= 0) 
                 {
@@ -1040,17 +1042,17 @@ namespace LANNOTRA{
             {
                 lstAbout.Items.Add(led.assemName + ".dll Version :" + led.assemVer);
             }
-            if (hasCJC == true)
-            {
+            // hasCJC is known only once the monitor runs, so the CJC controls built are listed.
+            if (moduleCJC != null)
                 lstAbout.Items.Add(moduleCJC.assemName + ".dll Version :" + moduleCJC.assemVer);
+            if (chCJC != null)
                 lstAbout.Items.Add(chCJC.assemName + ".dll Version :" + chCJC.assemVer);
-            }
             if (hasWDT == true)
             {
                 lstAbout.Items.Add(wdt.assemName + ".dll Version :" + wdt.assemVer);
                 lstAbout.Items.Add(doAlarm.assemName + ".dll Version :" + doAlarm.assemVer);
             }
-            if (gIO.isRemote == true)
+            if (gIO.isRemote == true && gIO.module.ru87K == false)
             {
                 lstAbout.Items.Add(iniCtrl.assemName + ".dll Version :" + iniCtrl.assemVer);
             }
@@ -1094,8 +1096,8 @@ namespace LANNOTRA{
         }
       
         /// <summary>
-        /// Clearing runFlag lets the RunMonitor loop exit. The rest of frm18_Activated then runs
-        /// and unsubscribes the events.
+        /// Clearing runFlag lets the RunMonitor loop exit. The events are unsubscribed here too,
+        /// for a loop that ended on an exception or never started.
         /// </summary>
         private void frm18_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
@@ -1103,6 +1105,9 @@ namespace LANNOTRA{
             runFlag = false;
             
             activated = false;
+            EventCenter.doConfigEvent -= new EventCenter.ConfigEventHandler(OnConfigEvent);
+            EventCenter.ExceptionEvent -= new EventCenter.ExceptionHandler(OnExceptionMessage);
+            EventCenter.ProtocolChangedEvent -= new EventCenter.ProtocolChangedHandler(OnProtocolChanged);
 
             // Modbus command logs are saved as "<ID>_<firmware hex>.csv" when protocol logging is
             // on.
@@ -1136,9 +1141,10 @@ namespace LANNOTRA{
                     Thread.Sleep(100);
                     Application.DoEvents();
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
                     runFlag = false;
+                    EventCenter.Raise(ex.Message, "Run Monitor Error");
                 }
             }
         }
@@ -1183,7 +1189,7 @@ namespace LANNOTRA{
                     }
                     LoadConfig(gIO);
                 }
-                if (gIO.isRemote == true)
+                if (gIO.isRemote == true && gIO.module.ru87K == false)
                 {
                     iniCtrl.ToRemote();
                 }
@@ -1611,7 +1617,7 @@ namespace LANNOTRA{
             this.tbConfiguration.Text = "Configuration";
             this.txtDSub.Location = new System.Drawing.Point(116, 269);
             this.txtDSub.Name = "txtDSub";
-            this.txtDSub.Size = new System.Drawing.Size(54, 23);
+            this.txtDSub.Size = new System.Drawing.Size(155, 23);
             this.txtDSub.TabIndex = 114;
             this.txtDSub.Text = "0";
             this.txtDSub.Visible = false;
