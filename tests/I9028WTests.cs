@@ -61,5 +61,23 @@ namespace LANNOTRA.Tests
             Assert.Equal(new[] { "7777", "0ABC" }, powerOn);
             Assert.True(enabled);
         }
+
+        [Fact]
+        public void TwoCardFormsOpenAtOnceEachWriteTheirOwnSlot()
+        {
+            Ui.sim_SetCard(4, 9028);
+            Ui.sim_SetCard(5, 9028);
+            frmI9028W first = new frmI9028W(Ui.IO("9028W", "slot=4"));
+            frmI9028W second = new frmI9028W(Ui.IO("9028W", "slot=5"));
+            first.Show();
+            second.Show();
+            Ui.Type(first, "txtAO1", "0123");
+            Ui.Click(first, "btnAO1");
+            second.Close();
+            first.Close();
+            short gain = 0, hex = 0;
+            pac9028W.ReadAOHex(4, 1, ref gain, ref hex);
+            Assert.Equal(0x123, hex);
+        }
     }
 }

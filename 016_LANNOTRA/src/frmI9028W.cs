@@ -88,7 +88,7 @@ namespace LANNOTRA
         private System.Windows.Forms.CheckBox ckHostOK;
 
 
-        private static short slotIndex = -1;
+        private short slotIndex = -1;
         private static bool activated = false;
         private string libVer = string.Empty;
         private string firVer = string.Empty;
@@ -111,7 +111,7 @@ namespace LANNOTRA
         {
             try{
                 
-                // slotIndex is static, so every instance of this form shares the last slot opened.
+                // Each form keeps the slot of its own card.
                 slotIndex = slot;
                 short ret = -1;
                 // Init must return 0 before the card is used; on failure the form still opens, says
