@@ -560,7 +560,7 @@ namespace LANNOTRA{
                     {
                         // Bit i enables channel i; with channels 0 and 2 checked the mask is 1 + 4
                         // = 5.
-                        value = value | (uint)(Convert.ToUInt32(Math.Pow(2, i)));
+                        value = value | Convert.ToUInt32(Math.Pow(2, i));
                     }
                 }
                 SetChannelStatus(value);
@@ -678,7 +678,7 @@ namespace LANNOTRA{
                 range = (short)(total / 2);
                 for (short i = range; i < gIO.module.aiCh; i++)
                 {
-                    ch_value = ch_value | (uint)(Convert.ToUInt32(Math.Pow(2, i)));
+                    ch_value = ch_value | Convert.ToUInt32(Math.Pow(2, i));
                 }
                 SetChannelStatus(ch_value);
             }
@@ -922,9 +922,9 @@ namespace LANNOTRA{
                     // 7016 modules in a single-channel mode on protocol 0 are read with channel -1
                     // instead of the channel index.
                     if (ID.IndexOf("7016")>=0 && ID != "87016" && this.chMode != 2 && gIO.useProtocol==0)
-                        x = AIProtocol.ReadAI(gIO, ref cmdD, -1, (short)dataFormat, (short)ty, ref value, ref hByte);
+                        x = AIProtocol.ReadAI(gIO, ref cmdD, -1, dataFormat, ty, ref value, ref hByte);
                     else
-                        x = AIProtocol.ReadAI(gIO, ref cmdD, i, (short)dataFormat, (short)ty, ref value, ref hByte);
+                        x = AIProtocol.ReadAI(gIO, ref cmdD, i, dataFormat, ty, ref value, ref hByte);
 
                     // Stored even when the read fails, so GetAIStatus returns the last values the
                     // protocol produced.

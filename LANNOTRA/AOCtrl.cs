@@ -460,7 +460,7 @@ namespace LANNOTRA
 			ret = CFProtocol.GetBatteryBackup_CF(gIO, ref cmd, ref feature);
 			if (ret == 0)
 			{
- 				Protocol.toBinary( (UInt32)(ushort)feature, this.AOCh, this.BatteryBackup );
+ 				Protocol.toBinary( (ushort)feature, this.AOCh, this.BatteryBackup );
 				// Cleared while the check boxes are set from the module, so EnableBatteryBackup
 				// does nothing during the refresh.
 				activated = false;
@@ -518,7 +518,7 @@ namespace LANNOTRA
 						{
 							if (ckAsEngineer.Checked)
 							{
-								fAOData = FloatToEngineering((short)(tt),Utility.Str2Float(txtOutput[chIndex].Text));
+								fAOData = FloatToEngineering(tt,Utility.Str2Float(txtOutput[chIndex].Text));
 							}
 							else
 							{
@@ -532,7 +532,7 @@ namespace LANNOTRA
 					{
 						if (ckAsEngineer.Checked)
 						{
-							fAOData = ToAOPercent((short)(tt),Utility.Str2Float(txtOutput[chIndex].Text));
+							fAOData = ToAOPercent(tt,Utility.Str2Float(txtOutput[chIndex].Text));
 						}
 						else
 						{
@@ -545,7 +545,7 @@ namespace LANNOTRA
 					{
 						if (ckAsEngineer.Checked)
 						{
-							hexData = (short)ToAOHex((short)(tt),Utility.Str2Float(txtOutput[chIndex].Text));
+							hexData = (short)ToAOHex(tt,Utility.Str2Float(txtOutput[chIndex].Text));
 						}
 						else
 						{
@@ -564,7 +564,7 @@ namespace LANNOTRA
 						// On a 7022, combo index 3 maps to type code 4.
 						if (ID=="7022" && (byte)cboChType[chIndex].SelectedIndex==3)
 						{
-							ret = SetChTypeSlew(chIndex,(byte)4, (byte)cboChSlew[chIndex].SelectedIndex);
+							ret = SetChTypeSlew(chIndex,4, (byte)cboChSlew[chIndex].SelectedIndex);
 						}
 						else
 						{
@@ -623,7 +623,7 @@ namespace LANNOTRA
 			
 			if (gIO.isOffline==false)
 			{
-				ret = AOProtocol.Write_AO(gIO, ref cmd, chIndex, (short)this.useDataFormat, aoFVal, aoHex);
+				ret = AOProtocol.Write_AO(gIO, ref cmd, chIndex, this.useDataFormat, aoFVal, aoHex);
 			}
 
 			
@@ -871,7 +871,7 @@ namespace LANNOTRA
 							}
 							// The slew rate read back is used as the list index. A value outside
 							// the 16 entries raises an exception, which the catch below reports.
-							cboChSlew[chIndex].SelectedIndex = (int)sr;
+							cboChSlew[chIndex].SelectedIndex = sr;
 						}				
 					}
 				}	
@@ -1092,7 +1092,7 @@ namespace LANNOTRA
 			}
 			else
 			{
-				ret = AOProtocol.Read_AO(gIO, ref cmd, chIndex, (short)this.useDataFormat, ref aoFVal, ref aoHVal);
+				ret = AOProtocol.Read_AO(gIO, ref cmd, chIndex, this.useDataFormat, ref aoFVal, ref aoHVal);
 			}
 			if (ret == 0)
 			{
@@ -1118,7 +1118,7 @@ namespace LANNOTRA
 			}
 			else
 			{
-				ret = AOProtocol.Read_LastAO(gIO, ref cmd, chIndex, (short)this.useDataFormat, ref aoFVal, ref aoHVal);
+				ret = AOProtocol.Read_LastAO(gIO, ref cmd, chIndex, this.useDataFormat, ref aoFVal, ref aoHVal);
 				// Updated from the read even when the read fails.
 				realAO[chIndex] = aoFVal;
 				realAOHex[chIndex] = (short)aoHVal;
@@ -1139,7 +1139,7 @@ namespace LANNOTRA
 			if (tt >= 48)
 				RangeCode = tt;
 			else
-				RangeCode = (byte)((byte)tt + (byte)48);
+				RangeCode = (byte)(tt + 48);
 			#endregion
 
 			#region ( Last AO value )
@@ -1563,7 +1563,7 @@ namespace LANNOTRA
 			short ret = 0;
 			CmdDebug cmd = new CmdDebug("SetAOPowerOnValue_" + chIndex.ToString());
 			// Sends the last accepted output value, not the text box contents.
-			ret = AOProtocol.SetPowerOn_AO(gIO, ref cmd, (short)this.useDataFormat, chIndex, this.realAOHex[chIndex], this.realAO[chIndex]);
+			ret = AOProtocol.SetPowerOn_AO(gIO, ref cmd, this.useDataFormat, chIndex, this.realAOHex[chIndex], this.realAO[chIndex]);
 			return ret;
 		}
 
@@ -1575,7 +1575,7 @@ namespace LANNOTRA
 			CmdDebug cmd = new CmdDebug("GetAOPowerOnValue_" + chIndex.ToString());
 			try
 			{
-				ret = AOProtocol.GetPowerOn_AO(gIO, ref cmd, (short)this.useDataFormat, chIndex, ref powerOnFVal, ref powerOnLVal);
+				ret = AOProtocol.GetPowerOn_AO(gIO, ref cmd, this.useDataFormat, chIndex, ref powerOnFVal, ref powerOnLVal);
 			}
 			catch (Exception ex)
 			{
@@ -1589,7 +1589,7 @@ namespace LANNOTRA
 		{
 			short ret = 0;
 			CmdDebug cmd = new CmdDebug("SetAOSafeValue_" + chIndex.ToString());
-			ret = AOProtocol.SetSafeValue_AO(gIO, ref cmd, (short)this.useDataFormat, chIndex, this.realAOHex[chIndex], this.realAO[chIndex]);
+			ret = AOProtocol.SetSafeValue_AO(gIO, ref cmd, this.useDataFormat, chIndex, this.realAOHex[chIndex], this.realAO[chIndex]);
 			return ret;
 		}
 
@@ -1598,7 +1598,7 @@ namespace LANNOTRA
 			short ret = 0;
 			safeLVal = 0;
 			CmdDebug cmd = new CmdDebug("GetAOSafeValue_" + chIndex.ToString());
-			ret = AOProtocol.GetSafeValue_AO(gIO, ref cmd, (short)this.useDataFormat, chIndex, ref safeFVal, ref safeLVal);
+			ret = AOProtocol.GetSafeValue_AO(gIO, ref cmd, this.useDataFormat, chIndex, ref safeFVal, ref safeLVal);
 			return ret;
 		}
 

@@ -92,7 +92,7 @@ namespace LANNOTRA
                 cboParity.SelectedIndex = cc >> 6;
                 ckChecksum.Checked = (FF & 0x40) != 0;
                 txtDelay.Text = delay.ToString();
-                cboProtocol.SelectedIndex = Math.Min((int)protocol, cboProtocol.Items.Count - 1);
+                cboProtocol.SelectedIndex = Math.Min(protocol, cboProtocol.Items.Count - 1);
                 activated = true;
             }
             catch (Exception ex)

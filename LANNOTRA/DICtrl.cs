@@ -244,7 +244,7 @@ namespace LANNOTRA
                 {
                     // Going through ushort keeps the 16-bit pattern, so diVal = -1 gives 0xFFFF
                     // and not 0xFFFFFFFF.
-                    Protocol.toBinary((uint)(ushort)diVal, gIO.module.diCh, dioFlags);
+                    Protocol.toBinary((ushort)diVal, gIO.module.diCh, dioFlags);
 
                     if (gIO.module.diCh <= 8)
                         lbDIValue.Text = string.Format("{0:X2}h", diVal);

@@ -420,7 +420,7 @@ namespace LANNOTRA
                 // whole output word is rebuilt from doBit and written with channel -1.
                 if (gIO.useProtocol > 0)
                 {
-                    AIProtocol.SetAI_DOOutput(gIO, ref cmdObject, i, (short)doBit[i]);
+                    AIProtocol.SetAI_DOOutput(gIO, ref cmdObject, i, doBit[i]);
                 }
                 else
                 {
@@ -817,8 +817,8 @@ namespace LANNOTRA
                 return ret;
             powerONValue = powerValue;
             this.safeValue = safeValue;
-            Protocol.toBinary((uint)powerValue, gIO.module.doCh, powerOnBit);
-            Protocol.toBinary((uint)safeValue, gIO.module.doCh, safeBit);
+            Protocol.toBinary(powerValue, gIO.module.doCh, powerOnBit);
+            Protocol.toBinary(safeValue, gIO.module.doCh, safeBit);
             // The checkboxes show the stored value for the selected mode. doBit is left alone, so
             // the set buttons still copy the last output state.
             for (short i = 0; i < gIO.module.doCh; i++)

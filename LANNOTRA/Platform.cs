@@ -90,9 +90,7 @@ namespace LANNOTRA
 
         public static string GetMCUModelName()
         {
-            
-            string mcumodel=string.Empty ;
-            return mcumodel;
+            return string.Empty;
         }
 
         /// <summary>
@@ -120,8 +118,7 @@ namespace LANNOTRA
 
         public static int  GetSlotCount()
         {
-            int cnt=GetMCUSlotCount();
-            return cnt;
+            return GetMCUSlotCount();
         }
 
         public static int QueryPerformanceCounter(ref long  count)

@@ -415,7 +415,7 @@ namespace LANNOTRA
             // The range code is the combo index, so the combo items must stay in the card's code
             // order [0]..[5].
             type = (short)cboType[ch].SelectedIndex;
-            short ret = pac9028W.WriteAOHex(slotIndex,(int)ch,(int)type,val);
+            short ret = pac9028W.WriteAOHex(slotIndex,ch,type,val);
             if (ret != 0)
                 EventCenter.Raise("Ch " + ch + " error " + ret, "Write AO failed");
 

@@ -1444,7 +1444,7 @@ namespace LANNOTRA
                 // One log entry is written per list line, in list order.
                 for (int count = 0; count < lstEvent.Items.Count; count++)
                 {
-                    Document.TLog(ID, lstEvent.Items[(int)count].ToString());
+                    Document.TLog(ID, lstEvent.Items[count].ToString());
                 }
                 statusBar.Text = "Save Event Log OK";
             }

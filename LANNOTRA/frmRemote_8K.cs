@@ -1322,7 +1322,7 @@ namespace LANNOTRA
         private void rdoActiveHigh_CheckedChanged(object sender, System.EventArgs e)
         {
             CmdDebug test = new CmdDebug("SetDIReverse");
-            DIOProtocol.SetDIReverseFlag(gIO, ref test, (short)0);
+            DIOProtocol.SetDIReverseFlag(gIO, ref test, 0);
         }
 
         /// <summary>
@@ -1331,7 +1331,7 @@ namespace LANNOTRA
         private void rdoActiveLow_CheckedChanged(object sender, System.EventArgs e)
         {
             CmdDebug test = new CmdDebug("SetDIReverse");
-            DIOProtocol.SetDIReverseFlag(gIO, ref test, (short)1);
+            DIOProtocol.SetDIReverseFlag(gIO, ref test, 1);
         }
 
         private void WriteTextToPicBox(System.Windows.Forms.PictureBox p, string text, int textSize,

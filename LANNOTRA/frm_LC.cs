@@ -129,7 +129,7 @@ public class frm_LC : System.Windows.Forms.Form{
         {
             if(protocol==2)
             {
-                gIO.remoteProtocol =(short) 3;
+                gIO.remoteProtocol = 3;
             }
             else
             {
@@ -391,7 +391,7 @@ public class frm_LC : System.Windows.Forms.Form{
 			{
 				// The returned mode is used directly as the combo index, so it must stay within
 				// the eight listed entries.
-				this.cboDIConnect.SelectedIndex = (int)flag;
+				this.cboDIConnect.SelectedIndex = flag;
 			}
 			else
 			{
