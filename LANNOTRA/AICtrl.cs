@@ -12,7 +12,7 @@ namespace LANNOTRA{
         /// Allocated only in multi-type mode.
         /// </summary>
         public byte[] channelTypeCode;//紀錄各通道類型碼
-        private bool actived = false;
+        private bool activated = false;
         private short[] hArray;
         private float[] fArray;
         /// <summary>
@@ -130,9 +130,9 @@ namespace LANNOTRA{
                 }
             }
                                    
-            // Set last so that handlers checking actived ignore the Checked and SelectedIndex
+            // Set last so that handlers checking activated ignore the Checked and SelectedIndex
             // changes made during setup and send no command to the module.
-            actived = true;
+            activated = true;
         }
 
         private void InitChTypeCode(byte[] supportTypeCode)
@@ -154,7 +154,7 @@ namespace LANNOTRA{
 
         private void InitAI(int aiCh)
         {
-            int X = 330, Y = 40;
+            int X = 330, cboWidth = 40;
             int wCh = 10, hCh = 35;
             int channelPerGroup = aiCh / 2;
             int wAI = 20;
@@ -178,10 +178,9 @@ namespace LANNOTRA{
                 aiCh = 16;
             }
             if (gIO.module.ID.IndexOf("15") >= 0 || gIO.module.ID.IndexOf("05") >= 0) {
-                // Y is reused as the width of each type combo box, not as a vertical position.
-                Y = 230;
+                cboWidth = 230;
             } else {
-                Y = 110;
+                cboWidth = 110;
             }
             
             if (ifMultiTypeCode)
@@ -286,7 +285,7 @@ namespace LANNOTRA{
                             if (this.Firmware >= 45315)
                                 this.cboSampleRate.Items.Add("2-Channel (By  Switch)");
                             // Runs before the radio buttons are set up; it only needs them to
-                            // exist. Its SelectedIndex change is ignored because actived is still
+                            // exist. Its SelectedIndex change is ignored because activated is still
                             // false.
                             Change7016ChSel(chMode);                            
                             wAI = 20;
@@ -396,7 +395,7 @@ namespace LANNOTRA{
                     }
                     else
                     {
-                        cboChType[i].Width = Y;
+                        cboChType[i].Width = cboWidth;
                     }
                     cboChType[i].Height = 25;
                     cboChType[i].Name = "TY" + i.ToString();
@@ -433,15 +432,15 @@ namespace LANNOTRA{
 
         private void OnCHSelectChanged(object sender, EventArgs e)
         {
-            short x = 0;
-            if (((RadioButton)sender).Name.Substring(0, 3) == "RDO" && actived)
+            short ret = 0;
+            if (((RadioButton)sender).Name.Substring(0, 3) == "RDO" && activated)
             {
                 // Takes the single digit after "RDO_", so this holds only while the radio button
                 // index stays below 10.
                 short value = Convert.ToInt16(((RadioButton)sender).Name.Substring(4,1));
                 CmdDebug cmdD = new CmdDebug("Set7016ChannelSelect");
-                x = AIProtocol.Set7016ChannelSelect(gIO, ref cmdD, value);
-                if (x == 0)
+                ret = AIProtocol.Set7016ChannelSelect(gIO, ref cmdD, value);
+                if (ret == 0)
                 {
                     GetChSelectMode();
                 }
@@ -552,7 +551,7 @@ namespace LANNOTRA{
         private void OnCHStatusChanged(object sender, EventArgs e)
         {
             uint value = 0;
-            if (actived)
+            if (activated)
             {
                 for (int i = 0; i < gIO.module.aiCh; i++)
                 {
@@ -588,14 +587,14 @@ namespace LANNOTRA{
 
         private short GetChannelStatus()
         {
-            short x = 0;
+            short ret = 0;
             uint status = 0;
             byte[] binary = new byte[gIO.module.aiCh];
             CmdDebug cmdD = new CmdDebug("GetChannelStatus");
             try
             {
-                x = Protocol.GetChannelStatus(gIO, ref cmdD, ref status);
-                if (x == 0)
+                ret = Protocol.GetChannelStatus(gIO, ref cmdD, ref status);
+                if (ret == 0)
                 {
                     channelStatus = status;
                     // channelEnableBit decides which channels UpdateAI reads; a 0 there blanks
@@ -619,7 +618,7 @@ namespace LANNOTRA{
             {
                 EventCenter.Raise(ex.Message, "Exception at GetChannelStatus");
             }
-            return x;
+            return ret;
         }
 
         void  OnCHTypeCodeChanged(object sender, EventArgs e)
@@ -629,16 +628,16 @@ namespace LANNOTRA{
             {
                 // Tag holds the channel index set in InitAI.
                 short index = short.Parse(((ComboBox)sender).Tag.ToString());
-                short x = 0;
+                short ret = 0;
                 byte rangeCode = Convert.ToByte((cboChType[index].Text.Substring(1, 2)), 16);
                 try
                 {
                     cmdD = new CmdDebug("SetChTypeCode_" + index.ToString());
-                    x = Protocol.SetChTypeCode(gIO, ref cmdD, index, rangeCode);
-                    if (x == 0)
+                    ret = Protocol.SetChTypeCode(gIO, ref cmdD, index, rangeCode);
+                    if (ret == 0)
                     {
                         // Re-read so the combo shows the code the module stored.
-                        x = GetChTypeCode(index);
+                        ret = GetChTypeCode(index);
                     }
                 }
                 catch (Exception ex)
@@ -707,14 +706,14 @@ namespace LANNOTRA{
         {
             // Stays -1 only if an exception is thrown before the protocol call returns; otherwise
             // holds the protocol result.
-            short x = -1;
+            short ret = -1;
             bool found = false;
             byte typeCode = 0;
             try
             {
                 CmdDebug cmdD = new CmdDebug("GetChTypeCode_" + chIndex.ToString());
-                x = Protocol.GetChTypeCode(this.gIO, ref cmdD, chIndex, ref typeCode);
-                if (x == 0)
+                ret = Protocol.GetChTypeCode(this.gIO, ref cmdD, chIndex, ref typeCode);
+                if (ret == 0)
                 {
                     this.channelTypeCode[chIndex] = typeCode;
                     for (int i = 0; i < this.cboChType[chIndex].Items.Count; i++)
@@ -737,7 +736,7 @@ namespace LANNOTRA{
             {
                 EventCenter.Raise(ex.Message, "Exception at GetChTypeCode");
             }
-            return x;
+            return ret;
         }
 
         /// <summary>
@@ -746,14 +745,14 @@ namespace LANNOTRA{
         /// </summary>
         private void cboSampleRate_SelectedIndexChanged(object sender, EventArgs e)
         {
-            short x = -1;
+            short ret = -1;
             string id = this.gIO.module.ID;
-            if (actived)
+            if (activated)
             {
                 if (id.IndexOf("87016") >= 0)
                 {
                     CmdDebug cmdD = new CmdDebug("SetSampleRate");
-                    x = AIProtocol.SetSampleConfig_AI(this.gIO, ref cmdD, (byte)cboSampleRate.SelectedIndex);
+                    ret = AIProtocol.SetSampleConfig_AI(this.gIO, ref cmdD, (byte)cboSampleRate.SelectedIndex);
                     GetAISampleRate();
                 }
                 else
@@ -764,17 +763,17 @@ namespace LANNOTRA{
                     if (this.cboSampleRate.SelectedIndex == 0)
                     {
                         chMode = 0;
-                        x = AIProtocol.Set7016ChannelSelect(gIO, ref cmdD, 0);
+                        ret = AIProtocol.Set7016ChannelSelect(gIO, ref cmdD, 0);
                     }
                     else
                     {
                         chMode = 2;
                         cmdD = new CmdDebug("Set7016DualChannel");
-                        x = AIProtocol.Set7016DualChannel(gIO, ref cmdD);
+                        ret = AIProtocol.Set7016DualChannel(gIO, ref cmdD);
                     }                     
                     // The mode read back, not the one requested, drives the redraw.
-                    x = GetChSelectMode();
-                    if (x == 0)
+                    ret = GetChSelectMode();
+                    if (ret == 0)
                     {
                         Change7016ChSel(chMode);                        
                     }
@@ -789,11 +788,11 @@ namespace LANNOTRA{
         /// </summary>
         private short GetChSelectMode()
         {
-            short x = 0;
+            short ret = 0;
             short mode = 0;
             CmdDebug cmdD = new CmdDebug("Get7016ChannelSelect");
-            x = AIProtocol.Get7016ChannelSelect(gIO, ref cmdD, ref mode);
-            if (x == 0)
+            ret = AIProtocol.Get7016ChannelSelect(gIO, ref cmdD, ref mode);
+            if (ret == 0)
             {
                 chMode = mode;
                 switch (mode)
@@ -812,7 +811,7 @@ namespace LANNOTRA{
                         break;
                 }
             }
-            return x;
+            return ret;
         }
 
         /// <summary>
@@ -851,7 +850,7 @@ namespace LANNOTRA{
 
         private void GetAISampleRate()
         {
-            short x = -1;
+            short ret = -1;
             byte rate = 0;
             string id = this.gIO.module.ID;
             try
@@ -859,8 +858,8 @@ namespace LANNOTRA{
                 if (id.IndexOf("87016") >= 0)
                 {
                     CmdDebug cmdD = new CmdDebug("GetSampleRate");
-                    x = AIProtocol.GetSampleConfig_AI(this.gIO, ref cmdD, ref rate);
-                    if (x == 0)
+                    ret = AIProtocol.GetSampleConfig_AI(this.gIO, ref cmdD, ref rate);
+                    if (ret == 0)
                     {
                         // The rate byte is used directly as the index, so only values with a
                         // matching item (0 or 1) can be shown; any other value throws and is
@@ -891,7 +890,7 @@ namespace LANNOTRA{
 
         public byte[] UpdateAI()
         {
-            short x = 0;
+            short ret = 0;
             CmdDebug cmdD = new CmdDebug("ReadAI");
             float value = 0;
             short hByte = 0;
@@ -922,15 +921,15 @@ namespace LANNOTRA{
                     // 7016 modules in a single-channel mode on protocol 0 are read with channel -1
                     // instead of the channel index.
                     if (ID.IndexOf("7016")>=0 && ID != "87016" && this.chMode != 2 && gIO.useProtocol==0)
-                        x = AIProtocol.ReadAI(gIO, ref cmdD, -1, dataFormat, ty, ref value, ref hByte);
+                        ret = AIProtocol.ReadAI(gIO, ref cmdD, -1, dataFormat, ty, ref value, ref hByte);
                     else
-                        x = AIProtocol.ReadAI(gIO, ref cmdD, i, dataFormat, ty, ref value, ref hByte);
+                        ret = AIProtocol.ReadAI(gIO, ref cmdD, i, dataFormat, ty, ref value, ref hByte);
 
                     // Stored even when the read fails, so GetAIStatus returns the last values the
                     // protocol produced.
                     hArray[i] = hByte;
                     fArray[i] = value;
-                    if (x == 0)
+                    if (ret == 0)
                     {
                         // Format 2 shows the raw word as four hex digits, followed by the value in
                         // brackets.
@@ -1018,7 +1017,7 @@ namespace LANNOTRA{
                             }
                         }
                     }
-                    else if (x == 19)
+                    else if (ret == 19)
                     {
                         if (dataFormat == 2)
                         {
@@ -1029,7 +1028,7 @@ namespace LANNOTRA{
                             lbAI[i].Text = Utility.Float2Str(value, 4, 1) + " [UnderRange]";
                         }
                     }
-                    else if (x == 20)
+                    else if (ret == 20)
                     {
                         if (dataFormat == 2)
                         {

@@ -807,17 +807,17 @@ namespace LANNOTRA
 			short ret=0;
 			byte tt=0;
 			byte sr=0;
-			string next = gIO.module.ID;
+			string moduleID = gIO.module.ID;
 
 			try
 			{
-				if (next=="8024" || next=="8022" || next=="8026" || next=="8028C")
+				if (moduleID=="8024" || moduleID=="8022" || moduleID=="8026" || moduleID=="8028C")
 				{
 					this.GetChTypeCode(chIndex);
 				}
 				else
 				{
-					if (next.IndexOf("28")>=0 || next.IndexOf("22")>=0 || next.IndexOf("26")>=0 || ID.IndexOf("24C")>=0 
+					if (moduleID.IndexOf("28")>=0 || moduleID.IndexOf("22")>=0 || moduleID.IndexOf("26")>=0 || ID.IndexOf("24C")>=0 
                         || ID.IndexOf("24U") >= 0 || ID == "LC221" || ID == "tDA1P1R1"  || ID.IndexOf("XV")>=0 || ID.IndexOf("2024")>=0)
 					{
 						CmdDebug cmd = new CmdDebug("GetChTypeSlew_" + chIndex.ToString());
@@ -1606,9 +1606,9 @@ namespace LANNOTRA
 		{
             short ret = -1;
 
-            string next = gIO.module.ID;
-            if (next.IndexOf("28") >= 0 || next.IndexOf("22") >= 0 || next.IndexOf("26") >= 0 || ID.IndexOf("24C") >= 0
-                || ID.IndexOf("24U") >= 0 || next == "LC221" || next == "tDA1P1R1" || next.IndexOf("XV") >= 0 || next.IndexOf("2024") >= 0)
+            string moduleID = gIO.module.ID;
+            if (moduleID.IndexOf("28") >= 0 || moduleID.IndexOf("22") >= 0 || moduleID.IndexOf("26") >= 0 || ID.IndexOf("24C") >= 0
+                || ID.IndexOf("24U") >= 0 || moduleID == "LC221" || moduleID == "tDA1P1R1" || moduleID.IndexOf("XV") >= 0 || moduleID.IndexOf("2024") >= 0)
             {
                 CmdDebug cmd = new CmdDebug("SetChTypeSlew_" + chIndex.ToString());
                 ret = AOProtocol.SetAOTypeSlew(gIO, ref cmd, chIndex, typeCode, slewRate);

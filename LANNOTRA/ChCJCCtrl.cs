@@ -10,7 +10,7 @@ namespace LANNOTRA
     {
         private CIO gIO;
         private bool OffLineFlag;
-        private bool actived;
+        private bool activated;
         private Button[] upCJC;
         private Button[] downCJC;
         private TextBox[] txtCHCJC;
@@ -113,7 +113,7 @@ namespace LANNOTRA
                     // The minus button sits directly right of the 20-pixel-wide plus button.
                     this.downCJC[i].Location = new Point(x + 20, y0 + i * controlSpace);
                     this.Controls.Add(this.downCJC[i]);
-                    this.downCJC[i].Click += new EventHandler(this.dwonEvent);
+                    this.downCJC[i].Click += new EventHandler(this.downEvent);
                     if (this.gIO.module.ru87K && this.gIO.module.autoConfig && !this.gIO.isOffline)
                     {
                         this.downCJC[i].Enabled = false;
@@ -162,7 +162,7 @@ namespace LANNOTRA
             
         }
 
-        private void dwonEvent(object sender, EventArgs e)
+        private void downEvent(object sender, EventArgs e)
         {
             float offset = 0;
             short err = 0;
@@ -191,7 +191,7 @@ namespace LANNOTRA
         {
             short retval = 0;
             short CJCValue = 0;
-            CmdDebug cmddebug = new CmdDebug("SetChCJC"); 
+            CmdDebug cmd = new CmdDebug("SetChCJC"); 
             string strID = gIO.module.ID;
             // An ID containing "18" takes precedence over "19". An ID with neither sends nothing
             // and returns 0, so the caller still reads the channel back.
@@ -210,7 +210,7 @@ namespace LANNOTRA
                 }
                 
 
-                retval = AIProtocol.SetCJCOffset(gIO, ref cmddebug, chIndex, CJCValue);
+                retval = AIProtocol.SetCJCOffset(gIO, ref cmd, chIndex, CJCValue);
                 
             }
             else if (strID.IndexOf("19") >= 0)
@@ -225,7 +225,7 @@ namespace LANNOTRA
                 {
                     CJCValue = (short)(cjcOffset * 100);
                 }
-                retval = AIProtocol.SetCJCOffset(gIO, ref cmddebug, chIndex, CJCValue);
+                retval = AIProtocol.SetCJCOffset(gIO, ref cmd, chIndex, CJCValue);
             }
 
             return retval;
@@ -288,10 +288,10 @@ namespace LANNOTRA
             short retval = 0;
             float fCJCValue = 0;
             string strID = gIO.module.ID;
-            CmdDebug cmddebug = new CmdDebug("GetChCJC");
+            CmdDebug cmd = new CmdDebug("GetChCJC");
             try
             {
-                retval= AIProtocol.GetCJCOffset(gIO, ref cmddebug, chIndex, ref fCJCValue);
+                retval= AIProtocol.GetCJCOffset(gIO, ref cmd, chIndex, ref fCJCValue);
                 
                 if (retval == 0)
                 {

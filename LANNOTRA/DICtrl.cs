@@ -41,7 +41,7 @@ namespace LANNOTRA
             OffLineFlag = ifOffline;
             // InitDI allocates this array again, so this one is only a placeholder until then.
             lbDI = new Label[gIO.module.diCh];
-            #region Lable Color 
+            #region Label Color 
             onColor = Color.Lime;
             onForeColor = Color.DimGray;
             offColor = Color.FromArgb(0, 64, 0);
@@ -200,11 +200,11 @@ namespace LANNOTRA
 			short err = 0;
 			uint dival=0;
             byte[] dioFlags = new byte[gIO.module.diCh];
-			CmdDebug cdb = new CmdDebug( "ReadDI" );
+			CmdDebug cmd = new CmdDebug( "ReadDI" );
 
 			if( !OffLineFlag )
 			{
-				err = DIOProtocol.ReadDI( gIO, ref cdb , ref dival, dioFlags);
+				err = DIOProtocol.ReadDI( gIO, ref cmd , ref dival, dioFlags);
 				// The hex width follows the channel count: up to 8 channels gives 2 digits, up to
 				// 16 gives 4, and more gives 8.
 				if( gIO.module.diCh <= 8 )
@@ -214,7 +214,7 @@ namespace LANNOTRA
 				else if( gIO.module.diCh > 16)
                     lbDIValue.Text = string.Format("{0:X8}h", dival);
                 for (int i = 0; i < gIO.module.diCh; i++)
-                    SetCorlor(lbDI[i], dioFlags[i]);
+                    SetColor(lbDI[i], dioFlags[i]);
 			}
 			else
 			{
@@ -231,12 +231,12 @@ namespace LANNOTRA
             int DO_CH = gIO.module.doCh;
             byte[] dioFlags = new byte[gIO.module.diCh];
             short err = 0;
-            CmdDebug cdb = new CmdDebug("GetAlarmStatus_DIO");
+            CmdDebug cmd = new CmdDebug("GetAlarmStatus_DIO");
 
             // When offline, the ref values come back unchanged and 0 is returned.
             if (!OffLineFlag)
             {
-                err = AIProtocol.GetSimpleAI_AlarmStatus_DIO(gIO, ref cdb, ref alarmMode,
+                err = AIProtocol.GetSimpleAI_AlarmStatus_DIO(gIO, ref cmd, ref alarmMode,
                                                              ref doVal, ref diVal);
 
                 // Indicators and the hex text change only on a successful reply.
@@ -254,14 +254,14 @@ namespace LANNOTRA
                         lbDIValue.Text = string.Format("{0:X8}h", diVal);
 
                     for (int i = 0; i < gIO.module.diCh; i++)
-                        SetCorlor(lbDI[i], dioFlags[i]);
+                        SetColor(lbDI[i], dioFlags[i]);
                 }
             }
             return err;
         }
         #endregion
 
-        private void SetCorlor( Label di , byte on )
+        private void SetColor( Label di , byte on )
 		{
 			// Only a flag of exactly 1 shows ON, and every other value shows OFF.
 			switch( on )
@@ -283,7 +283,7 @@ namespace LANNOTRA
 
         private bool OffLineFlag;
 
-        #region Lable Color 
+        #region Label Color 
         private Color offColor;
         private Color onColor;
         private Color offForeColor;

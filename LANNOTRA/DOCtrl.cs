@@ -221,8 +221,8 @@ namespace LANNOTRA
             try
             {
                 int left = 20;
-                int intHGap = 45;
-                int intVGap = 15;
+                int btnWidth = 45;
+                int btnGap = 15;
                 int btnHeight = 22;
 
                 if (gIO.module.ID == "7046")
@@ -238,7 +238,7 @@ namespace LANNOTRA
                 for (int i = 0; i < DOCh; i++)
                 {
                     btnDO[i] = new CheckBox();
-                    btnDO[i].Width = intHGap;
+                    btnDO[i].Width = btnWidth;
                     btnDO[i].Height = btnHeight;
                     btnDO[i].Name = "DO" + i.ToString();
                     btnDO[i].Text = i.ToString();
@@ -249,11 +249,11 @@ namespace LANNOTRA
                         // Eight channels per row, 60 px apart. Channel 9, for example, sits at x =
                         // 20 + 1 * 60 = 80. The 7046 uses 80 px rows to leave space for the wiring
                         // label 30 px below each checkbox.
-                        btnDO[i].Location = new Point(left + (i % 8) * (btnDO[i].Width + intVGap), lbDOStatus.Top + 30 + (i / 8) * 80);
+                        btnDO[i].Location = new Point(left + (i % 8) * (btnDO[i].Width + btnGap), lbDOStatus.Top + 30 + (i / 8) * 80);
                     }
                     else
                     {
-                        btnDO[i].Location = new Point(left + (i % 8) * (btnDO[i].Width + intVGap), lbDOStatus.Top + 30 + (i / 8) * 30);
+                        btnDO[i].Location = new Point(left + (i % 8) * (btnDO[i].Width + btnGap), lbDOStatus.Top + 30 + (i / 8) * 30);
                     }
 
                     btnDO[i].Click += new System.EventHandler(this.DOButtonHandler);
@@ -262,13 +262,13 @@ namespace LANNOTRA
                     if (gIO.module.ID == "7046")
                     {
                         lbOffline[i] = new Label();
-                        lbOffline[i].Width = intHGap;
+                        lbOffline[i].Width = btnWidth;
                         lbOffline[i].Height = btnHeight;
                         lbOffline[i].Name = "DO" + i.ToString();
                         lbOffline[i].Text = "Open";
                         lbOffline[i].Tag = i;
                         lbOffline[i].ForeColor = Color.Black;
-                        lbOffline[i].Location = new Point(left + (i % 8) * (btnDO[i].Width + intVGap), 30 + btnDO[i].Top);
+                        lbOffline[i].Location = new Point(left + (i % 8) * (btnDO[i].Width + btnGap), 30 + btnDO[i].Top);
                         this.Controls.Add(lbOffline[i]);
                     }
                 }

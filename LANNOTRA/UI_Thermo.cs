@@ -213,7 +213,7 @@ namespace LANNOTRA{
             }
         }
         /// <summary>
-        /// Display excception message
+        /// Display exception message
         /// </summary>
         /// <param name="exceptionSource"></param>
         /// <param name="msg"></param>
@@ -227,7 +227,7 @@ namespace LANNOTRA{
             }
         }
         /// <summary>
-        /// Dispaly Protocol communication messages and errors
+        /// Display Protocol communication messages and errors
         /// </summary>
         /// <param name="grade">message show grade </param>
         /// <param name="title"> the part of title</param>
@@ -1018,7 +1018,7 @@ namespace LANNOTRA{
         }
 
         /// <summary>
-        /// Form exit buttton click event
+        /// Form exit button click event
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>

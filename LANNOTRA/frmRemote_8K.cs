@@ -626,18 +626,18 @@ namespace LANNOTRA
         {
             Int16 ret = -1;
 
-            CmdDebug test = new CmdDebug("GetBuidDate");
+            CmdDebug cmd = new CmdDebug("GetBuidDate");
             string date = string.Empty;
-            ret = i8KProtocol.GetBuidDate(gIO, ref test, ref date);
+            ret = i8KProtocol.GetBuidDate(gIO, ref cmd, ref date);
             if (ret == 0)
             {
                 // On failure the previous value is kept.
                 builtDate = date;
             }
 
-            test = new CmdDebug("GetBuidDate");
+            cmd = new CmdDebug("GetBuidDate");
             date = string.Empty;
-            ret = i8KProtocol.GetOSDate(gIO, ref test, ref date);
+            ret = i8KProtocol.GetOSDate(gIO, ref cmd, ref date);
             if (ret == 0)
             {
                 osDate = date;
@@ -683,9 +683,9 @@ namespace LANNOTRA
         private void GetReverse()
         {
             Int16 ret = -1;
-            CmdDebug test = new CmdDebug("GetUIOConfig");
+            CmdDebug cmd = new CmdDebug("GetUIOConfig");
             Int16 val = 0;
-            ret = DIOProtocol.GetDIReverseFlag(gIO, ref test, ref val);
+            ret = DIOProtocol.GetDIReverseFlag(gIO, ref cmd, ref val);
             if (ret == 0)
             {
                 // A reverse flag of 1 means input normal 1 / active 0. Any other value shows the
@@ -707,24 +707,24 @@ namespace LANNOTRA
         private void GetUIOConfig()
         {
             Int16 ret = -1;
-            CmdDebug test = new CmdDebug("GetUIOConfig");
+            CmdDebug cmd = new CmdDebug("GetUIOConfig");
             UInt16 type = 0;
             Byte[] val = new Byte[16];
-            ret = DIOProtocol.GetUIOConfig(gIO, ref test, ref type, val);
+            ret = DIOProtocol.GetUIOConfig(gIO, ref cmd, ref type, val);
 
         }
         private void Get7Segment()
         {
             Int16 ret = -1;
             string vals = string.Empty;
-            CmdDebug test = new CmdDebug("Get8K5LED");
+            CmdDebug cmd = new CmdDebug("Get8K5LED");
             System.Windows.Forms.PictureBox[] led7seg = new System.Windows.Forms.PictureBox[5] 
                                                       {
                                                           pg0, pg1, pg2, pg3, pg4 
                                                       };
 
             string[] vArr = new string[5]; 
-            ret = i8KProtocol.Get8K5LED(gIO, ref test, vArr);
+            ret = i8KProtocol.Get8K5LED(gIO, ref cmd, vArr);
             if (ret == 0)
             {
                 // The module returns one string per digit, and vArr[i] is drawn in digit box i.
@@ -738,11 +738,11 @@ namespace LANNOTRA
         private void GetLED()
         {
             Int16 ret = -1;
-            CmdDebug test = new CmdDebug("Get8KLED");
+            CmdDebug cmd = new CmdDebug("Get8KLED");
             Color[] color = new Color[2] { Color.White, Color.Green };
             short[] sLED = new short[3] { 0, 0, 0 };
 
-            ret = i8KProtocol.Get8KLED(gIO, ref test, sLED);
+            ret = i8KProtocol.Get8KLED(gIO, ref cmd, sLED);
             if (ret == 0)
             {
                 led3[0] = sLED[0];
@@ -758,12 +758,12 @@ namespace LANNOTRA
         private void GetPushButton()
         {
             Int16 ret = -1;
-            CmdDebug test = new CmdDebug("Get8KSystemKey");
+            CmdDebug cmd = new CmdDebug("Get8KSystemKey");
             System.Windows.Forms.PictureBox[] pbtn = new System.Windows.Forms.PictureBox[4] { 
                                                                                                 pMode, pUp, pDown, pSet 
                                                                                            };
             short[] val = new short[4] { 0, 0, 0, 0 };
-            ret = i8KProtocol.Get8KSystemKey(gIO, ref test, val);
+            ret = i8KProtocol.Get8KSystemKey(gIO, ref cmd, val);
             if (ret == 0)
             {
                 // The array order pMode, pUp, pDown, pSet matches key tags 1..4.
@@ -802,12 +802,12 @@ namespace LANNOTRA
                         {
                             sgValue = seg7Val;
 
-                            CmdDebug test = new CmdDebug("Set8K5LED");
+                            CmdDebug cmd = new CmdDebug("Set8K5LED");
                             // The value is zero-padded to five digits, one per picture box. For
                             // example, 42 becomes "00042", and pg0..pg4 show 0,0,0,4,2. The
                             // trackbar maximum of 32767 always fits in five digits.
                             str = String.Format("{0:D5}", seg7Val);
-                            ret = i8KProtocol.Set8K5LED(gIO, ref test, str);
+                            ret = i8KProtocol.Set8K5LED(gIO, ref cmd, str);
                             if (ret == 0)
                             {
                                 WriteTextToPicBox(pg0, str.Substring(0, 1), 32,
@@ -938,8 +938,8 @@ namespace LANNOTRA
             if (!pressed)
             {
                 Int16 ret = -1;
-                CmdDebug test = new CmdDebug("Set8K5LEDMode");
-                ret = i8KProtocol.Set8K5LEDMode(gIO, ref test, 1);
+                CmdDebug cmd = new CmdDebug("Set8K5LEDMode");
+                ret = i8KProtocol.Set8K5LEDMode(gIO, ref cmd, 1);
                 if (ret == 0)
                 {
                     pressed = true;
@@ -958,8 +958,8 @@ namespace LANNOTRA
         private void ResetTicks()
         {
             Int16 ret = -1;
-            CmdDebug test = new CmdDebug("Set8K5LEDMode");
-            ret = i8KProtocol.Set8K5LEDMode(gIO, ref test, 0);
+            CmdDebug cmd = new CmdDebug("Set8K5LEDMode");
+            ret = i8KProtocol.Set8K5LEDMode(gIO, ref cmd, 0);
             if (ret == 0)
             {
                 pressed = false;
@@ -971,10 +971,10 @@ namespace LANNOTRA
         {
             Int16 nLED = Int16.Parse((((Button)sender).Tag).ToString());
             Int16 ret = -1;
-            CmdDebug test = new CmdDebug("Set8KLED_" + nLED.ToString());
+            CmdDebug cmd = new CmdDebug("Set8KLED_" + nLED.ToString());
             // Button tags are 1..3, and led3 is indexed 0..2. The new state is 1 minus the cached
             // state, so a 0/1 value toggles.
-            ret = i8KProtocol.Set8KLED(gIO, ref test, nLED, (Int16)(1 - led3[nLED - 1]));
+            ret = i8KProtocol.Set8KLED(gIO, ref cmd, nLED, (Int16)(1 - led3[nLED - 1]));
             if (ret == 0)
             {
                 led3[nLED - 1] = (Int16)(1 - led3[nLED - 1]);
@@ -984,8 +984,8 @@ namespace LANNOTRA
         private void Clear7Segment()
         {
             Int16 ret = -1;
-            CmdDebug test = new CmdDebug("Set8K5LEDMode");
-            ret = i8KProtocol.Set8K5LEDMode(gIO, ref test, 0);
+            CmdDebug cmd = new CmdDebug("Set8K5LEDMode");
+            ret = i8KProtocol.Set8K5LEDMode(gIO, ref cmd, 0);
             if (ret == 0)
             {
                 // The digits are drawn as zeros whether or not the mode command succeeded.
@@ -1008,8 +1008,8 @@ namespace LANNOTRA
             // The Tag values 1..4 are sent as the key number.
             Int16 idx = Int16.Parse((((PictureBox)sender).Tag).ToString());
             Int16 ret = -1;
-            CmdDebug test = new CmdDebug("SetPushKey_" + idx.ToString());
-            ret = i8KProtocol.Set8KSystemKey(gIO, ref test, idx);
+            CmdDebug cmd = new CmdDebug("SetPushKey_" + idx.ToString());
+            ret = i8KProtocol.Set8KSystemKey(gIO, ref cmd, idx);
             if (ret == 0)
             {
                 GetPushButton();
@@ -1073,8 +1073,8 @@ namespace LANNOTRA
         {
             string name = string.Empty;
             string text = string.Empty;
-            ArrayList arrayList1 = new ArrayList();
-            ArrayList arrayList2 = new ArrayList();
+            ArrayList names = new ArrayList();
+            ArrayList texts = new ArrayList();
             string path = String.Empty;
             try
             {
@@ -1091,8 +1091,8 @@ namespace LANNOTRA
                         {
                             name = tab.TabPages[n].Name;
                             text = tab.TabPages[n].Text;
-                            arrayList1.Add(name);
-                            arrayList2.Add(text);
+                            names.Add(name);
+                            texts.Add(text);
                             foreach (Control c in tab.TabPages[n].Controls)
                             {
                                 if (!((c is ComboBox) || (c is TextBox) || (c is ListBox)))
@@ -1101,8 +1101,8 @@ namespace LANNOTRA
                                     text = c.Text;
                                     if (text != "" && text != null)
                                     {
-                                        arrayList1.Add(name);
-                                        arrayList2.Add(text);
+                                        names.Add(name);
+                                        texts.Add(text);
                                     }
                                 }
                             }
@@ -1115,13 +1115,13 @@ namespace LANNOTRA
                             text = control.Text;
                             if (text != "" && text != null)
                             {
-                                arrayList1.Add(name);
-                                arrayList2.Add(text);
+                                names.Add(name);
+                                texts.Add(text);
                             }
                         }
                 }
                 // Names and texts are saved as parallel lists under "English", in the same order.
-                Document.SaveUILanguage(ID, "English", arrayList1, arrayList2, false);
+                Document.SaveUILanguage(ID, "English", names, texts, false);
             }
             #region Exception Process
             catch (Exception ex)
@@ -1321,8 +1321,8 @@ namespace LANNOTRA
         /// </summary>
         private void rdoActiveHigh_CheckedChanged(object sender, System.EventArgs e)
         {
-            CmdDebug test = new CmdDebug("SetDIReverse");
-            DIOProtocol.SetDIReverseFlag(gIO, ref test, 0);
+            CmdDebug cmd = new CmdDebug("SetDIReverse");
+            DIOProtocol.SetDIReverseFlag(gIO, ref cmd, 0);
         }
 
         /// <summary>
@@ -1330,8 +1330,8 @@ namespace LANNOTRA
         /// </summary>
         private void rdoActiveLow_CheckedChanged(object sender, System.EventArgs e)
         {
-            CmdDebug test = new CmdDebug("SetDIReverse");
-            DIOProtocol.SetDIReverseFlag(gIO, ref test, 1);
+            CmdDebug cmd = new CmdDebug("SetDIReverse");
+            DIOProtocol.SetDIReverseFlag(gIO, ref cmd, 1);
         }
 
         private void WriteTextToPicBox(System.Windows.Forms.PictureBox p, string text, int textSize,
@@ -1386,27 +1386,27 @@ namespace LANNOTRA
         private void btnVxComm_Click(object sender, EventArgs e)
         {
             Int16 ret = -1, ret1 = -1, ret2 = -1, ret3 = -1;
-            CmdDebug test = new CmdDebug("EnableVxCommom");
+            CmdDebug cmd = new CmdDebug("EnableVxCommom");
             // If enabling fails, no port setting is sent at all.
-            ret = i8KProtocol.EnableVxCommom(gIO, ref test);
+            ret = i8KProtocol.EnableVxCommom(gIO, ref cmd);
             if (ret == 0)
             {
                 // A port is written only if it exists on this model and its selection differs from
                 // the value last read by GetVxCommConfig.
                 if (this.hasCom2 && this.com2Config != this.cboCOM2.SelectedIndex)
                 {
-                    test = new CmdDebug("SetVxCommStatus_2");
-                    ret1 = i8KProtocol.SetVxCommStatus(gIO, ref test, 2, (short)this.cboCOM2.SelectedIndex);
+                    cmd = new CmdDebug("SetVxCommStatus_2");
+                    ret1 = i8KProtocol.SetVxCommStatus(gIO, ref cmd, 2, (short)this.cboCOM2.SelectedIndex);
                 }
                 if (this.hasCom3 && this.com3Config != this.cboCOM3.SelectedIndex)
                 {
-                    test = new CmdDebug("SetVxCommStatus_3");
-                    ret2 = i8KProtocol.SetVxCommStatus(gIO, ref test, 3, (short)this.cboCOM3.SelectedIndex);
+                    cmd = new CmdDebug("SetVxCommStatus_3");
+                    ret2 = i8KProtocol.SetVxCommStatus(gIO, ref cmd, 3, (short)this.cboCOM3.SelectedIndex);
                 }
                 if (this.hasCom4 && this.com4Config != this.cboCOM4.SelectedIndex)
                 {
-                    test = new CmdDebug("SetVxCommStatus_2");
-                    ret3 = i8KProtocol.SetVxCommStatus(gIO, ref test, 4, (short)this.cboCOM4.SelectedIndex);
+                    cmd = new CmdDebug("SetVxCommStatus_2");
+                    ret3 = i8KProtocol.SetVxCommStatus(gIO, ref cmd, 4, (short)this.cboCOM4.SelectedIndex);
                 }
                 // ret1..ret3 start at -1, so unchanged ports do not count. The power-reset prompt
                 // appears if at least one port write returned 0.
@@ -1418,15 +1418,15 @@ namespace LANNOTRA
         private void GetVxCommConfig()
         {
             Int16 ret = 0, ret1 = 0, ret2 = 0;
-            CmdDebug test = new CmdDebug("EnableVxCommom");
+            CmdDebug cmd = new CmdDebug("EnableVxCommom");
 
             if (this.hasCom2)
             {
-                test = new CmdDebug("GetVxCommStatus_2");
+                cmd = new CmdDebug("GetVxCommStatus_2");
 
                 // The value read is kept as the baseline that btnVxComm_Click compares against.
                 // The combo index equals the status value: 0 for up-link, 1 for VxComm.
-                ret = i8KProtocol.GetVxCommStatus(gIO, ref test, 2, ref this.com2Config);
+                ret = i8KProtocol.GetVxCommStatus(gIO, ref cmd, 2, ref this.com2Config);
                 if (ret == 0)
                 {
                     this.cboCOM2.SelectedIndex = this.com2Config;
@@ -1434,16 +1434,16 @@ namespace LANNOTRA
             }
             if (this.hasCom3)
             {
-                test = new CmdDebug("GetVxCommStatus_3");
+                cmd = new CmdDebug("GetVxCommStatus_3");
 
-                ret1 = i8KProtocol.GetVxCommStatus(gIO, ref test, 3, ref this.com3Config);
+                ret1 = i8KProtocol.GetVxCommStatus(gIO, ref cmd, 3, ref this.com3Config);
                 if (ret1 == 0)
                     this.cboCOM3.SelectedIndex = this.com3Config;
             }
             if (this.hasCom4)
             {
-                test = new CmdDebug("GetVxCommStatus_2");
-                ret2 = i8KProtocol.GetVxCommStatus(gIO, ref test, 4, ref this.com4Config);
+                cmd = new CmdDebug("GetVxCommStatus_2");
+                ret2 = i8KProtocol.GetVxCommStatus(gIO, ref cmd, 4, ref this.com4Config);
                 if (ret2 == 0)
                     this.cboCOM4.SelectedIndex = this.com4Config;
             }

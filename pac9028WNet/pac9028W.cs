@@ -18,9 +18,9 @@ namespace pac9028WNet
         /// go to the native library as they are.
         /// </summary>
         [System.Runtime.InteropServices.DllImport(lib, EntryPoint = "In")]
-        public static extern short In(int slot, ushort addrss);
+        public static extern short In(int slot, ushort address);
         [System.Runtime.InteropServices.DllImport(lib, EntryPoint = "Ou")]
-        public static extern void Ou(int slot, ushort addrss, short val);
+        public static extern void Ou(int slot, ushort address, short val);
 
 
         /// <summary>
@@ -336,11 +336,11 @@ namespace pac9028WNet
         /// <param name="gain">指定解析度{0: highest bit, 1: high bit, 2: low , 3: lowest bit}</param>
         /// <param name="fVal">輸出的數位值(0~65535)</param>
         /// <returns>1 成功；否則 失敗</returns>
-        public static short WriteSafeHex(int slot, int ch, short gain, short fVal)
+        public static short WriteSafeHex(int slot, int ch, short gain, short hVal)
         {
-            // fVal is carried as a 16-bit pattern in a short, so 0~65535 maps onto -32768..32767
+            // hVal is carried as a 16-bit pattern in a short, so 0~65535 maps onto -32768..32767
             // by wrap-around.
-            return LANNOTRA.pac_i9028W_WriteSafeHex(slot, ch, gain, fVal);
+            return LANNOTRA.pac_i9028W_WriteSafeHex(slot, ch, gain, hVal);
         }
 
         /// <summary>
@@ -351,9 +351,9 @@ namespace pac9028WNet
         /// <param name="gain">指定解析度{0: highest bit, 1: high bit, 2: low , 3: lowest bit}</param>
         /// <param name="fVal">輸出的數位值(0~65535)</param>
         /// <returns>1 成功；否則 失敗</returns>
-        public static short ReadSafeHex(int slot, int ch, ref short gain, ref short fVal)
+        public static short ReadSafeHex(int slot, int ch, ref short gain, ref short hVal)
         {
-            return LANNOTRA.pac_i9028W_ReadSafeHex(slot, ch, ref gain, ref fVal);
+            return LANNOTRA.pac_i9028W_ReadSafeHex(slot, ch, ref gain, ref hVal);
         }
         /// <summary>
         /// 函式 SetModuleWDTConfig 設定 I9028W 的 watch dog timer (WDT) 的組態
