@@ -109,12 +109,6 @@ namespace LANNOTRA{
             OffLineFlag = ifOffline;
             this.ifMultiTypeCode = ifMulti;
             InitAI(this.gIO.module.aiCh);                       
-            this.supportChannelTypeCode = new byte[supportChTypeCode.Length];
-            for (int i = 0; i < supportChTypeCode.Length; i++)
-            {
-                this.supportChannelTypeCode[i] = supportChTypeCode[i];
-            }
-            // Sets the field to the caller's array.
             this.supportChannelTypeCode = supportChTypeCode;
             if (ifMulti)
             {
@@ -603,7 +597,7 @@ namespace LANNOTRA{
                     for (short i = 0; i < gIO.module.aiCh; i++)
                     {
                         channelEnableBit[i] = binary[i];
-                        if (Convert.ToByte(binary[i]) == 1)
+                        if (binary[i] == 1)
                         {
                             chSelected[i].Checked = true;
                         }

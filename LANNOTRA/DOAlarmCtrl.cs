@@ -42,8 +42,8 @@ namespace LANNOTRA
             alarmDOCnt = alarmDOCh;
 
             btnDO = new CheckBox[DOCh];
-            ckHiAlarmDO = new Label[alarmDOCh];
-            ckLoAlarmDO = new Label[alarmDOCh];
+            lbHiAlarmDO = new Label[alarmDOCh];
+            lbLoAlarmDO = new Label[alarmDOCh];
 
             doBit = new byte[DOCh];
             powerOnBit = new byte[DOCh];
@@ -163,8 +163,8 @@ namespace LANNOTRA
 
         private CheckBox[] btnDO;
 
-        private Label[] ckHiAlarmDO;
-        private Label[] ckLoAlarmDO;
+        private Label[] lbHiAlarmDO;
+        private Label[] lbLoAlarmDO;
 
         byte[] doBit;
         /// <summary>
@@ -246,25 +246,25 @@ namespace LANNOTRA
                     // The single-alarm layout puts the alarm block beside the vertical DO list,
                     // with one High and one Low label and one shared Clear Latch button.
                     this.lbAlarmStatus.Location = new System.Drawing.Point(this.lbDOStatus.Left + this.lbDOStatus.Width + 5, this.lbDOStatus.Top);
-                    ckHiAlarmDO[i] = new System.Windows.Forms.Label();
-                    ckHiAlarmDO[i].Width = 30;
-                    ckHiAlarmDO[i].Height = m_dO_Height;
-                    ckHiAlarmDO[i].Name = "HiDO" + i.ToString();
-                    ckHiAlarmDO[i].Text = "High";
-                    ckHiAlarmDO[i].Tag = i;
-                    ckHiAlarmDO[i].ForeColor = System.Drawing.Color.Black;
-                    ckHiAlarmDO[i].Location = new System.Drawing.Point(this.lbAlarmStatus.Left, this.lbAlarmStatus.Top + 25);
-                    this.Controls.Add(ckHiAlarmDO[i]);
+                    lbHiAlarmDO[i] = new System.Windows.Forms.Label();
+                    lbHiAlarmDO[i].Width = 30;
+                    lbHiAlarmDO[i].Height = m_dO_Height;
+                    lbHiAlarmDO[i].Name = "HiDO" + i.ToString();
+                    lbHiAlarmDO[i].Text = "High";
+                    lbHiAlarmDO[i].Tag = i;
+                    lbHiAlarmDO[i].ForeColor = System.Drawing.Color.Black;
+                    lbHiAlarmDO[i].Location = new System.Drawing.Point(this.lbAlarmStatus.Left, this.lbAlarmStatus.Top + 25);
+                    this.Controls.Add(lbHiAlarmDO[i]);
 
-                    ckLoAlarmDO[i] = new System.Windows.Forms.Label();
-                    ckLoAlarmDO[i].Width = 30;
-                    ckLoAlarmDO[i].Height = m_dO_Height;
-                    ckLoAlarmDO[i].Name = "LoDO" + i.ToString();
-                    ckLoAlarmDO[i].Text = "Low";
-                    ckLoAlarmDO[i].Tag = i;
-                    ckLoAlarmDO[i].ForeColor = System.Drawing.Color.Black;
-                    ckLoAlarmDO[i].Location = new System.Drawing.Point(this.lbAlarmStatus.Left, this.lbAlarmStatus.Top + 50);
-                    this.Controls.Add(ckLoAlarmDO[i]);
+                    lbLoAlarmDO[i] = new System.Windows.Forms.Label();
+                    lbLoAlarmDO[i].Width = 30;
+                    lbLoAlarmDO[i].Height = m_dO_Height;
+                    lbLoAlarmDO[i].Name = "LoDO" + i.ToString();
+                    lbLoAlarmDO[i].Text = "Low";
+                    lbLoAlarmDO[i].Tag = i;
+                    lbLoAlarmDO[i].ForeColor = System.Drawing.Color.Black;
+                    lbLoAlarmDO[i].Location = new System.Drawing.Point(this.lbAlarmStatus.Left, this.lbAlarmStatus.Top + 50);
+                    this.Controls.Add(lbLoAlarmDO[i]);
 
 
                     btnClearLatch[0] = new System.Windows.Forms.Button();
@@ -273,7 +273,7 @@ namespace LANNOTRA
                     btnClearLatch[0].Name = "CLath" + i.ToString();
                     btnClearLatch[0].Text = "Clear Latch";
                     btnClearLatch[0].Tag = 0;
-                    btnClearLatch[0].Location = new System.Drawing.Point(ckLoAlarmDO[i].Left + ckLoAlarmDO[i].Width + 5, this.lbAlarmStatus.Top + 30);
+                    btnClearLatch[0].Location = new System.Drawing.Point(lbLoAlarmDO[i].Left + lbLoAlarmDO[i].Width + 5, this.lbAlarmStatus.Top + 30);
                     btnClearLatch[0].Click += new EventHandler(ClearCHAlarmLatchHandler);
                     this.Controls.Add(btnClearLatch[0]);
 
@@ -322,15 +322,15 @@ namespace LANNOTRA
                     {
                         for (int i = 0; i < alarmDOCnt; i++)
                         {
-                            ckHiAlarmDO[i] = new System.Windows.Forms.Label();
-                            ckHiAlarmDO[i].Width = m_dO_Width;
-                            ckHiAlarmDO[i].Height = m_dO_Height;
-                            ckHiAlarmDO[i].Name = "HiDO" + i.ToString();
-                            ckHiAlarmDO[i].Text = "H:" + i.ToString();
-                            ckHiAlarmDO[i].Tag = i;
-                            ckHiAlarmDO[i].ForeColor = System.Drawing.Color.Black;
-                            ckHiAlarmDO[i].Location = new System.Drawing.Point(m_CenterLocation_X + (i % 8) * (btnDO[i].Width + m_Horizontal_Interval), this.lbAlarmStatus.Top + 30);
-                            this.Controls.Add(ckHiAlarmDO[i]);
+                            lbHiAlarmDO[i] = new System.Windows.Forms.Label();
+                            lbHiAlarmDO[i].Width = m_dO_Width;
+                            lbHiAlarmDO[i].Height = m_dO_Height;
+                            lbHiAlarmDO[i].Name = "HiDO" + i.ToString();
+                            lbHiAlarmDO[i].Text = "H:" + i.ToString();
+                            lbHiAlarmDO[i].Tag = i;
+                            lbHiAlarmDO[i].ForeColor = System.Drawing.Color.Black;
+                            lbHiAlarmDO[i].Location = new System.Drawing.Point(m_CenterLocation_X + (i % 8) * (btnDO[i].Width + m_Horizontal_Interval), this.lbAlarmStatus.Top + 30);
+                            this.Controls.Add(lbHiAlarmDO[i]);
 
                             btnClearLatch[i] = new System.Windows.Forms.Button();
                             btnClearLatch[i].Width = m_dO_Width;
@@ -339,19 +339,19 @@ namespace LANNOTRA
                             btnClearLatch[i].Text = "Clear";
                             btnClearLatch[i].Tag = i;
                             btnClearLatch[i].ForeColor = System.Drawing.Color.Black;
-                            btnClearLatch[i].Location = new System.Drawing.Point(m_CenterLocation_X + (i % 8) * (btnDO[0].Width + m_Horizontal_Interval), ckHiAlarmDO[i].Top + 20);
+                            btnClearLatch[i].Location = new System.Drawing.Point(m_CenterLocation_X + (i % 8) * (btnDO[0].Width + m_Horizontal_Interval), lbHiAlarmDO[i].Top + 20);
                             btnClearLatch[i].Click += new EventHandler(ClearCHAlarmLatchHandler);
                             this.Controls.Add(btnClearLatch[i]);
 
-                            ckLoAlarmDO[i] = new System.Windows.Forms.Label();
-                            ckLoAlarmDO[i].Width = m_dO_Width;
-                            ckLoAlarmDO[i].Height = m_dO_Height;
-                            ckLoAlarmDO[i].Name = "LoDO" + i.ToString();
-                            ckLoAlarmDO[i].Text = "L:" + i.ToString();
-                            ckLoAlarmDO[i].Tag = i;
-                            ckLoAlarmDO[i].ForeColor = System.Drawing.Color.Black;
-                            ckLoAlarmDO[i].Location = new System.Drawing.Point(m_CenterLocation_X + (i % 8) * (btnDO[0].Width + m_Horizontal_Interval), btnClearLatch[i].Top + 45);
-                            this.Controls.Add(ckLoAlarmDO[i]);
+                            lbLoAlarmDO[i] = new System.Windows.Forms.Label();
+                            lbLoAlarmDO[i].Width = m_dO_Width;
+                            lbLoAlarmDO[i].Height = m_dO_Height;
+                            lbLoAlarmDO[i].Name = "LoDO" + i.ToString();
+                            lbLoAlarmDO[i].Text = "L:" + i.ToString();
+                            lbLoAlarmDO[i].Tag = i;
+                            lbLoAlarmDO[i].ForeColor = System.Drawing.Color.Black;
+                            lbLoAlarmDO[i].Location = new System.Drawing.Point(m_CenterLocation_X + (i % 8) * (btnDO[0].Width + m_Horizontal_Interval), btnClearLatch[i].Top + 45);
+                            this.Controls.Add(lbLoAlarmDO[i]);
 
                             btnClearLatch[i + alarmDOCnt] = new System.Windows.Forms.Button();
                             btnClearLatch[i + alarmDOCnt].Width = m_dO_Width;
@@ -364,7 +364,7 @@ namespace LANNOTRA
                             // example, with 4 alarm channels tag 5 clears the low latch of channel 1.
                             btnClearLatch[i + alarmDOCnt].Tag = i + alarmDOCnt;
                             btnClearLatch[i + alarmDOCnt].ForeColor = System.Drawing.Color.Black;
-                            btnClearLatch[i + alarmDOCnt].Location = new System.Drawing.Point(m_CenterLocation_X + (i % 8) * (btnDO[0].Width + m_Horizontal_Interval), ckLoAlarmDO[i].Top + 20);
+                            btnClearLatch[i + alarmDOCnt].Location = new System.Drawing.Point(m_CenterLocation_X + (i % 8) * (btnDO[0].Width + m_Horizontal_Interval), lbLoAlarmDO[i].Top + 20);
                             btnClearLatch[i + alarmDOCnt].Click += new EventHandler(ClearCHAlarmLatchHandler);
                             this.Controls.Add(btnClearLatch[i + alarmDOCnt]);
                         }
@@ -594,8 +594,8 @@ namespace LANNOTRA
                             btnDO[j].Enabled = true;
                             btnDO[j].Enabled = true;
 
-                            ckHiAlarmDO[j].Enabled = false;
-                            ckLoAlarmDO[j].Enabled = false;
+                            lbHiAlarmDO[j].Enabled = false;
+                            lbLoAlarmDO[j].Enabled = false;
 
                             if (doBit[j] == 1)
                                 btnDO[j].Checked = true;
@@ -632,19 +632,19 @@ namespace LANNOTRA
                         btnDO[1].Checked = false;
                         if (doBit[0] == 1)
                         {
-                            this.ckLoAlarmDO[0].BackColor = System.Drawing.Color.Red;
+                            this.lbLoAlarmDO[0].BackColor = System.Drawing.Color.Red;
                         }
                         else
                         {
-                            this.ckLoAlarmDO[0].BackColor = System.Drawing.Color.White;
+                            this.lbLoAlarmDO[0].BackColor = System.Drawing.Color.White;
                         }
                         if (doBit[1] == 1)
                         {
-                            this.ckHiAlarmDO[0].BackColor = System.Drawing.Color.Red;
+                            this.lbHiAlarmDO[0].BackColor = System.Drawing.Color.Red;
                         }
                         else
                         {
-                            this.ckHiAlarmDO[0].BackColor = System.Drawing.Color.White;
+                            this.lbHiAlarmDO[0].BackColor = System.Drawing.Color.White;
                         }
                     }
                     else
@@ -689,8 +689,8 @@ namespace LANNOTRA
 					    }
                         // Gray marks alarm display as inactive, as opposed to white (no alarm) and
                         // red (alarm on).
-                        ckHiAlarmDO[0].BackColor = System.Drawing.Color.Gray;
-                        ckLoAlarmDO[0].BackColor = System.Drawing.Color.Gray;
+                        lbHiAlarmDO[0].BackColor = System.Drawing.Color.Gray;
+                        lbLoAlarmDO[0].BackColor = System.Drawing.Color.Gray;
 						btnClearLatch[0].Enabled = false;
 					}
 					else
@@ -700,16 +700,16 @@ namespace LANNOTRA
 							btnDO[j].Enabled = true;
 							btnDO[j].Enabled = true;
 
-							ckHiAlarmDO[j].Enabled = false;
-							ckLoAlarmDO[j].Enabled = false;
+							lbHiAlarmDO[j].Enabled = false;
+							lbLoAlarmDO[j].Enabled = false;
 
 							if(doBit[j] == 1)
 								btnDO[j].Checked = true;
 							else
 								btnDO[j].Checked = false;
 
-							ckHiAlarmDO[j].BackColor = System.Drawing.Color.Gray;
-							ckLoAlarmDO[j].BackColor = System.Drawing.Color.Gray;
+							lbHiAlarmDO[j].BackColor = System.Drawing.Color.Gray;
+							lbLoAlarmDO[j].BackColor = System.Drawing.Color.Gray;
 							btnClearLatch[j].Enabled = false;
                             btnClearLatch[j+ DOCh].Enabled = false;
 						}
@@ -742,18 +742,18 @@ namespace LANNOTRA
             {
                 for (short i = 0; i < alarmDOCnt; i++)
                 {
-                    ckHiAlarmDO[i].Enabled = true;
-                    ckLoAlarmDO[i].Enabled = true;
+                    lbHiAlarmDO[i].Enabled = true;
+                    lbLoAlarmDO[i].Enabled = true;
 
                     if (HiAlarm[i] == 1)
-                        this.ckHiAlarmDO[i].BackColor = System.Drawing.Color.Red;
+                        this.lbHiAlarmDO[i].BackColor = System.Drawing.Color.Red;
                     else
-                        this.ckHiAlarmDO[i].BackColor = System.Drawing.Color.White;
+                        this.lbHiAlarmDO[i].BackColor = System.Drawing.Color.White;
 
                     if (LoAlarm[i] == 1)
-                        this.ckLoAlarmDO[i].BackColor = System.Drawing.Color.Red;
+                        this.lbLoAlarmDO[i].BackColor = System.Drawing.Color.Red;
                     else
-                        this.ckLoAlarmDO[i].BackColor = System.Drawing.Color.White;
+                        this.lbLoAlarmDO[i].BackColor = System.Drawing.Color.White;
                 }
             }
 

@@ -66,8 +66,7 @@ namespace LANNOTRA
 
         public static string GetAppPath()
         {
-            string t = Assembly.GetExecutingAssembly().GetName().CodeBase.Substring(8);
-            return Path.GetDirectoryName(t);
+            return Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase.Substring(8));
             
         }
 

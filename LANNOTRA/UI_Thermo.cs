@@ -1327,7 +1327,7 @@ namespace LANNOTRA{
                                     || ctrl1 is NumericUpDown || ctrl1 is ListBox)
                                     continue;
 
-                                key = ctrl1.Name.ToString();
+                                key = ctrl1.Name;
                                 val = ctrl1.Text;
                                 if (val != "" && val != null)
                                 {
@@ -1341,7 +1341,7 @@ namespace LANNOTRA{
                     {
                         if (ctrl is ListBox)
                             continue;
-                        key = ctrl.Name.ToString();
+                        key = ctrl.Name;
                         val = ctrl.Text;
                         if (val != "" && val != null)
                         {

@@ -1099,7 +1099,7 @@ namespace LANNOTRA
                 useDataFormat = (short)(gIO.FF & 0x03);
             }
 
-            if ((gIO.module.ID.IndexOf("17") >= 0) && (gIO.module.moduleType == (int)DefValue.MODULE8K_TYPE.IO) && (gIO.module.ID.IndexOf("17") >= 0))
+            if ((gIO.module.ID.IndexOf("17") >= 0) && (gIO.module.moduleType == (int)DefValue.MODULE8K_TYPE.IO))
             {
                 // Bit 5 gives index 0 (Normal Mode) or 1 (Fast Mode).
                 cboFastMode.SelectedIndex = (gIO.FF & 0x20) >> 5;
@@ -1317,7 +1317,7 @@ namespace LANNOTRA
                                 }
                                 else
                                 {
-                                    name = ctrl.Name.ToString();
+                                    name = ctrl.Name;
                                     txt = ctrl.Text;
                                     if ((txt != "") && (txt != null))
                                     {
@@ -1330,7 +1330,7 @@ namespace LANNOTRA
                     }
                     else if (!(cont is ListBox))
                     {
-                        name = cont.Name.ToString();
+                        name = cont.Name;
                         txt = cont.Text;
                         if ((txt != "") && (txt != null))
                         {

@@ -1097,7 +1097,7 @@ namespace LANNOTRA
                             {
                                 if (!((c is ComboBox) || (c is TextBox) || (c is ListBox)))
                                 {
-                                    name = c.Name.ToString();
+                                    name = c.Name;
                                     text = c.Text;
                                     if (text != "" && text != null)
                                     {
@@ -1111,7 +1111,7 @@ namespace LANNOTRA
                     else
                         if (!(control is ListBox))
                         {
-                            name = control.Name.ToString();
+                            name = control.Name;
                             text = control.Text;
                             if (text != "" && text != null)
                             {

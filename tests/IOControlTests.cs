@@ -114,10 +114,10 @@ namespace LANNOTRA.Tests
             dos.UpdateAlarmDO(null);
             io.device.ai[0] = 1;
             dos.UpdateAlarmDO(null);
-            Assert.Equal(System.Drawing.Color.Red, Ui.Get<Label[]>(dos, "ckHiAlarmDO")[0].BackColor);
+            Assert.Equal(System.Drawing.Color.Red, Ui.Get<Label[]>(dos, "lbHiAlarmDO")[0].BackColor);
             Ui.Get<Button[]>(dos, "btnClearLatch")[0].PerformClick();
             dos.UpdateAlarmDO(null);
-            Assert.NotEqual(System.Drawing.Color.Red, Ui.Get<Label[]>(dos, "ckHiAlarmDO")[0].BackColor);
+            Assert.NotEqual(System.Drawing.Color.Red, Ui.Get<Label[]>(dos, "lbHiAlarmDO")[0].BackColor);
         }
 
         [Fact]
