@@ -276,7 +276,7 @@ namespace LANNOTRA{
                             this.cboSampleRate.Items.Add("Single Channel");
                             // Change7016ChSel selects index 1 for mode 2, which exists only when
                             // this second item was added.
-                            if (this.Firmware >= 45315)
+                            if (this.Firmware >= 0xB103)
                                 this.cboSampleRate.Items.Add("2-Channel (By  Switch)");
                             // Runs before the radio buttons are set up; it only needs them to
                             // exist. Its SelectedIndex change is ignored because activated is still

@@ -198,8 +198,7 @@ namespace LANNOTRA{
                 }
                 else
                 {
-                    // 45825 is 0xB301 written in decimal.
-                    if (Firmware >= 45825)
+                    if (Firmware >= 0xB301)
                     {
                         supportModbusEngineer = true;
                         cboDataFormat.Items.Add(Var.formatString[2]);
@@ -347,7 +346,7 @@ namespace LANNOTRA{
                 }
                 else
                 {
-                    if (Firmware >= 45825)
+                    if (Firmware >= 0xB301)
                     {
                         supportModbusEngineer = true;
                         cboDataFormat.Items.Add(Var.formatString[2]);

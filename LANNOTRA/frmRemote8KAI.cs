@@ -74,7 +74,7 @@ namespace LANNOTRA
         private bool multiTypeCode = false;
         private bool supportModuleTypeCode = false;
         /// <summary>
-        /// Cleared for 8019 modules below firmware 45575 and for PAC modules, which list no filter.
+        /// Cleared for 8019 modules below firmware 0xB207 and for PAC modules, which list no filter.
         /// It decides whether LoadConfig sets the filter combo.
         /// </summary>
         private bool hasFilter = true;
@@ -466,7 +466,7 @@ namespace LANNOTRA
                     // The type-code list depends on the firmware. In each case the extra codes are
                     // written from slot 0x10, after the run from mVpmDxx_I. A firmware reading of
                     // 0 takes the 0x14-entry list.
-                    if (Firmware >= 45577)
+                    if (Firmware >= 0xB209)
                     {
                         supportChannelTypeCode = new byte[0x16];
                         for (byte index = (byte)A8.mVpmDxx_I; index <= (byte)A8.mVxx_Ix; index++)
@@ -481,7 +481,7 @@ namespace LANNOTRA
                         supportChannelTypeCode[0x14] = (byte)MTC.tcPtRTD_Cu1000b1728;
                         supportChannelTypeCode[0x15] = (byte)MTC.tcPtRTD_Cu1000e3851;
                     }
-                    else if ((Firmware >= 41481 && Firmware < 45577) || Firmware == 0)
+                    else if ((Firmware >= 0xA209 && Firmware < 0xB209) || Firmware == 0)
                     {
                         supportChannelTypeCode = new byte[0x14];
                         for (byte index = (byte)A8.mVpmDxx_I; index <= (byte)A8.mVxx_Ix; index++)
@@ -493,7 +493,7 @@ namespace LANNOTRA
                         supportChannelTypeCode[0x12] = (byte)MTC.tcPtRTD_Cu53904;
                         supportChannelTypeCode[0x13] = (byte)MTC.tcPtRTD_Cu1000a385;
                     }
-                    else if (Firmware >= 41216 && Firmware < 41481)
+                    else if (Firmware >= 0xA100 && Firmware < 0xA209)
                     {
                         supportChannelTypeCode = new byte[0x12];
                         for (byte index = (byte)A8.mVpmDxx_I; index <= (byte)A8.mVxx_Ix; index++)
@@ -503,9 +503,9 @@ namespace LANNOTRA
                         supportChannelTypeCode[0x10] = (byte)MTC.tcPtRTD_JPT672;
                         supportChannelTypeCode[0x11] = (byte)MTC.tcPtRTD_JPT673;
                     }
-                    else if (Firmware < 41216)
+                    else if (Firmware < 0xA100)
                     {
-                        // Below firmware 41216, only the run up to mTD5_Ix is listed.
+                        // Below firmware 0xA100, only the run up to mTD5_Ix is listed.
                         supportChannelTypeCode = new byte[0x0E];
                         for (byte index = (byte)A8.mVpmDxx_I; index <= (byte)A8.mTD5_Ix; index++)
                         {
@@ -557,10 +557,10 @@ namespace LANNOTRA
                     }
 
                     // Slots 0-10 take the run from rDTB_TC_J to rD2_TC_T; the last branch sizes
-                    // the array to exactly that run. Firmware 45315 and 45316 add four R_TEN codes
-                    // in slots 11-14, and 45317 or later adds a fifth in slot 15. The combo gets
+                    // the array to exactly that run. Firmware 0xB103 and 0xB104 add four R_TEN codes
+                    // in slots 11-14, and 0xB105 or later adds a fifth in slot 15. The combo gets
                     // the same codes in the same order.
-                    if (Firmware >= 45317)
+                    if (Firmware >= 0xB105)
                     {
                         supportChannelTypeCode = new byte[16];
                         for (byte tc = (byte)M2.rDTB_TC_J; tc <= (byte)M2.rD2_TC_T; tc++)
@@ -579,7 +579,7 @@ namespace LANNOTRA
                         cboTypeCode.Items.Add("[" + Utility.Hex((int)M2.R_TEN_TC_R, 2) + "] " + Var.gsRangeCode[(int)M2.R_TEN_TC_R]);
 
                     }
-                    else if (Firmware >= 45315 && Firmware < 45317)
+                    else if (Firmware >= 0xB103 && Firmware < 0xB105)
                     {
                         supportChannelTypeCode = new byte[15];
                         for (byte tc = (byte)M2.rDTB_TC_J; tc <= (byte)M2.rD2_TC_T; tc++)
@@ -669,7 +669,7 @@ namespace LANNOTRA
                         // matching more than one takes the first list.
                         if (ID.IndexOf("C") >= 0)
                         {
-                            if (Firmware >= 45570 || Firmware == 0)
+                            if (Firmware >= 0xB202 || Firmware == 0)
                             {
                                 supportChannelTypeCode = new byte[0x03];
                                 supportChannelTypeCode[0] = (byte)M7.mVxAH05;
@@ -690,7 +690,7 @@ namespace LANNOTRA
                         {
                             // Here a firmware reading of 0 takes the first list, unlike the last
                             // branch below.
-                            if (Firmware >= 45320 || Firmware == 0)
+                            if (Firmware >= 0xB108 || Firmware == 0)
                             {
                                 supportChannelTypeCode = new byte[0x02];
                                 supportChannelTypeCode[0] = (byte)M7.mVxML_0100;//not support 0-500mv
@@ -720,7 +720,7 @@ namespace LANNOTRA
                                 cboTypeCode.Items.Add("[" + Utility.Hex(chType, 2) + "] " + Var.gsRangeCode[chType]);
                             }
                         }
-                        else if (Firmware >= 45570)
+                        else if (Firmware >= 0xB202)
                         {
                             supportChannelTypeCode = new byte[0x08];
                             for (byte chType = 7; chType <= 13; chType++)
@@ -779,11 +779,11 @@ namespace LANNOTRA
                         // "19" IDs go to the else branch.
                         if (ID.IndexOf("18") >= 0)
                         {
-                            if (Firmware >= 45829 || Firmware == 0)
+                            if (Firmware >= 0xB305 || Firmware == 0)
                             {
                                 // Slots 0 up to tc_R_310C take their own code, and the run from
                                 // tc_N_500C is packed from slot 8, so codes between the two runs
-                                // are not listed. Below firmware 45829 (other than 0), the TCC
+                                // are not listed. Below firmware 0xB305 (other than 0), the TCC
                                 // names are used and the second run is packed from slot 7.
                                 supportChannelTypeCode = new byte[0x15];
                                 for (int index = 0; index <= (byte)TCN.tc_R_310C; index++)
@@ -825,7 +825,7 @@ namespace LANNOTRA
                         else//8019R
                         {
 
-                            if (Firmware >= 45575 || Firmware == 0)
+                            if (Firmware >= 0xB207 || Firmware == 0)
                             {
                                 supportChannelTypeCode = new byte[0x1B];
                                 for (int index = 0; index <= (byte)M9.mVxR_1000C; index++)
@@ -864,9 +864,9 @@ namespace LANNOTRA
                             tabAI.TabPages[1].Controls.Add(moduleCJC);
                             moduleCJC.Location = new Point(ai.Left, ai.Top + ai.Height);
 
-                            // Below firmware 45575 the filter is hidden. With hasFilter false,
+                            // Below firmware 0xB207 the filter is hidden. With hasFilter false,
                             // LoadConfig also leaves the filter combo unselected.
-                            if (Firmware >= 45575)
+                            if (Firmware >= 0xB207)
                             {
                                 hasFilter = true;
                             }
@@ -889,7 +889,7 @@ namespace LANNOTRA
 
                         // A firmware reading of 0 is not included here, unlike the per-channel
                         // branch.
-                        if (Firmware >= 45829)
+                        if (Firmware >= 0xB305)
                         {
                             supportChannelTypeCode = new byte[0x12];
                             for (int count = (int)TCN.tc_J_500C; count <= (int)TCN.tc_R_310C; count++)
@@ -928,9 +928,9 @@ namespace LANNOTRA
                         tabAI.TabPages[1].Controls.Add(ai);
                         ai.Top = 10;
 
-                        // The channel CJC control exists only on firmware 45570 or later, or
+                        // The channel CJC control exists only on firmware 0xB202 or later, or
                         // offline. RunMonitor must not touch it otherwise.
-                        if (Firmware >= 45570 || OfflineFlag)
+                        if (Firmware >= 0xB202 || OfflineFlag)
                         {
                             chCJC = new ChCJCCtrl(gIO, OfflineFlag);
                             tabAI.TabPages[1].Controls.Add(chCJC);
@@ -1183,11 +1183,11 @@ namespace LANNOTRA
                                 ihasTypeCode = false;
                         }
 
-                        // && binds tighter than ||, so this reads as (an "18" ID on firmware 45570
+                        // && binds tighter than ||, so this reads as (an "18" ID on firmware 0xB202
                         // or later) or any "19" ID. chCJC must exist whenever this holds. For the
-                        // single-type 8018 models it is created only on firmware 45570 or later,
+                        // single-type 8018 models it is created only on firmware 0xB202 or later,
                         // or offline.
-                        if ((ID.IndexOf("18") >= 0) && (Firmware >= 45570) || ((ID.IndexOf("19") >= 0)))
+                        if ((ID.IndexOf("18") >= 0) && (Firmware >= 0xB202) || ((ID.IndexOf("19") >= 0)))
                         {
                             chCJC.UpdateCHCJCEnable(multiTypeCode, useChannelTypeCode);
                         }

@@ -672,7 +672,7 @@ namespace LANNOTRA
 
             // This is the same firmware threshold ConfigID uses to choose the COM port flags and
             // to hide the panel for the models without VxComm ports; that choice stays.
-            if (Firmware >= 42240)
+            if (Firmware >= 0xA500)
             {
                 this.GetVxCommConfig();
 
@@ -869,7 +869,7 @@ namespace LANNOTRA
                         // The hasComN flags set here decide which ports GetVxCommConfig reads and
                         // btnVxComm_Click writes. 8430/8830 get COM3 only, 8431/8831 get COM3 and
                         // COM4, and 8441/8841 get COM2 to COM4.
-                        if (Firmware >= 42240)
+                        if (Firmware >= 0xA500)
                         {
 
                             if (ID == "8KE4" || ID == "8KE8")
@@ -895,7 +895,7 @@ namespace LANNOTRA
                     case "8811":
                     case "iP-8411":
                     case "iP-8811":
-                        if (Firmware >= 42240)
+                        if (Firmware >= 0xA500)
                             pnCOM.Visible = false;
                         break;
                 }

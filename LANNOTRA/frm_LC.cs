@@ -83,7 +83,7 @@ public class frm_LC : System.Windows.Forms.Form{
     private System.Windows.Forms.Label lbDisplayFormat;
     private ComboBox cboDIConnect;
     private System.Windows.Forms.Label lbDIConnection;
-    private CheckBox cKDIConnection;
+    private CheckBox ckDIConnection;
 	private System.ComponentModel.IContainer components;
 	#endregion
 
@@ -208,7 +208,7 @@ public class frm_LC : System.Windows.Forms.Form{
             // reads their version strings.
             LoadVer();
 
-			// Load  Use Data Foramt
+			// Load  Use Data Format
 			ioConfig.GetConfig(ref useTT, ref useFF);
 			// Show or Hide slot config
             if (this.gIO.useProtocol > 0 && ID != "LC104" && ID != "SC4104" && ID != "SC6104")
@@ -295,7 +295,7 @@ public class frm_LC : System.Windows.Forms.Form{
 			}
 			if( ID == "LC101" )
 			{
-				if(this.cKDIConnection.Checked==true)
+				if(this.ckDIConnection.Checked==true)
 				{
 					this.EnableDIConnection(1);
 				}else
@@ -397,10 +397,10 @@ public class frm_LC : System.Windows.Forms.Form{
 			{
 				if(flag == 0)
 				{
-					this.cKDIConnection.Checked = false;
+					this.ckDIConnection.Checked = false;
 				}else
 				{
-					this.cKDIConnection.Checked = true;
+					this.ckDIConnection.Checked = true;
 				}
 			}
         }
@@ -527,7 +527,7 @@ public class frm_LC : System.Windows.Forms.Form{
 			if(  ID == "LC101" )
 			{
 				// DI Connection
-                cKDIConnection.Visible = true;
+                ckDIConnection.Visible = true;
                 lbONDelay.Visible = true;
                 txtOnDelay.Visible = true;
 
@@ -1087,7 +1087,7 @@ public class frm_LC : System.Windows.Forms.Form{
     {
         System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frm_LC));
         this.tbConfiguration = new System.Windows.Forms.TabPage();
-        this.cKDIConnection = new System.Windows.Forms.CheckBox();
+        this.ckDIConnection = new System.Windows.Forms.CheckBox();
         this.lbDIConnection = new System.Windows.Forms.Label();
         this.cboDIConnect = new System.Windows.Forms.ComboBox();
         this.pF = new System.Windows.Forms.PictureBox();
@@ -1127,7 +1127,7 @@ public class frm_LC : System.Windows.Forms.Form{
         // 
         // tbConfiguration
         // 
-        this.tbConfiguration.Controls.Add(this.cKDIConnection);
+        this.tbConfiguration.Controls.Add(this.ckDIConnection);
         this.tbConfiguration.Controls.Add(this.lbDIConnection);
         this.tbConfiguration.Controls.Add(this.cboDIConnect);
         this.tbConfiguration.Controls.Add(this.pF);
@@ -1149,14 +1149,14 @@ public class frm_LC : System.Windows.Forms.Form{
         this.tbConfiguration.Size = new System.Drawing.Size(699, 294);
         this.tbConfiguration.Text = "Configuration";
         // 
-        // cKDIConnection
+        // ckDIConnection
         // 
-        this.cKDIConnection.Location = new System.Drawing.Point(7, 179);
-        this.cKDIConnection.Name = "cKDIConnection";
-        this.cKDIConnection.Size = new System.Drawing.Size(165, 18);
-        this.cKDIConnection.TabIndex = 136;
-        this.cKDIConnection.Text = "Enable DI Connection";
-        this.cKDIConnection.Visible = false;
+        this.ckDIConnection.Location = new System.Drawing.Point(7, 179);
+        this.ckDIConnection.Name = "ckDIConnection";
+        this.ckDIConnection.Size = new System.Drawing.Size(165, 18);
+        this.ckDIConnection.TabIndex = 136;
+        this.ckDIConnection.Text = "Enable DI Connection";
+        this.ckDIConnection.Visible = false;
         // 
         // lbDIConnection
         // 

@@ -64,7 +64,7 @@ namespace LANNOTRA.Tests
                 {
                     pages = Pages(form);
                     Ui.Get<CheckBox>(form, "ckLogOption").Checked = true;
-                    Ui.Get<CheckBox>(form, "cKDIConnection").Checked = true;
+                    Ui.Get<CheckBox>(form, "ckDIConnection").Checked = true;
                     Ui.Type(form, "txtOnDelay", "200");
                     Ui.Click(form, "btnSetting");
                 }
