@@ -71,8 +71,8 @@ namespace LANNOTRA
 		public AOCtrl(CIO io, bool ifOffline, bool ifMulti, byte[] supportChTypeCode)
 		{
 			// Version
-			Assembly ver = Assembly.GetExecutingAssembly();
-			AssemblyName name = ver.GetName();
+			Assembly assembly = Assembly.GetExecutingAssembly();
+			AssemblyName name = assembly.GetName();
 			assemName = name.Name;
 			assemVer = name.Version.ToString();
 
@@ -562,7 +562,7 @@ namespace LANNOTRA
 					if (ID.IndexOf("22")>=0)
 					{
 						// On a 7022, combo index 3 maps to type code 4.
-						if (ID=="7022" && (byte)cboChType[chIndex].SelectedIndex==3)
+						if (ID=="7022" && cboChType[chIndex].SelectedIndex==3)
 						{
 							ret = SetChTypeSlew(chIndex,4, (byte)cboChSlew[chIndex].SelectedIndex);
 						}
@@ -727,7 +727,6 @@ namespace LANNOTRA
 							// minimum; other ranges are reset to 0.
 							if ((useChTypeCode[i]%48) == 1)
 							{
-								realAO[i]=4;
 								realAO[i] = offlineAO[i] = 4;
 								realAOHex[i] = offlineAOHex[i] = 4;
 								WriteAO(i, 4, 4);
@@ -757,7 +756,6 @@ namespace LANNOTRA
 						{
 							if ((useChTypeCode[0] %48) == 1)
 							{
-								realAO[i]=4;
 								realAO[i] = offlineAO[i] = 4;
 								realAOHex[i] = offlineAOHex[i] = 4;
 								WriteAO(i, 4, 4);

@@ -592,7 +592,6 @@ namespace LANNOTRA
                         else
                         {
                             btnDO[j].Enabled = true;
-                            btnDO[j].Enabled = true;
 
                             lbHiAlarmDO[j].Enabled = false;
                             lbLoAlarmDO[j].Enabled = false;
@@ -610,7 +609,6 @@ namespace LANNOTRA
 				{
                     for (short j = 0; j < DOCh; j++)
                     {
-                        btnDO[j].Enabled = true;
                         btnDO[j].Enabled = true;
 
                         if (doBit[j] == 1)
@@ -681,7 +679,6 @@ namespace LANNOTRA
 					    for (short j = 0; j < DOCh; j++)
 					    {
 						    btnDO[j].Enabled = true;
-						    btnDO[j].Enabled = true;
 						    if(doBit[j] == 1)
 							    btnDO[j].Checked = true;
 						    else
@@ -697,7 +694,6 @@ namespace LANNOTRA
 					{
 						for (short j = 0; j < DOCh; j++)	//#6017 or #6018
 						{
-							btnDO[j].Enabled = true;
 							btnDO[j].Enabled = true;
 
 							lbHiAlarmDO[j].Enabled = false;

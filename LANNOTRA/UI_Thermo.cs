@@ -618,7 +618,6 @@ namespace LANNOTRA{
                         {
                             multiTypeCode = true;
                             supportModuleTypeCode = false;
-                            supportChannelTypeCode = new byte[8];
                             // 18 entries: codes 0..7 (8) fill indexes 0..16 together with codes
                             // 14..22 (9), and index 17 holds code 26. The combo also gets 255,
                             // which is not in the array.
@@ -778,7 +777,6 @@ namespace LANNOTRA{
             {
                 cboDataFormat.Enabled = false;
                 cboTypeCode.Enabled = false;
-                cboDataFormat.Enabled = false;
                 cboInputFilter.Enabled = false;
                 btnSetting.Enabled = false;
             }
