@@ -32,9 +32,9 @@ namespace LANNOTRA {
         short moduleTypeCode = -1;
         public aiAlarmCtrl(CIO io, Boolean ifOffline, Byte[] chTypeCode) {
             System.Reflection.Assembly assem = System.Reflection.Assembly.GetExecutingAssembly();
-            System.Reflection.AssemblyName assemName1 = assem.GetName();
-            assemName = assemName1.Name;
-            assemVer = assemName1.Version.ToString();
+            System.Reflection.AssemblyName assemblyName = assem.GetName();
+            assemName = assemblyName.Name;
+            assemVer = assemblyName.Version.ToString();
             
 
             InitializeComponent();

@@ -102,16 +102,16 @@ namespace LANNOTRA{
         System.Windows.Forms.Label lbDSub;
 
         /// <summary>
-        /// The event subscriptions are made here and removed only in frm18_Activated, after
+        /// The event subscriptions are made here and removed only in UI_Thermo_Activated, after
         /// RunMonitor returns. ConfigID runs last so it can fill combo boxes that
         /// InitializeComponent has already created.
         /// </summary>
         public UI_Thermo(CIO io, bool ifOffline)
         {
-            Assembly asem = System.Reflection.Assembly.GetExecutingAssembly();
-            AssemblyName ayname = asem.GetName();
-            assemName = ayname.Name;
-            assemVer  = ayname.Version.ToString();
+            Assembly assembly = System.Reflection.Assembly.GetExecutingAssembly();
+            AssemblyName assemblyName = assembly.GetName();
+            assemName = assemblyName.Name;
+            assemVer  = assemblyName.Version.ToString();
 
             gIO = io;
             activated = false;
@@ -219,7 +219,7 @@ namespace LANNOTRA{
         private void OnExceptionMessage(string exceptionSource, string msg)
         {
             // Exception messages are shown only while the form is active, that is, after
-            // frm18_Activated has started the monitor.
+            // UI_Thermo_Activated has started the monitor.
             if (activated == true )
             {
                 MessageBox.Show(exceptionSource, msg);
@@ -808,7 +808,7 @@ namespace LANNOTRA{
         }
 
         /// <summary>
-        /// The live polling loop. It runs on the UI thread inside frm18_Activated and stays
+        /// The live polling loop. It runs on the UI thread inside UI_Thermo_Activated and stays
         /// responsive only through Application.DoEvents at the end of each pass. It ends when
         /// runFlag is cleared by Exit, Closing, a grade 2 event or a setting error.
         /// </summary>
@@ -1059,7 +1059,7 @@ namespace LANNOTRA{
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void frm18_Load(object sender, System.EventArgs e)
+        private void UI_Thermo_Load(object sender, System.EventArgs e)
         {
             try
             {
@@ -1096,7 +1096,7 @@ namespace LANNOTRA{
         /// Clearing runFlag lets the RunMonitor loop exit. The events are unsubscribed here too,
         /// for a loop that ended on an exception or never started.
         /// </summary>
-        private void frm18_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+        private void UI_Thermo_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             frmActivated = false;
             runFlag = false;
@@ -1115,7 +1115,7 @@ namespace LANNOTRA{
             }
         }
 
-        private void frm18_Activated(object sender, System.EventArgs e)
+        private void UI_Thermo_Activated(object sender, System.EventArgs e)
         {
             // Activated fires again each time the window regains focus. The flag ensures the
             // blocking monitor loop starts only once.
@@ -1735,9 +1735,9 @@ namespace LANNOTRA{
             this.MinimizeBox = false;
             this.Name = "UI_Thermo";
             this.Text = "frm18";
-            this.Load += new System.EventHandler(this.frm18_Load);
-            this.Activated += new System.EventHandler(this.frm18_Activated);
-            this.Closing += new System.ComponentModel.CancelEventHandler(this.frm18_Closing);
+            this.Load += new System.EventHandler(this.UI_Thermo_Load);
+            this.Activated += new System.EventHandler(this.UI_Thermo_Activated);
+            this.Closing += new System.ComponentModel.CancelEventHandler(this.UI_Thermo_Closing);
             this.tbConfiguration.ResumeLayout(false);
             this.tabAIThermo.ResumeLayout(false);
             this.tbEvent.ResumeLayout(false);

@@ -90,9 +90,9 @@ namespace LANNOTRA
             OfflineFlag = ifOffline;
 
             Assembly assem = Assembly.GetExecutingAssembly();
-            AssemblyName assemName1 = assem.GetName();
-            this.assemName = assemName1.Name;
-            this.assemVer = assemName1.Version.ToString();
+            AssemblyName assemblyName = assem.GetName();
+            this.assemName = assemblyName.Name;
+            this.assemVer = assemblyName.Version.ToString();
 
             // These are static events. The handlers are removed in frmRemote8KAI_Closing;
             // otherwise the event center would keep this form reachable after it closes.
