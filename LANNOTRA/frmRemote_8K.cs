@@ -88,9 +88,9 @@ namespace LANNOTRA
 			gIO = io;
             OfflineFlag = ifOffline;
             Assembly assem = Assembly.GetExecutingAssembly();
-            AssemblyName assemName = assem.GetName();
-            this.assemName = assemName.Name;
-            this.assemVer = assemName.Version.ToString();
+            AssemblyName assemblyName = assem.GetName();
+            this.assemName = assemblyName.Name;
+            this.assemVer = assemblyName.Version.ToString();
             // These static EventCenter subscriptions are removed in frmRemote_8K_Closing.
             EventCenter.doConfigEvent += new EventCenter.ConfigEventHandler(OnConfigEvent);
             EventCenter.ExceptionEvent += new EventCenter.ExceptionHandler(OnExceptionMessage);
