@@ -334,7 +334,7 @@ namespace pac9028WNet
         /// <param name="slot">PAC 插槽位置(1~8)</param>
         /// <param name="ch">I9028W 的通道號碼(0~7)</param>
         /// <param name="gain">指定解析度{0: highest bit, 1: high bit, 2: low , 3: lowest bit}</param>
-        /// <param name="fVal">輸出的數位值(0~65535)</param>
+        /// <param name="hVal">輸出的數位值(0~65535)</param>
         /// <returns>1 成功；否則 失敗</returns>
         public static short WriteSafeHex(int slot, int ch, short gain, short hVal)
         {
@@ -349,7 +349,7 @@ namespace pac9028WNet
         /// <param name="slot">PAC 插槽位置(1~8)</param>
         /// <param name="ch">I9028W 的通道號碼(0~7)</param>
         /// <param name="gain">指定解析度{0: highest bit, 1: high bit, 2: low , 3: lowest bit}</param>
-        /// <param name="fVal">輸出的數位值(0~65535)</param>
+        /// <param name="hVal">輸出的數位值(0~65535)</param>
         /// <returns>1 成功；否則 失敗</returns>
         public static short ReadSafeHex(int slot, int ch, ref short gain, ref short hVal)
         {
